@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+namespace AlbeTix.Misc
+{
+	/// <summary>
+	/// Keys are looked up ignoring case, so "Title" and "TITLE" are the same entry.
+	/// </summary>
+	class BxResEntries : Dictionary<string, string>
+	{
+		public BxResEntries()
+			: base(StringComparer.OrdinalIgnoreCase)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Section names are also compared ignoring case.
+	/// </summary>
+	class BxResSections : Dictionary<string, BxResEntries>
+	{
+		public BxResSections()
+			: base(StringComparer.OrdinalIgnoreCase)
+		{
+		}
+	}
+}
