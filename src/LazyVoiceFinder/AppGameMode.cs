@@ -5,10 +5,14 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Drawing;
 using AlbeTix.Misc;
-using AlbeTix.Forms;
 using AlbeTix.Tes;
 
 namespace LazyVoiceFinder {
+  /// <summary>The numbers of the game modes (0 is AppGameMode.None).</summary>
+  public static class AppGameModeId {
+    public const int Oblivion = 1, Fo3 = 2, Fonv = 3, Le = 4, Se = 5, Fo4 = 6, Fo76 = 7;
+  }
+
   /// <summary>
   /// Per-game settings wrapper around a TesEnvironment; a null environment means "no game" and most
   /// members fall back to empty text or "No Games".

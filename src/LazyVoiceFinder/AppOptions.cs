@@ -11,7 +11,6 @@ using System.Xml.Serialization;
 using AlbeTix.Misc;
 using NAudio.Wave;
 using AlbeTix.Tes;
-using AlbeTix.Wave;
 
 namespace LazyVoiceFinder
 {

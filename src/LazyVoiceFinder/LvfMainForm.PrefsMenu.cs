@@ -1,10 +1,7 @@
 using AlbeTix;
 using AlbeTix.Tes;
-using Migemo;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using static AlbeTix.HelperMethods;
-using static AlbeTix.Bx;
 using LazyVoiceFinder;
 
 namespace LazyVoiceFinder

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using AlbeTix.Collections;
 using AlbeTix.FormEx;
 using AlbeTix.Misc;
-using AlbeTix.Properties;
-using AlbeTix.RegisteredType;
-using AlbeTix.Search;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

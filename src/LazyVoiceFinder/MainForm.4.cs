@@ -45,7 +45,7 @@ namespace LazyVoiceFinder
 				string name = BxPath.GetFileName(espPath);
 				if (this.PluginLoadOrder.ContainsKey(name))
 				{
-					int index = this.PluginLoadOrder[name].Index;
+					int index = (int)this.PluginLoadOrder[name].Index;
 					formId |= (index & 0x000000ff) << 24;
 				}
 			}
@@ -82,7 +82,7 @@ namespace LazyVoiceFinder
 				return (-1);
 			}
 
-			return this.PluginLoadOrder[pluginName].Index;
+			return (int)this.PluginLoadOrder[pluginName].Index;
 		}
 
 		/// <summary>

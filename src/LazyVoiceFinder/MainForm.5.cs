@@ -234,7 +234,7 @@ namespace LazyVoiceFinder
             return table;
         }
 
-        private void DoCheckMain(List<string> paramPaths, AppRecentFilesItem recentFileItem = null)
+        private void DoCheckMain(List<string> paramPaths = null, AppRecentFilesItem recentFileItem = null)
         {
             if (AppOptions.gameMode == AppGameMode.None)
             {

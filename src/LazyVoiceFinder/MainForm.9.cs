@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
-using AlbeTix.Dmt;
-using AlbeTix.Dta;
 using AlbeTix.Misc;
-using AlbeTix.Mus;
 using AlbeTix.Tes;
-using AlbeTix.Wfc;
 using static AlbeTix.Misc.Trns;
 
 

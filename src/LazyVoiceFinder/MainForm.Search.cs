@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-using LazyVoiceFinder.App.Search;
 
 using AlbeTix.FormEx;
 using AlbeTix.Misc;
@@ -211,7 +210,7 @@ namespace LazyVoiceFinder
 				{
 					// The Migemo flag is stored per dialogue language, so it is saved only when
 					// the target is one of the two dialogue columns.
-					if (AppOptions.searchTarget == SearchTarget.Dialogue || AppOptions.searchTarget == SearchTarget.Dialogue2)
+					if (AppOptions.searchTarget == SearchTarget.Dialogue1 || AppOptions.searchTarget == SearchTarget.Dialogue2)
 					{
 						var langName = GetSearchTargetLangName();
 						AppOptions.loadingGameMode.SetMatchMigemoByLang(langName, m_mainForm.toolBarItem_MatchMigemo.Checked);
@@ -607,7 +606,7 @@ namespace LazyVoiceFinder
 				string langName = "";
 				if (AppOptions.loadingGameMode != AppGameMode.None)
 				{
-					if (AppOptions.searchTarget == SearchTarget.Dialogue)
+					if (AppOptions.searchTarget == SearchTarget.Dialogue1)
 					{
 						langName = AppOptions.loadingGameMode.DialogueLangItem1.Name;
 					}
@@ -627,22 +626,22 @@ namespace LazyVoiceFinder
 			///
 			public void UpdateUIStatus()
 			{
-				m_mainForm.toolBarItem_MatchCase.Enabled = (AppOptions.searchTarget == SearchTarget.Dialogue)
+				m_mainForm.toolBarItem_MatchCase.Enabled = (AppOptions.searchTarget == SearchTarget.Dialogue1)
 				                                        || (AppOptions.searchTarget == SearchTarget.Dialogue2)
 				                                        || (AppOptions.searchTarget == SearchTarget.Edid);
 				// Whole word applies only to dialogue targets, and not in Regex or Exact mode.
 				m_mainForm.toolBarItem_MatchWord.Enabled = (AppOptions.searchMode != SearchMode.Regex)
 				                                        && (AppOptions.searchMode != SearchMode.Exact)
-				                                        && (AppOptions.searchTarget == SearchTarget.Dialogue
+				                                        && (AppOptions.searchTarget == SearchTarget.Dialogue1
 				                                         || AppOptions.searchTarget == SearchTarget.Dialogue2);
 				m_mainForm.toolBarItem_MatchMigemo.Visible = BxSearchEnv.MigemoEnabled;
 				m_mainForm.toolBarItem_MatchMigemo.Enabled = BxSearchEnv.MigemoEnabled
 				                                          && AppOptions.searchMode != SearchMode.Regex
-				                                          && (AppOptions.searchTarget == SearchTarget.Dialogue
+				                                          && (AppOptions.searchTarget == SearchTarget.Dialogue1
 				                                           || AppOptions.searchTarget == SearchTarget.Dialogue2)
 				                                          && AppOptions.loadingGameMode != AppGameMode.None;
 				m_mainForm.toolBarItem_MatchMigemo.Checked = BxSearchEnv.MigemoEnabled
-				                                          && (AppOptions.searchTarget == SearchTarget.Dialogue
+				                                          && (AppOptions.searchTarget == SearchTarget.Dialogue1
 				                                           || AppOptions.searchTarget == SearchTarget.Dialogue2)
 				                                          && AppOptions.loadingGameMode.GetMatchMigemoByLang(GetSearchTargetLangName());
 				UpdateMigemoUIStatus();

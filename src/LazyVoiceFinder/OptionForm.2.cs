@@ -1,5 +1,4 @@
 using AlbeTix.Misc;
-using AlbeTix.UI;
 using System.Drawing;
 using System.IO;
 using System.Linq;

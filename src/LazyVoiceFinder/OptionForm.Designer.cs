@@ -21,19 +21,6 @@ namespace LazyVoiceFinder
         {
             btnSwapLangCommon_Click(sender, e, this.cbFallout76DialogueLang1, this.cbFallout76DialogueLang2);
         }
-
-        /// <summary>
-        /// 使用されているすべてのリソースをクリーンアップします。
-        /// </summary>
-        /// <param name="disposing">マネージド リソースを破棄する場合は true を指定し、その他の場合は false を指定します。</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
         #endregion
     }
 }

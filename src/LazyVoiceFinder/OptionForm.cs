@@ -7,14 +7,8 @@ using System.Media;
 using System.Windows.Forms;
 
 using AlbeTix;
-using AlbeTix.BsArchive;
-using AlbeTix.CodeEx;
-using AlbeTix.Data;
-using AlbeTix.Data.GameData;
 using AlbeTix.FormEx;
 using AlbeTix.Misc;
-using AlbeTix.PathTools;
-using AlbeTix.Win32File;
 
 namespace LazyVoiceFinder;
 
@@ -30,7 +24,6 @@ public partial class OptionForm : Form {
   protected InitialPage m_initialPage;
   protected Dictionary<string, HashSet<Control>> m_pageErrorMap;
 
-  private IContainer components;
   private SplitContainer splitContainer1;
   private ListBox lbPages;
   private Button btnOk;

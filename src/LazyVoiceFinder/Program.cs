@@ -46,7 +46,7 @@ namespace LazyVoiceFinder {
             catch (Exception exp) {
                 SaveCrashLog(exp, "Exception caught at main()");
                 // 起動失敗
-                MessageBox.Show(Trns.Get("$Msg.InitializeFailed,Initialize failed. Some important files are missing.", false) + "\r\n" + exp.Message, MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Trns.Get("$Msg.InitializeFailed,Initialize failed. Some important files are missing.", false) + "\r\n" + exp.Message, AppConst.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally {
                 // 一時ディレクトリの開放
@@ -103,7 +103,7 @@ namespace LazyVoiceFinder {
                                                             build.ToString("yyyy/MM/dd HH:mm:ss"));
 
                         // The suffix gets a separating space only when it is non-empty.
-                        sw.WriteLine(DateTime.Now.ToString() + ", " + AppConst.AppVersion + ((MainForm.AppVerSfx.Length > 0) ? " " : "") + MainForm.AppVerSfx + ", " + linkerTime);
+                        sw.WriteLine(DateTime.Now.ToString() + ", " + AppConst.AppVersion + ((AppConst.AppSubVersion.Length > 0) ? " " : "") + AppConst.AppSubVersion + ", " + linkerTime);
                         sw.WriteLine(exp.Message);
                         sw.WriteLine(exp.StackTrace);
                         // Only the first level of inner exception is written.

@@ -6,12 +6,6 @@ using System.Runtime.InteropServices;
 
 namespace AlbeTix.Misc
 {
-    [Flags]
-    public enum BxMigemoQueryTweaks
-    {
-        SeparatedQuery = 1
-    }
-
     /// <summary>
     /// Wrapper around the C/Migemo engine that builds .NET regular expressions from romaji queries.
     /// </summary>

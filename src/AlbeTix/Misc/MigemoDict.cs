@@ -7,14 +7,6 @@ using System.Text;
 
 namespace AlbeTix.Misc
 {
-    [Flags]
-    public enum BxMigemoDictTweaks
-    {
-        None = 0,
-        EditDictKey = 1,
-        RemoveDictKeyBlanks = 2
-    }
-
     /// <summary>
     /// In-memory Migemo dictionary mapping a lowercased reading or romaji key to the words it
     /// should match; it loads from tab-separated or MeCab CSV files and writes the tab-separated

@@ -1,5 +1,4 @@
 using System;
-using static AlbeTix.HelperMethods;
 
 namespace AlbeTix.Tes
 {

@@ -1,0 +1,3 @@
+// TEMPORARY placeholder (removed by the DataGridViewAF / FormEx work)
+namespace AlbeTix.DataGridViewAF { public class BxDataGridViewAFColumnHeaderCell : System.Windows.Forms.DataGridViewColumnHeaderCell {} }
+namespace AlbeTix.FormEx { public class BxCheckedListBoxEx : System.Windows.Forms.CheckedListBox {} }
