@@ -880,7 +880,7 @@ namespace LazyVoiceFinder
 
             // The bundled encoder path is set only when the file exists. It is not read from or
             // saved to the INI.
-            string workPath = System.IO.Path.Combine( AppOptions.exeFolder, "lib\\xWMAEncode.exe" );
+            string workPath = System.IO.Path.Combine( AppOptions.exeFolder, "lib", "xWMAEncode.exe" );
             if ( System.IO.File.Exists( workPath ) )
             {
                 // パスは正しいファイルなら絶対パスにする。
