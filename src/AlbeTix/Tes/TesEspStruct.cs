@@ -65,4 +65,52 @@ namespace AlbeTix.Tes
 		UsePackData = 0x8,                  // パッケージデータを使用
 		SwapSubjectAndTarget = 0x10,        // 主体と対象を交換
 	}
+
+
+
+	// CTDA の比較演算子 (Operator バイトの上位3ビット)
+	public class TesEsp_CTDA_Operator
+	{
+		private static readonly string[] Texts = { "==", "!=", ">", ">=", "<", "<=" };
+
+		public static readonly TesEsp_CTDA_Operator EQ = new TesEsp_CTDA_Operator(0x00);
+		public static readonly TesEsp_CTDA_Operator NEQ = new TesEsp_CTDA_Operator(0x20);
+
+		/// <summary>
+		/// 0:== 1:!= 2:&gt; 3:&gt;= 4:&lt; 5:&lt;=
+		/// </summary>
+		private readonly int Value;
+
+		// 下位5ビット (フラグ) は無視する
+		public TesEsp_CTDA_Operator(byte operatorByte)
+		{
+			Value = operatorByte >> 5;
+		}
+
+		public override string ToString()
+		{
+			return (Value < Texts.Length) ? Texts[Value] : "?";
+		}
+
+		public override bool Equals(object obj)
+		{
+			TesEsp_CTDA_Operator ope = obj as TesEsp_CTDA_Operator;
+			return !ReferenceEquals(ope, null) && ope.Value == Value;
+		}
+
+		public override int GetHashCode()
+		{
+			return Value;
+		}
+
+		public static bool operator ==(TesEsp_CTDA_Operator a, TesEsp_CTDA_Operator b)
+		{
+			return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
+		}
+
+		public static bool operator !=(TesEsp_CTDA_Operator a, TesEsp_CTDA_Operator b)
+		{
+			return !(a == b);
+		}
+	}
 }

@@ -33,7 +33,7 @@ namespace AlbeTix.Tes {
 		//アセット関連レコード
 		//	MNAMは候補が多数ありうるので、今回は保留
 		public enum StringDataType {
-			none,
+			None,
 			zstring,
 			wzstring
 		};

@@ -379,10 +379,7 @@ namespace AlbeTix.Tes
     /// <returns>短縮レコードタイプ＋フィールド文字列</returns>
     public string GetRecFldType(string sepa = ":")
     {
-      if (this.RecType.Length > 0 || this.FldType.Length > 0)
-        return this.RecType + sepa + this.FldType;
-      else
-        return "";
+      return TesEspHeader.RecFld(this.RecType, this.FldType, sepa);
     }
 
     /// <summary>
