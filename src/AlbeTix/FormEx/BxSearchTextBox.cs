@@ -59,9 +59,9 @@ namespace AlbeTix.FormEx
 
         public BxSearchTextBox()
         {
-            // Resources are looked up through the BxCustomTextBox type, so the bitmaps must be
-            // stored under that type's resource names.
-            var resources = new ComponentResourceManager(typeof(BxCustomTextBox));
+            // Resources are looked up through the BxToolStripCustomItems type, so the bitmaps must
+            // be stored under that type's resource names.
+            var resources = new ComponentResourceManager(typeof(BxToolStripCustomItems));
 
             m_defaultSearchBmp = (Bitmap)resources.GetObject("SearchTextBox.SearchBmp");
             // Magenta pixels in the built-in bitmaps are made transparent. ImageTransparentColor

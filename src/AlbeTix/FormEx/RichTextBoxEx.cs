@@ -73,7 +73,7 @@ namespace AlbeTix.FormEx
         /// </summary>
         /// <param name="tabWidths">真ん中に配置したい文字数</param>
         [Obsolete("旧処理")]
-        public void SetTabStops(Int32[] tabWidths)
+        public void SetTabStops(params Int32[] tabWidths)
         {
             Graphics g = this.CreateGraphics();
 

@@ -56,7 +56,7 @@ namespace AlbeTix.FormEx
         /// Resets the builder; call before appending. Colors passed here follow any colors already
         /// defined in srcRtf.
         /// </summary>
-        public void SetHeader(string srcRtf, Color[] colors)
+        public void SetHeader(string srcRtf, params Color[] colors)
         {
             m_sb.Clear();
             m_lastColorIndex    = -1;
