@@ -314,7 +314,7 @@ namespace LazyVoiceFinder
             BxDataGridViewAFOptions.UseSystemColumn = !AppOptions.debugMode;
             BxDataGridViewAFOptions.SystemColumnNamePrefix = "_";
             BxDataGridViewAFOptions.FilterMaxSelectCount = AppOptions.filterMaxSelectCount;
-            BxDataGridViewAFOptions.DefaultSortArrowType = AppOptions.customSortArrow ? BxDataGridViewAFSortArrowType.Custom : BxDataGridViewAFSortArrowType.Standard;
+            BxDataGridViewAFOptions.DefaultSortArrowType = AppOptions.customSortArrow ? BxDataGridViewAFSortArrowType.LeftText : BxDataGridViewAFSortArrowType.Default;
             BxDataGridViewAFOptions.SortHeaderMenuColumnsList = AppOptions.sortHeaderMenuColumnsList;
             BxDataGridViewAFOptions.AllowAltKeyMenuClose = AppOptions.filterAllowAltKeyMenuClose;
 

@@ -1,3 +1,2 @@
 // TEMPORARY placeholder (removed by the DataGridViewAF / FormEx work)
-namespace AlbeTix.DataGridViewAF { public class BxDataGridViewAFColumnHeaderCell : System.Windows.Forms.DataGridViewColumnHeaderCell {} }
 namespace AlbeTix.FormEx { public class BxCheckedListBoxEx : System.Windows.Forms.CheckedListBox {} }

@@ -20,6 +20,9 @@ namespace AlbeTix.DataGridViewAF
 			// property below casts HeaderCell to BxDataGridViewAFColumnHeaderCell, and that cast
 			// throws if a plain header cell was created first.
 			base.DefaultHeaderCellType = typeof(BxDataGridViewAFColumnHeaderCell);
+			// Mono creates a plain header cell in the base constructor and never reads
+			// DefaultHeaderCellType, so the cell is also set directly.
+			HeaderCell = new BxDataGridViewAFColumnHeaderCell();
 			// This goes through the new SortMode setter, so it runs the same Automatic check.
 			// Programmatic lets the header cell decide when and how to sort.
 			SortMode = DataGridViewColumnSortMode.Programmatic;
@@ -286,6 +289,9 @@ namespace AlbeTix.DataGridViewAF
 			// This is set first for the same reason as in the text column, because the casts on
 			// HeaderCell below depend on it.
 			base.DefaultHeaderCellType = typeof(BxDataGridViewAFColumnHeaderCell);
+			// Mono creates a plain header cell in the base constructor and never reads
+			// DefaultHeaderCellType, so the cell is also set directly.
+			HeaderCell = new BxDataGridViewAFColumnHeaderCell();
 			SortMode = DataGridViewColumnSortMode.Programmatic;
 			// The template cell stores an int rather than an Image, so new cells of this column
 			// hold a numeric value.
