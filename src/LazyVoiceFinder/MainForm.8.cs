@@ -432,15 +432,16 @@ namespace LazyVoiceFinder
                 {
                     newImage = m_bmpClose;
                 }
-                // Invoke lets count updates come from any thread; it needs the form's handle to
-                // exist.
-                m_mainForm.Invoke((MethodInvoker)(() =>
+                // Invoke lets count updates come from any thread; before the form's handle exists
+                // the update runs directly.
+                MethodInvoker update = () =>
                 {
                     if (m_logButtonItem.Image != newImage)
                     {
                         m_logButtonItem.Image = newImage;
                     }
-                }));
+                };
+                if (m_mainForm.InvokeRequired) m_mainForm.Invoke(update); else update();
             }
 
             public int OkCount { get { lock (m_logCountLocker) { return m_logCountOk; } } }
