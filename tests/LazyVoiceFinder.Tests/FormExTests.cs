@@ -49,6 +49,8 @@ namespace LazyVoiceFinder.Tests
             int count = 0;
             EventHandler handler = (s, e) => count++;
             Clipboard.SetText("before " + Guid.NewGuid());
+            // Another subscriber's polling (a main window of an earlier test) sees the text first.
+            PumpFor(1200);
             BxClipboardListner.ClipboardUpdate += handler;
             try
             {

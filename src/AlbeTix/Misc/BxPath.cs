@@ -178,7 +178,7 @@ namespace AlbeTix.Misc
                 // far does not end in one.
                 if (length >= 1 && !IsDirectorySeparator(sb[length - 1]))
                 {
-                    sb.Append(DirectorySeparatorChar);
+                    sb.Append(Path.DirectorySeparatorChar);
                 }
                 sb.Append(path);
             }
