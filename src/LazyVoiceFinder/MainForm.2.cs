@@ -158,6 +158,10 @@ namespace LazyVoiceFinder {
 
 		void MainForm_Load(object sender, EventArgs e)
 		{
+			// Mono sizes the top tool strip panel to its first row alone, which hides the tool bar;
+			// the panel is fixed to hold the menu and the tool bar.
+			toolStripContainer1.TopToolStripPanel.AutoSize = false;
+			toolStripContainer1.TopToolStripPanel.Height = mainMenu.Height + toolBar.Height;
 			InitMainList();
 			InitMainListColumns();
 			InitMainListData();
@@ -171,6 +175,10 @@ namespace LazyVoiceFinder {
 			// The form is painted before the slower environment check and search setup so the
 			// window does not appear blank in the meantime.
 			this.Refresh();
+			// Mono leaves the tool bar's window under the menu although its bounds are below it; a
+			// change of size moves the window.
+			toolBar.Height++;
+			toolBar.Height--;
 
 			m_searchManager.Initialize();
 
