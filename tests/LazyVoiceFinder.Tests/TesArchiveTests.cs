@@ -23,57 +23,6 @@ namespace LazyVoiceFinder.Tests
 
         public void Dispose() { Directory.Delete(dir, true); }
 
-        private static byte[] Lz4Frame(byte[] data)
-        {
-            var ms = new MemoryStream();
-            using (Stream lz4 = LZ4Stream.Encode(ms, leaveOpen: true))
-            {
-                lz4.Write(data, 0, data.Length);
-            }
-            return ms.ToArray();
-        }
-
-        /// <summary>
-        /// One folder holding one compressed file. Version 105 has 24-byte folder records, the
-        /// others 16; the stored folder offset counts the file name block as well.
-        /// </summary>
-        private static byte[] Bsa(uint version, byte[] packed)
-        {
-            byte[] data = Concat(BitConverter.GetBytes(Content.Length), packed);
-            int folderRecLen = version == 105 ? 24 : 16;
-            int blockPos = 36 + folderRecLen;
-            int blockLen = 1 + Folder.Length + 1 + 16;
-            int namesLen = FileName.Length + 1;
-            int dataPos = blockPos + blockLen + namesLen;
-            return Bytes(bw =>
-            {
-                bw.Write(Ascii("BSA\0")); bw.Write(version); bw.Write(36);
-                bw.Write(0x1 | 0x2 | 0x4); bw.Write(1); bw.Write(1);
-                bw.Write(Folder.Length + 1); bw.Write(namesLen); bw.Write(0x10);
-                bw.Write(0UL); bw.Write(1);
-                if (version == 105) { bw.Write(0); bw.Write((long)(blockPos + namesLen)); }
-                else bw.Write(blockPos + namesLen);
-                bw.Write((byte)(Folder.Length + 1)); bw.Write(ZString(Folder));
-                bw.Write(0UL); bw.Write(data.Length); bw.Write(dataPos);
-                bw.Write(ZString(FileName));
-                bw.Write(data);
-            });
-        }
-
-        private static byte[] Ba2Gnrl(string name, byte[] packed)
-        {
-            const int dataPos = 24 + 36;
-            return Bytes(bw =>
-            {
-                bw.Write(Ascii("BTDX")); bw.Write(1); bw.Write(Ascii("GNRL")); bw.Write(1);
-                bw.Write((long)(dataPos + packed.Length));
-                bw.Write(0); bw.Write(Ascii("fuz\0")); bw.Write(0); bw.Write(0);
-                bw.Write((long)dataPos); bw.Write(packed.Length); bw.Write(Content.Length); bw.Write(0xBAADF00D);
-                bw.Write(packed);
-                bw.Write((ushort)name.Length); bw.Write(Ascii(name));
-            });
-        }
-
         /// <summary>
         /// Lists the voice files of the archive and extracts the only one.
         /// </summary>
@@ -95,20 +44,20 @@ namespace LazyVoiceFinder.Tests
         [Fact]
         public void Bsa104ZlibEntryIsListedAndExtracted()
         {
-            AssertListsAndExtracts("voices.bsa", Bsa(104, Zlib(Content)), Folder + "\\" + FileName);
+            AssertListsAndExtracts("voices.bsa", Bsa(104, Folder, FileName, Content, Zlib(Content)), Folder + "\\" + FileName);
         }
 
         [Fact]
         public void Bsa105Lz4EntryIsListedAndExtracted()
         {
-            AssertListsAndExtracts("voices_se.bsa", Bsa(105, Lz4Frame(Content)), Folder + "\\" + FileName);
+            AssertListsAndExtracts("voices_se.bsa", Bsa(105, Folder, FileName, Content, Lz4Frame(Content)), Folder + "\\" + FileName);
         }
 
         [Fact]
         public void Ba2GeneralEntryIsListedAndExtracted()
         {
             string name = Folder + "\\" + FileName;
-            AssertListsAndExtracts("voices.ba2", Ba2Gnrl(name, Zlib(Content)), name);
+            AssertListsAndExtracts("voices.ba2", Ba2Gnrl(name, Content, Zlib(Content)), name);
         }
 
         [Fact]

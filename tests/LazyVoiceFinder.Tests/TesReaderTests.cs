@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization;
 using AlbeTix.Tes;
 using Xunit;
 using static LazyVoiceFinder.Tests.TesTestData;
@@ -16,71 +15,9 @@ namespace LazyVoiceFinder.Tests
         private const uint Localized = 0x80, Compressed = 0x40000;
         private const int TopicId = 0x800, InfoId = 0x801;
 
-        /// <summary>
-        /// Game records definition read by TesGameRecDef from Data/GameRecords_(key).txt beside the
-        /// program; a key of its own keeps it apart from the shipped definitions.
-        /// </summary>
-        private class TestEnv : TesEnvSkyrimSE
-        {
-            public override string GetKeyName() { return "TesCoreTest"; }
-        }
-
-        /// <summary>
-        /// The reader asks the environment only for its key and plugin version; the constructor,
-        /// which loads game icons from resources, is not run.
-        /// </summary>
-        private static TestEnv NewEnv()
-        {
-            return (TestEnv)FormatterServices.GetUninitializedObject(typeof(TestEnv));
-        }
-
-        static TesReaderTests()
-        {
-            string dataDir = Path.Combine(Path.GetDirectoryName(typeof(TesEspStrReader).Assembly.Location), "Data");
-            Directory.CreateDirectory(dataDir);
-            File.WriteAllText(Path.Combine(dataDir, "GameRecords_TesCoreTest.txt"),
-                "[Localization Records]\nDIAL:FULL=0:\nINFO:NAM1=0:\n");
-        }
-
         private readonly string dir = TempDir();
 
         public void Dispose() { Directory.Delete(dir, true); }
-
-        private static byte[] Field(string type, byte[] data)
-        {
-            return Bytes(bw => { bw.Write(Ascii(type)); bw.Write((ushort)data.Length); bw.Write(data); });
-        }
-
-        /// <summary>
-        /// Record with a 24-byte header; a compressed record stores its size and the zlib data.
-        /// </summary>
-        private static byte[] Record(string type, uint flags, int formId, params byte[][] fields)
-        {
-            byte[] data = Concat(fields);
-            if ((flags & Compressed) != 0)
-                data = Concat(BitConverter.GetBytes(data.Length), Zlib(data));
-            return Bytes(bw =>
-            {
-                bw.Write(Ascii(type)); bw.Write(data.Length); bw.Write(flags); bw.Write(formId);
-                bw.Write(0); bw.Write((ushort)44); bw.Write((ushort)0); bw.Write(data);
-            });
-        }
-
-        private static byte[] Grup(int label, int groupType, params byte[][] records)
-        {
-            byte[] data = Concat(records);
-            return Bytes(bw =>
-            {
-                bw.Write(Ascii("GRUP")); bw.Write(24 + data.Length); bw.Write(label); bw.Write(groupType);
-                bw.Write(0L); bw.Write(data);
-            });
-        }
-
-        private static byte[] Response(byte num, byte[] text)
-        {
-            byte[] trdt = Bytes(bw => { bw.Write(4); bw.Write(50); bw.Write(0); bw.Write(num); bw.Write(new byte[11]); });
-            return Concat(Field("TRDT", trdt), Field("NAM1", text), Field("NAM2", ZString("")), Field("NAM3", ZString("")));
-        }
 
         /// <summary>
         /// Texts are zstrings, or string ids when the plugin is localized.
@@ -111,7 +48,7 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal(TopicId, e.ParentTopicId);
                 got.Add(e.ResponseNum + ":" + e.Text.Text);
             };
-            reader.Load(path, NewEnv());
+            reader.Load(path, new TesEnvSkyrimSE());
             return got;
         }
 
@@ -135,25 +72,6 @@ namespace LazyVoiceFinder.Tests
             List<string> got = ReadDialog(new TesEspStrReader(), path);
 
             Assert.Equal(new[] { "Greetings", "1:Packed one.", "2:Packed two." }, got);
-        }
-
-        /// <summary>
-        /// .strings holds zero-terminated texts; .dlstrings/.ilstrings hold length-prefixed ones.
-        /// </summary>
-        private static byte[] StringsFile(bool lengthPrefixed, params KeyValuePair<int, string>[] entries)
-        {
-            var pool = new MemoryStream();
-            byte[] directory = Bytes(bw =>
-            {
-                foreach (var e in entries)
-                {
-                    bw.Write(e.Key); bw.Write((int)pool.Length);
-                    byte[] text = ZString(e.Value);
-                    if (lengthPrefixed) pool.Write(BitConverter.GetBytes(text.Length), 0, 4);
-                    pool.Write(text, 0, text.Length);
-                }
-            });
-            return Concat(BitConverter.GetBytes(entries.Length), BitConverter.GetBytes((int)pool.Length), directory, pool.ToArray());
         }
 
         [Fact]
