@@ -358,7 +358,7 @@ namespace LazyVoiceFinder
             // stays readable on the highlight.
             Color foreColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.InheritedRowStyle.SelectionForeColor : e.InheritedRowStyle.ForeColor;
             // Numbers are 1-based and show display positions, not record keys.
-            TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, rect, foreColor, flags);
+            TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? grid.Font, rect, foreColor, flags);
         }
 
         /// <summary>キーイベント：検索値リストでのキーダウン</summary>
