@@ -53,7 +53,7 @@ namespace LazyVoiceFinder
         /// <summary>
         /// original file name without base path and extension
         /// </summary>
-        public string FileNameWithoutExt { get { return Path.GetFileName(this.RelativePathWithoutExt); } }
+        public string FileNameWithoutExt { get { return BxPath.GetFileName(this.RelativePathWithoutExt); } }
 
         /// <summary>
         /// .fuz base path
@@ -382,7 +382,7 @@ namespace LazyVoiceFinder
             {
                 this.FinalizeItem();
 
-                return Path.GetFileName(this._AudioRelativePath);
+                return BxPath.GetFileName(this._AudioRelativePath);
             }
         }
 
@@ -396,15 +396,15 @@ namespace LazyVoiceFinder
                 this.FinalizeItem();
 
                 // Loose files get a real combined file system path. For a Bsa the archive path and
-                // the inner path are only joined with a backslash for display, so the result
-                // cannot be opened as a file.
+                // the inner path are only joined with the system separator for display, so the
+                // result cannot be opened as a file.
                 if (!this.AudioInBsa)
                 {
-                    return BxPath.Combine(this._AudioBasePath, this._AudioRelativePath);
+                    return BxPath.Combine(this._AudioBasePath, this._AudioRelativePath.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 else
                 {
-                    return this.AudioBasePath + "\\" + this._AudioRelativePath;
+                    return this.AudioBasePath + Path.DirectorySeparatorChar + this._AudioRelativePath;
                 }
             }
         }
@@ -464,11 +464,11 @@ namespace LazyVoiceFinder
                 // Same rule as AudioFullPath: only the loose form is a usable file system path.
                 if (!this.LipInBsa)
                 {
-                    return BxPath.Combine(this.LipBasePath, this.LipRelativePath);
+                    return BxPath.Combine(this.LipBasePath, this.LipRelativePath.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 else
                 {
-                    return this.LipBasePath + "\\" + this.LipRelativePath;
+                    return this.LipBasePath + Path.DirectorySeparatorChar + this.LipRelativePath;
                 }
             }
         }

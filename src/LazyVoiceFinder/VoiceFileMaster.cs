@@ -474,15 +474,15 @@ namespace LazyVoiceFinder
 
                 MainForm.LogFormat(Trns.Get("$Msg.LoadingVoiceFile,Loading voice files '{0}'...", false) + "\r\n", loosePath);
                 
-                string bsaVoicePath1 = Path.Combine(loosePath, @"sound\voice");
+                string bsaVoicePath1 = Path.Combine(loosePath, "sound", "voice");
 
                 if (Directory.Exists(bsaVoicePath1))
                 {
                     foreach (var fullPath in Directory.EnumerateFiles(bsaVoicePath1, "*", SearchOption.AllDirectories))
                     {
                         // Skips the root plus its separator to get a relative path such as
-                        // "sound\voice\...", lower-cased to match Bsa entries.
-                        var relPath = fullPath.Substring(loosePath.Length + 1).ToLower();
+                        // "sound\voice\...", lower-cased and with backslashes to match Bsa entries.
+                        var relPath = fullPath.Substring(loosePath.Length + 1).ToLower().Replace(Path.DirectorySeparatorChar, '\\');
 
                         // add file info
                         this.AddFile(loosePath, relPath, null);
@@ -512,13 +512,13 @@ namespace LazyVoiceFinder
             {
                 // The trailing separator is not removed here, so a root ending in a backslash
                 // would make the Substring below cut off one character too many.
-                string bsaVoicePath1 = Path.Combine(loosePath, @"sound\voice");
+                string bsaVoicePath1 = Path.Combine(loosePath, "sound", "voice");
 
                 if (Directory.Exists(bsaVoicePath1))
                 {
                     foreach (var fullPath in Directory.EnumerateFiles(bsaVoicePath1, "*", SearchOption.AllDirectories))
                     {
-                        string relPath  = fullPath.Substring(loosePath.Length + 1).ToLower();
+                        string relPath  = fullPath.Substring(loosePath.Length + 1).ToLower().Replace(Path.DirectorySeparatorChar, '\\');
                         string pluginName, voiceType, filename;
 
                         if (this.ParseVoiceFilePath(relPath, out pluginName, out voiceType, out filename))
