@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using NAudio.Wave;
+using Xunit;
+using static LazyVoiceFinder.Tests.TesTestData;
+
+namespace LazyVoiceFinder.Tests
+{
+    /// <summary>
+    /// One second of a 440 Hz tone at 22050 Hz mono, as a PCM WAV and made with ffmpeg into .ogg,
+    /// .mp3 and wmav2; the wmav2 packets are put into an xWMA file (.xwm) and that into a .fuz.
+    /// </summary>
+    public sealed class VoiceAudio
+    {
+        public const int Rate = 22050;
+        public readonly byte[] Wav, Ogg, Mp3, Xwm, Fuz;
+        public readonly byte[] Lip = Ascii("lip data");
+
+        public VoiceAudio()
+        {
+            string dir = TempDir();
+            Func<string, string, byte[]> ffmpeg = (args, name) =>
+            {
+                string path = Path.Combine(dir, name);
+                var psi = new ProcessStartInfo("ffmpeg", "-nostdin -v error -y " + args + " \"" + path + "\"") { UseShellExecute = false };
+                using (Process p = Process.Start(psi)) p.WaitForExit();
+                return File.ReadAllBytes(path);
+            };
+            Wav = ffmpeg("-f lavfi -i sine=frequency=440:duration=1:sample_rate=" + Rate + " -ac 1 -c:a pcm_s16le", "a.wav");
+            string src = "-i \"" + Path.Combine(dir, "a.wav") + "\"";
+            Ogg = ffmpeg(src + " -c:a libvorbis", "a.ogg");
+            Mp3 = ffmpeg(src + " -c:a libmp3lame", "a.mp3");
+            Xwm = XwmFromWmaInWav(ffmpeg(src + " -c:a wmav2 -b:a 48k -f wav", "wma.wav"));
+            Fuz = Concat(Ascii("FUZE"), BitConverter.GetBytes(1), BitConverter.GetBytes(Lip.Length), Lip, Xwm);
+        }
+
+        /// <summary>RIFF 'XWMA': the 'fmt ' chunk as is, 'dpds' (decoded bytes after each packet), 'data'.</summary>
+        private static byte[] XwmFromWmaInWav(byte[] wav)
+        {
+            var chunks = new Dictionary<string, byte[]>();
+            for (int p = 12; p + 8 <= wav.Length; )
+            {
+                int size = BitConverter.ToInt32(wav, p + 4);
+                chunks[Encoding.ASCII.GetString(wav, p, 4)] = wav.Skip(p + 8).Take(size).ToArray();
+                p += 8 + size + (size & 1);
+            }
+            byte[] fmt = chunks["fmt "], data = chunks["data"];
+            int channels = BitConverter.ToInt16(fmt, 2), rate = BitConverter.ToInt32(fmt, 4), blockAlign = BitConverter.ToInt16(fmt, 12);
+            int frameLen = rate > 22050 ? 2048 : rate > 16000 ? 1024 : 512;
+            byte[] dpds = Bytes(bw => { for (int i = 0; i < data.Length / blockAlign; i++) bw.Write((i + 1) * frameLen * channels * 2); });
+            Func<string, byte[], byte[]> chunk = (id, b) => Concat(Ascii(id), BitConverter.GetBytes(b.Length), b, new byte[b.Length & 1]);
+            byte[] body = Concat(Ascii("XWMA"), chunk("fmt ", fmt), chunk("dpds", dpds), chunk("data", data));
+            return Concat(Ascii("RIFF"), BitConverter.GetBytes(body.Length), body);
+        }
+    }
+
+    public class VoiceTests : IClassFixture<VoiceAudio>
+    {
+        private static readonly Line[] Lines = { new Line(0x802, 1, "Hello there."), new Line(0x802, 2, "Farewell."), new Line(0x803, 1, "Unvoiced.") };
+        private readonly VoiceAudio m_audio;
+
+        public VoiceTests(VoiceAudio audio)
+        {
+            m_audio = audio;
+        }
+
+        /// <summary>Starts the program for the game and opens its Test.esp; the lines' voice files are made by prepare.</summary>
+        private static AppHarness Load(Game game, Action<GameData> prepare, string ini = "")
+        {
+            var g = new GameData(game);
+            string esp = g.Plugin("Test.esp", Lines);
+            prepare(g);
+            var app = AppHarness.Start(GameData.Ini(game, null, ini));
+            GameData.Open(app, esp);
+            return app;
+        }
+
+        /// <summary>Makes the grid row of the line the current one, as a click does.</summary>
+        private static void Select(AppHarness app, Line line)
+        {
+            var grid = app.Field<DataGridView>("dataGridView1");
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)[ColumnConst.Dialogue1].Equals(line.Text));
+            grid.CurrentCell = row.Cells[ColumnConst.Dialogue1];
+        }
+
+        private static VoiceMasterOperator Operator(AppHarness app)
+        {
+            return app.Field<VoiceMasterOperator>("m_voiceOperator");
+        }
+
+        private static T Private<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>The WAV the last play made or reused, from the row's cached name in the play temp folder.</summary>
+        private static string PlayedWav(AppHarness app, Line line)
+        {
+            Select(app, line);
+            var item = (CheckResultItem)app.Call("GetSelectedResultItem");
+            var temp = Private<AlbeTix.Misc.BxTempFiles>(Operator(app), "_playTempFiles");
+            return Path.Combine(temp.GetTempRootFolder(), item.VoiceFileRef.CachedWavFileName);
+        }
+
+        private static void AssertDecoded(string wavPath)
+        {
+            using (var reader = new WaveFileReader(wavPath))
+            {
+                Assert.Equal(VoiceAudio.Rate, reader.WaveFormat.SampleRate);
+                Assert.InRange(reader.TotalTime.TotalSeconds, 0.9, 1.2);
+            }
+        }
+
+        [Fact]
+        public void PlayFuzFromBsaThroughXwmaEncodeThenStopReplayAndStopKey()
+        {
+            using (var app = Load(Game.SkyrimSE, g => g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz)))
+            {
+                Select(app, Lines[0]);
+                app.Call("DoSoundPlay");
+                Assert.True(app.Form.IsPlayingState());
+                string wav = PlayedWav(app, Lines[0]);
+                AssertDecoded(wav);
+
+                // The same row again stops it; the next play reuses the cached WAV.
+                app.Call("DoSoundPlay");
+                Assert.False(app.Form.IsPlayingState());
+                DateTime written = File.GetLastWriteTime(wav);
+                app.Call("DoSoundPlay");
+                Assert.True(app.Form.IsPlayingState());
+                Assert.Equal(wav, PlayedWav(app, Lines[0]));
+                Assert.Equal(written, File.GetLastWriteTime(wav));
+                Assert.True(app.Field<ToolStripButton>("toolBarItem_StopPlaybackSearch").Enabled);
+
+                app.Form.GetType().GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(app.Form, new object[] { app.Form, new KeyEventArgs(Keys.Pause) });
+                Assert.False(app.Form.IsPlayingState());
+                Assert.False(app.Field<ToolStripButton>("toolBarItem_StopPlaybackSearch").Enabled);
+            }
+        }
+    }
+}
