@@ -144,5 +144,54 @@ namespace LazyVoiceFinder.Tests
                 Assert.False(app.Field<ToolStripButton>("toolBarItem_StopPlaybackSearch").Enabled);
             }
         }
+
+        [Fact]
+        public void VolumeSlidersReachThePlayerAndAreSavedInTheIni()
+        {
+            using (var app = Load(Game.SkyrimSE, g => g.LooseVoices("Test.esp", Lines.Take(1), m_audio.Wav, ".wav")))
+            {
+                Select(app, Lines[0]);
+                app.Call("DoSoundPlay");
+                var channel = Private<WaveChannel32>(Private<object>(Operator(app), "_naSoundPlayer"), "_naWaveChannel");
+                Assert.Equal(1.0f, channel.Volume);
+
+                app.Field<AlbeTix.FormEx.BxToolStripVolumeSliderItem>("playbackVolumeMenu_Slider").Volume = 40;
+                Assert.Equal(0.4f, channel.Volume);
+                Assert.Equal(40, app.Field<AlbeTix.FormEx.BxToolStripVolumeSliderItem>("mainMenuItem_Options_PlaybackVolume_Slider").Volume);
+                Assert.Contains("40%", app.Field<ToolStripButton>("toolBarItem_PlaybackVolume").Text);
+                app.Field<AlbeTix.FormEx.BxToolStripVolumeSliderItem>("mainMenuItem_Options_PlaybackVolume_Slider").Muted = true;
+                Assert.Equal(0f, channel.Volume);
+            }
+            string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
+            Assert.Contains("playbackVolume=40", ini);
+            Assert.Contains("playbackVolumeMuted=True", ini, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private byte[] Audio(string ext)
+        {
+            return ext == ".wav" ? m_audio.Wav : ext == ".ogg" ? m_audio.Ogg : ext == ".mp3" ? m_audio.Mp3 : ext == ".xwm" ? m_audio.Xwm : m_audio.Fuz;
+        }
+
+        [Theory]
+        [InlineData("SkyrimSE", ".xwm", false)]
+        [InlineData("SkyrimSE", ".wav", false)]
+        [InlineData("Fallout4", ".fuz", true)]
+        [InlineData("FalloutNV", ".ogg", false)]
+        [InlineData("Oblivion", ".mp3", true)]
+        public void PlayEachVoiceFormatFromArchiveOrLooseFile(string game, string ext, bool inArchive)
+        {
+            Action<GameData> prepare = g =>
+            {
+                if (inArchive) g.VoiceArchive("Test.esp", Lines.Take(1), Audio(ext), null, ext);
+                else g.LooseVoices("Test.esp", Lines.Take(1), Audio(ext), ext);
+            };
+            using (var app = Load((Game)Enum.Parse(typeof(Game), game), prepare))
+            {
+                Select(app, Lines[0]);
+                app.Call("DoSoundPlay");
+                Assert.True(app.Form.IsPlayingState());
+                AssertDecoded(PlayedWav(app, Lines[0]));
+            }
+        }
     }
 }
