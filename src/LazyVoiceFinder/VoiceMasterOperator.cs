@@ -799,7 +799,7 @@ namespace LazyVoiceFinder
             VoiceFileItem fileItem = resultItem.VoiceFileRef;
             // The folder structure under the export root mirrors the game-relative path of the
             // voice file.
-            string exportDir = Path.GetDirectoryName(Path.Combine(AppOptions.exportFolder, fileItem.RelativePathWithoutExt));
+            string exportDir = Path.GetDirectoryName(Path.Combine(AppOptions.exportFolder, fileItem.RelativePathWithoutExt.Replace('\\', Path.DirectorySeparatorChar)));
             if (!Directory.Exists(exportDir))
             {
                 Directory.CreateDirectory(exportDir);
@@ -807,7 +807,7 @@ namespace LazyVoiceFinder
 
             if (fileItem.HasAudioFile)
             {
-                string audioExportPath = Path.Combine(AppOptions.exportFolder, fileItem.AudioRelativePath);
+                string audioExportPath = Path.Combine(AppOptions.exportFolder, fileItem.AudioRelativePath.Replace('\\', Path.DirectorySeparatorChar));
                 if (fileItem.AudioInBsa)
                 {
                     fileItem.AudioBsaReader.ExtractFileData(fileItem.AudioRelativePath, audioExportPath);
@@ -823,7 +823,7 @@ namespace LazyVoiceFinder
 
             if (fileItem.HasLipFile)
             {
-                string lipExportPath = Path.Combine(AppOptions.exportFolder, fileItem.LipRelativePath);
+                string lipExportPath = Path.Combine(AppOptions.exportFolder, fileItem.LipRelativePath.Replace('\\', Path.DirectorySeparatorChar));
                 if (fileItem.LipInBsa)
                 {
                     fileItem.LipBsaReader.ExtractFileData(fileItem.LipRelativePath, lipExportPath);

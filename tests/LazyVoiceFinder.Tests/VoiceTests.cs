@@ -117,6 +117,17 @@ namespace LazyVoiceFinder.Tests
             }
         }
 
+        private static void Key(AppHarness app, string handler, Keys keys)
+        {
+            app.Call(handler, app.Form, new KeyEventArgs(keys));
+        }
+
+        /// <summary>The folder the last extraction made: the newest one in the program's temp folder.</summary>
+        private static string NewestTempFolder()
+        {
+            return new DirectoryInfo(AppOptions.tempFolder).GetDirectories().OrderBy(d => d.CreationTimeUtc).Last().FullName;
+        }
+
         [Fact]
         public void PlayFuzFromBsaThroughXwmaEncodeThenStopReplayAndStopKey()
         {
@@ -138,8 +149,7 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal(written, File.GetLastWriteTime(wav));
                 Assert.True(app.Field<ToolStripButton>("toolBarItem_StopPlaybackSearch").Enabled);
 
-                app.Form.GetType().GetMethod("MainForm_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(app.Form, new object[] { app.Form, new KeyEventArgs(Keys.Pause) });
+                Key(app, "MainForm_KeyDown", Keys.Pause);
                 Assert.False(app.Form.IsPlayingState());
                 Assert.False(app.Field<ToolStripButton>("toolBarItem_StopPlaybackSearch").Enabled);
             }
@@ -191,6 +201,155 @@ namespace LazyVoiceFinder.Tests
                 app.Call("DoSoundPlay");
                 Assert.True(app.Form.IsPlayingState());
                 AssertDecoded(PlayedWav(app, Lines[0]));
+            }
+        }
+
+        [Fact]
+        public void EditExtractsTheWavNamedByTheTextAndStartsTheEditorWithIt()
+        {
+            string dir = TempDir(), record = Path.Combine(dir, "arg.txt"), editor = Path.Combine(dir, "editor.sh");
+            File.WriteAllText(editor, "#!/bin/sh\nprintf '%s' \"$1\" > '" + record + "'\n");
+            Process.Start("chmod", "+x \"" + editor + "\"").WaitForExit();
+            using (var app = Load(Game.SkyrimSE, g => g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz)))
+            {
+                AppOptions.soundEditorPath = editor;
+                AppOptions.renameEditFileWithText = true;
+                Select(app, Lines[0]);
+                Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.E);
+                app.PumpUntil(() => File.Exists(record) && new FileInfo(record).Length > 0);
+                string wav = File.ReadAllText(record);
+                Assert.Equal(Path.Combine(NewestTempFolder(), "Hello there_.wav"), wav);
+                AssertDecoded(wav);
+            }
+        }
+
+        [Fact]
+        public void OpenExtractedFolderExtractsTheVoiceLipAndWav()
+        {
+            using (var app = Load(Game.SkyrimSE, g =>
+            {
+                g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz);
+                g.LooseVoices("Test.esp", Lines.Take(1), m_audio.Lip, ".lip");
+            }))
+            {
+                Select(app, Lines[0]);
+                Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.O);
+                string name = "testquest_testtopic_00000802_1";
+                Assert.Equal(new[] { name + ".fuz", name + ".lip", name + ".wav" },
+                    Directory.GetFiles(NewestTempFolder()).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(m_audio.Lip, File.ReadAllBytes(Path.Combine(NewestTempFolder(), name + ".lip")));
+                AssertDecoded(Path.Combine(NewestTempFolder(), name + ".wav"));
+            }
+        }
+
+        [Fact]
+        public void CopySourceWavRenamedFilesAndTextsToTheClipboard()
+        {
+            string name = "testquest_testtopic_00000802_1";
+            using (var app = Load(Game.SkyrimSE, g =>
+            {
+                g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz);
+                g.LooseVoices("Test.esp", Lines.Take(1), m_audio.Lip, ".lip");
+            }))
+            {
+                Select(app, Lines[0]);
+                Func<string[]> dropped = () => Clipboard.GetFileDropList().Cast<string>().ToArray();
+                Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.Shift | Keys.C);
+                Assert.Equal(new[] { name + ".fuz", name + ".lip" }, dropped().Select(Path.GetFileName));
+                Assert.Equal(m_audio.Fuz, File.ReadAllBytes(dropped()[0]));
+                Assert.Contains("Copied file to clipboard: " + name + ".fuz, " + name + ".lip", app.Log);
+
+                app.Field<ToolStripMenuItem>("listDataMenuItem_CopyWaveFile").PerformClick();
+                Assert.Equal(name + ".wav", Path.GetFileName(dropped().Single()));
+                AssertDecoded(dropped()[0]);
+
+                Clipboard.SetText("C:\\mods\\My line.wav\r\nmore", TextDataFormat.UnicodeText);
+                app.Field<ToolStripMenuItem>("listDataMenuItem_RenameCopySourceFilesWithClipboardText").PerformClick();
+                Assert.Equal(new[] { "My line.fuz", "My line.lip" }, dropped().Select(Path.GetFileName));
+                Assert.True(dropped().All(File.Exists));
+
+                app.Call("DoSoundCopySelectedFileNames");
+                Assert.Equal(name + ".fuz", Clipboard.GetText().Trim());
+                app.Call("DoSoundCopySelectedAssetPaths");
+                Assert.Equal(new GameData(Game.SkyrimSE).VoicePath("Test.esp", Lines[0]), Clipboard.GetText().Trim());
+                app.Call("DoSoundCopySelectedText");
+                Assert.Equal("Hello there.", Clipboard.GetText());
+            }
+        }
+
+        [Fact]
+        public void ExportWritesTheSelectedRowsFilesAtTheirAssetPaths()
+        {
+            GameData game = null;
+            using (var app = Load(Game.SkyrimSE, g =>
+            {
+                game = g;
+                g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz);
+                g.LooseVoices("Test.esp", Lines.Take(1), m_audio.Lip, ".lip");
+                g.LooseVoices("Test.esp", Lines.Skip(1).Take(1), m_audio.Wav, ".wav");
+            }))
+            {
+                AppOptions.exportFolder = TempDir();
+                var grid = app.Field<DataGridView>("dataGridView1");
+                grid.SelectAll();
+                app.Call("DoExportSelectedFiles");
+                Func<string, string> exported = p => Path.Combine(AppOptions.exportFolder, p.Replace('\\', Path.DirectorySeparatorChar));
+                Assert.Equal(m_audio.Fuz, File.ReadAllBytes(exported(game.VoicePath("Test.esp", Lines[0]))));
+                Assert.Equal(m_audio.Lip, File.ReadAllBytes(exported(game.VoicePath("Test.esp", Lines[0], ".lip"))));
+                Assert.Equal(m_audio.Wav, File.ReadAllBytes(exported(game.VoicePath("Test.esp", Lines[1], ".wav"))));
+                Assert.Contains("Done.", app.Log);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsVersionsCreditsAndTheXwmaEncodeBanner()
+        {
+            using (var app = AppHarness.Start())
+            {
+                string text = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    AboutForm about = Application.OpenForms.OfType<AboutForm>().FirstOrDefault();
+                    if (about == null) return;
+                    timer.Stop();
+                    text = ((RichTextBox)about.Controls.Find("textInfo", true)[0]).Text;
+                    about.Close();
+                };
+                timer.Start();
+                app.Field<ToolStripMenuItem>("mainMenuItem_Help_About").PerformClick();
+                Assert.Contains("Lazy Voice Finder Version ", text);
+                Assert.Contains("External Libraries/Tools", text);
+                Assert.Contains("xWMAEncode (stand-in)", text);
+                Assert.Contains("Usage: xWMAEncode.exe", text);
+            }
+        }
+
+        [Fact]
+        public void FailingOrMissingXwmaEncodeIsLoggedAndARowWithoutAudioDoesNotPlay()
+        {
+            byte[] badFuz = m_audio.Fuz.Take(m_audio.Fuz.Length - m_audio.Xwm.Length).Concat(Ascii("not xwm")).ToArray();
+            using (var app = Load(Game.SkyrimSE, g =>
+            {
+                g.VoiceArchive("Test.esp", Lines.Take(1), badFuz);
+                g.LooseVoices("Test.esp", Lines.Skip(1).Take(1), m_audio.Fuz);
+            }))
+            {
+                Select(app, Lines[0]);
+                app.Call("DoSoundPlay");
+                Assert.Contains("Error: cannot convert", app.Log);
+                Assert.Contains("Error in external command '" + AppOptions.xwmaEncodePath + "'. Exit code", app.Log);
+
+                AppOptions.xwmaEncodePath = Path.Combine(TempDir(), "xWMAEncode.exe");
+                Select(app, Lines[1]);
+                app.Call("DoSoundPlay");
+                Assert.Contains("Cannot be launch external command '" + AppOptions.xwmaEncodePath + "'", app.Log);
+                Assert.False(app.Form.IsPlayingState());
+
+                Select(app, Lines[2]);
+                Assert.False(app.Form.IsPlayableState());
+                app.Call("DoStartPlayback");
+                Assert.False(app.Form.IsPlayingState());
             }
         }
     }
