@@ -122,28 +122,32 @@ namespace LazyVoiceFinder.Tests
             app.Call(handler, app.Form, new KeyEventArgs(keys));
         }
 
-        /// <summary>The folder the last extraction made: the newest one in the program's temp folder.</summary>
-        private static string NewestTempFolder()
+        /// <summary>The folder an action makes in the program's temp folder.</summary>
+        private static string NewTempFolder(Action action)
         {
-            return new DirectoryInfo(AppOptions.tempFolder).GetDirectories().OrderBy(d => d.CreationTimeUtc).Last().FullName;
+            string[] before = Directory.GetDirectories(AppOptions.tempFolder);
+            action();
+            return Directory.GetDirectories(AppOptions.tempFolder).Except(before).Single();
         }
 
         [Fact]
         public void PlayFuzFromBsaThroughXwmaEncodeThenStopReplayAndStopKey()
         {
-            using (var app = Load(Game.SkyrimSE, g => g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz)))
+            string bsa = null;
+            using (var app = Load(Game.SkyrimSE, g => bsa = g.VoiceArchive("Test.esp", Lines.Take(1), m_audio.Fuz)))
             {
                 Select(app, Lines[0]);
-                app.Call("DoSoundPlay");
+                Key(app, "dataGridView1_KeyDown", Keys.Return);
                 Assert.True(app.Form.IsPlayingState());
                 string wav = PlayedWav(app, Lines[0]);
                 AssertDecoded(wav);
 
                 // The same row again stops it; the next play reuses the cached WAV.
-                app.Call("DoSoundPlay");
+                var grid = app.Field<DataGridView>("dataGridView1");
+                app.Call("dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, grid.CurrentCell.RowIndex));
                 Assert.False(app.Form.IsPlayingState());
                 DateTime written = File.GetLastWriteTime(wav);
-                app.Call("DoSoundPlay");
+                app.Field<ToolStripButton>("toolBarItem_StartPlayback").PerformClick();
                 Assert.True(app.Form.IsPlayingState());
                 Assert.Equal(wav, PlayedWav(app, Lines[0]));
                 Assert.Equal(written, File.GetLastWriteTime(wav));
@@ -171,6 +175,10 @@ namespace LazyVoiceFinder.Tests
                 Assert.Contains("40%", app.Field<ToolStripButton>("toolBarItem_PlaybackVolume").Text);
                 app.Field<AlbeTix.FormEx.BxToolStripVolumeSliderItem>("mainMenuItem_Options_PlaybackVolume_Slider").Muted = true;
                 Assert.Equal(0f, channel.Volume);
+
+                // At the end of the clip the player stops and the stop button is disabled.
+                app.PumpUntil(() => !app.Field<ToolStripButton>("toolBarItem_StopPlaybackSearch").Enabled, 5000);
+                Assert.False(app.Form.IsPlayingState());
             }
             string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
             Assert.Contains("playbackVolume=40", ini);
@@ -215,10 +223,10 @@ namespace LazyVoiceFinder.Tests
                 AppOptions.soundEditorPath = editor;
                 AppOptions.renameEditFileWithText = true;
                 Select(app, Lines[0]);
-                Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.E);
+                string folder = NewTempFolder(() => Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.E));
                 app.PumpUntil(() => File.Exists(record) && new FileInfo(record).Length > 0);
                 string wav = File.ReadAllText(record);
-                Assert.Equal(Path.Combine(NewestTempFolder(), "Hello there_.wav"), wav);
+                Assert.Equal(Path.Combine(folder, "Hello there_.wav"), wav);
                 AssertDecoded(wav);
             }
         }
@@ -233,12 +241,12 @@ namespace LazyVoiceFinder.Tests
             }))
             {
                 Select(app, Lines[0]);
-                Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.O);
+                string folder = NewTempFolder(() => Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.O));
                 string name = "testquest_testtopic_00000802_1";
                 Assert.Equal(new[] { name + ".fuz", name + ".lip", name + ".wav" },
-                    Directory.GetFiles(NewestTempFolder()).Select(Path.GetFileName).OrderBy(n => n));
-                Assert.Equal(m_audio.Lip, File.ReadAllBytes(Path.Combine(NewestTempFolder(), name + ".lip")));
-                AssertDecoded(Path.Combine(NewestTempFolder(), name + ".wav"));
+                    Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Equal(m_audio.Lip, File.ReadAllBytes(Path.Combine(folder, name + ".lip")));
+                AssertDecoded(Path.Combine(folder, name + ".wav"));
             }
         }
 
