@@ -327,6 +327,7 @@ namespace LazyVoiceFinder.Tests
                 timer.Start();
                 app.Field<ToolStripMenuItem>("mainMenuItem_Help_About").PerformClick();
                 Assert.Contains("Lazy Voice Finder Version ", text);
+                Assert.Contains("Build: " + File.GetLastWriteTimeUtc(typeof(MainForm).Assembly.Location).ToString("yyyy/MM"), text);
                 Assert.Contains("External Libraries/Tools", text);
                 Assert.Contains("xWMAEncode (stand-in)", text);
                 Assert.Contains("Usage: xWMAEncode.exe", text);
