@@ -90,7 +90,9 @@ namespace LazyVoiceFinder
         public string ReplaceInvalidFileNameChars(string text)
         {
             StringBuilder builder = new StringBuilder(text);
-            char[] invalidChars = Path.GetInvalidFileNameChars();
+            // Outside Windows only '\0' and '/' are reported invalid, so the rest of the Windows set
+            // is added; the names then pass BxPath.IsValidFileName on every system.
+            char[] invalidChars = Path.GetInvalidFileNameChars().Concat("\"<>|:*?\\").Concat(Enumerable.Range(1, 31).Select(code => (char)code)).ToArray();
             for (int index = 0; index < builder.Length; index++)
             {
                 if (invalidChars.Contains(builder[index]))

@@ -62,7 +62,7 @@ namespace LazyVoiceFinder.Tests
 
     public class VoiceTests : IClassFixture<VoiceAudio>
     {
-        private static readonly Line[] Lines = { new Line(0x802, 1, "Hello there."), new Line(0x802, 2, "Farewell."), new Line(0x803, 1, "Unvoiced.") };
+        private static readonly Line[] Lines = { new Line(0x802, 1, "Who? Me."), new Line(0x802, 2, "Farewell."), new Line(0x803, 1, "Unvoiced.") };
         private readonly VoiceAudio m_audio;
 
         public VoiceTests(VoiceAudio audio)
@@ -226,7 +226,7 @@ namespace LazyVoiceFinder.Tests
                 string folder = NewTempFolder(() => Key(app, "dataGridView1_KeyDown", Keys.Control | Keys.E));
                 app.PumpUntil(() => File.Exists(record) && new FileInfo(record).Length > 0);
                 string wav = File.ReadAllText(record);
-                Assert.Equal(Path.Combine(folder, "Hello there_.wav"), wav);
+                Assert.Equal(Path.Combine(folder, "Who_ Me_.wav"), wav);
                 AssertDecoded(wav);
             }
         }
@@ -281,7 +281,7 @@ namespace LazyVoiceFinder.Tests
                 app.Call("DoSoundCopySelectedAssetPaths");
                 Assert.Equal(new GameData(Game.SkyrimSE).VoicePath("Test.esp", Lines[0]), Clipboard.GetText().Trim());
                 app.Call("DoSoundCopySelectedText");
-                Assert.Equal("Hello there.", Clipboard.GetText());
+                Assert.Equal("Who? Me.", Clipboard.GetText());
             }
         }
 
