@@ -71,12 +71,12 @@ namespace LazyVoiceFinder.Tests
         }
 
         /// <summary>Starts the program for the game and opens its Test.esp; the lines' voice files are made by prepare.</summary>
-        private static AppHarness Load(Game game, Action<GameData> prepare, string ini = "")
+        private static AppHarness Load(Game game, Action<GameData> prepare)
         {
             var g = new GameData(game);
             string esp = g.Plugin("Test.esp", Lines);
             prepare(g);
-            var app = AppHarness.Start(GameData.Ini(game, null, ini));
+            var app = AppHarness.Start(GameData.Ini(game));
             GameData.Open(app, esp);
             return app;
         }
