@@ -19,6 +19,8 @@
 //   GameData.Open(app, paths...)                         // MainForm.DoCheckMain(paths) as File > Open from File, waits for the
 //                                                        // load and the first search to end
 //   GameData.WaitLoaded(app)                             // the same wait, after any other way in
+//   GameData.OnDialog(f => ...); menuItem.PerformClick()  // acts on the modal dialog the click opens (from a timer)
+//   GameData.PickFile(dialog, path)                      // types the path into Mono's file dialog and presses Open/Save
 //   GameData.Rows(app)                                   // the grid's rows (DataRowView, display order); row[ColumnConst.X]
 //   GameData.Ini(game, installFolder)                    // ini text: [General] gameMode=<Key>, [<Key>] installFolder=
 using System;
@@ -297,6 +299,40 @@ namespace LazyVoiceFinder.Tests
             app.PumpUntil(() => app.Field<int>("UpdateStatusMessage_counter") == 0);
             app.Pump(50);
             app.PumpUntil(() => app.Field<int>("UpdateStatusMessage_counter") == 0);
+        }
+
+        /// <summary>
+        /// Runs act on the next modal dialog once it is shown; the timer ticks inside the dialog's own
+        /// message loop, so call this before the click that opens the dialog.
+        /// </summary>
+        public static void OnDialog(Action<Form> act)
+        {
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(x => x.Modal && x.Visible);
+                if (f == null) return;
+                t.Stop(); t.Dispose();
+                act(f);
+            };
+            t.Start();
+        }
+
+        /// <summary>Types a full path into Mono's open/save file dialog and presses its Open/Save button.</summary>
+        public static void PickFile(Form dialog, string path)
+        {
+            var all = AllControls(dialog).ToList();
+            all.Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = path;
+            all.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        }
+
+        public static IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in AllControls(x)) yield return y;
+            }
         }
 
         /// <summary>The grid's rows in display order.</summary>
