@@ -937,7 +937,7 @@ namespace LazyVoiceFinder
                 }
                 else
                 {
-                    gmode.DialogueLangItem2 = gmode.GameLang.GetLangItem( langName, false );
+                    gmode.DialogueLangItem2 = gmode.GameLang.GetLangItem( langName, true );
                 }
 
 

@@ -516,7 +516,7 @@ namespace LazyVoiceFinder
     public string BsaType { get; set; }
     public TesBsaReader BsaReader { get; set; }
 
-    public string FileName { get { return Path.GetFileName( RelativePath ); } }
+    public string FileName { get { return BxPath.GetFileName( RelativePath ); } }
 
     public StringsFileItem()
     {
@@ -543,7 +543,7 @@ namespace LazyVoiceFinder
 
     public static string GetKey( string relativePath )
     {
-      return Path.GetFileName( relativePath );
+      return BxPath.GetFileName( relativePath );
     }
 
     public static string GetKey( string pluginName, TesGameLangItem langItem, string extension )

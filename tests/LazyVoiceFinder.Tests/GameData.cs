@@ -34,7 +34,7 @@ using static LazyVoiceFinder.Tests.TesTestData;
 
 namespace LazyVoiceFinder.Tests
 {
-    internal enum Game { Oblivion, Fallout3, FalloutNV, SkyrimLE, SkyrimSE, Fallout4, Fallout76 }
+    public enum Game { Oblivion, Fallout3, FalloutNV, SkyrimLE, SkyrimSE, Fallout4, Fallout76 }
 
     /// <summary>One response of an INFO: INFO FormID (low 24 bits), response number, text, voice type folder.</summary>
     internal sealed class Line

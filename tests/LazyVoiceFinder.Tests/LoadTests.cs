@@ -60,5 +60,63 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal("0 :  Base.esm | " + g.Dir + "/\r\n1 : * Test.esp | " + g.Dir + "/", app.Field<ToolStripItem>("statusBarItem_LoadingFileIcon").ToolTipText);
             }
         }
+    
+        [Theory]
+        [InlineData(Game.Oblivion, "imperial male", ".mp3", "Test.bsa")]
+        [InlineData(Game.Fallout3, "maleadult01", ".ogg", "Test.bsa")]
+        [InlineData(Game.FalloutNV, "maleadult01", ".ogg", "Test.bsa")]
+        [InlineData(Game.SkyrimLE, "malenord", ".xwm", "Test.bsa")]
+        [InlineData(Game.SkyrimSE, "malenord", ".wav", "Test.bsa")]
+        [InlineData(Game.Fallout4, "npcmboston", ".fuz", "Test.ba2")]
+        [InlineData(Game.Fallout76, "npcmboston", ".fuz", "Test.ba2")]
+        public void EveryGameModeLoadsItsOwnFormat(Game game, string voiceType, string looseExt, string archive)
+        {
+            var g = new GameData(game);
+            string esp = g.Plugin("Test.esp", Lines.Take(3));
+            g.VoiceArchive("Test.esp", Lines.Take(1));
+            g.LooseVoices("Test.esp", Lines.Skip(1).Take(1), ext: looseExt);
+            using (var app = AppHarness.Start(GameData.Ini(game)))
+            {
+                GameData.Open(app, esp);
+                Assert.Equal(new[] { archive, voiceType, g.VoiceExt, "Hello there.", "1", "TestTopic", "Test Quest" },
+                    new[] { ColumnConst.BsaNameOrLoose, ColumnConst.VoiceType, ColumnConst.FileExts, ColumnConst.Dialogue2, ColumnConst.ResponseNum, ColumnConst.TopicEdid, ColumnConst.QuestName }
+                        .Select(c => Cell(Row(app, "Hello there."), c)));
+                Assert.Equal(new[] { "Loose", looseExt, "2" },
+                    new[] { ColumnConst.BsaNameOrLoose, ColumnConst.FileExts, ColumnConst.ResponseNum }.Select(c => Cell(Row(app, "Farewell."), c)));
+                Assert.Equal("NoVoiceFile", Cell(Row(app, "Textured."), ColumnConst.State));
+                Assert.Contains("Game Mode : " + AppOptions.gameMode.GetLongName(), app.Log);
+                Assert.Equal(game.ToString(), AppOptions.gameMode.KeyName);
+            }
+        }
+    
+        [Fact]
+        public void LocalizedPluginsTakeTheirTextsFromStringsTablesLooseOrInTheArchive()
+        {
+            var g = new GameData(Game.SkyrimSE);
+            string esp = g.Plugin("Test.esp", Lines.Take(2), localized: true, langs: new[] { "english", "french" });
+            g.VoiceArchive("Test.esp", Lines.Take(2));
+            var le = new GameData(Game.SkyrimLE);
+            string lePlugin = le.Plugin("Old.esm", Lines.Take(1), localized: true, flags: GameData.MasterFlag);
+            Directory.Delete(Path.Combine(le.Dir, "strings"), true);
+            le.Archive("Old.bsa", GameData.StringsTables(Lines.Take(1).ToList(), "Old")
+                .Select(t => new KeyValuePair<string, byte[]>("strings\\old_english" + t.Key, t.Value))
+                .Concat(new[] { new KeyValuePair<string, byte[]>(le.VoicePath("Old.esm", Lines[0]), new byte[4]) }));
+            using (var app = AppHarness.Start(GameData.Ini(Game.SkyrimSE, more: "[SkyrimSE]\r\ndialogueLanguage1=English\r\ndialogueLanguage2=French\r\n")))
+            {
+                GameData.Open(app, esp);
+                var row = Row(app, "Hello there.");
+                Assert.Equal(new[] { "french:Hello there.", "Test Topic", "Test Quest", "" },
+                    new[] { ColumnConst.Dialogue2, ColumnConst.TopicText, ColumnConst.QuestName, ColumnConst.State }.Select(c => Cell(row, c)));
+                Assert.Equal("french:Farewell.", Cell(Row(app, "Farewell."), ColumnConst.Dialogue2));
+                Assert.Contains("Master File: No, Localized: Yes", app.Log);
+                Assert.Contains("French .ilstrings = " + Path.Combine(g.Dir, "strings", "test_french.ilstrings") + " (Loose) - 2 items", app.Log);
+
+                GameData.Open(app, lePlugin);
+                Assert.Equal("SkyrimLE", AppOptions.gameMode.KeyName);
+                Assert.Equal(new[] { "Hello there.", "Old Topic", "Old.bsa" },
+                    new[] { ColumnConst.Dialogue1, ColumnConst.TopicText, ColumnConst.BsaNameOrLoose }.Select(c => Cell(GameData.Rows(app).Single(), c)));
+                Assert.Contains(Path.Combine(le.Dir, "Old.bsa") + "\\strings\\old_english.ilstrings (BSA) - 1 items", app.Log);
+            }
+        }
     }
 }

@@ -512,7 +512,7 @@ namespace AlbeTix.Tes
 						{
 							this.CurrentField.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "DIAL:QNAM")
+						else if (text == "DIAL:QNAM" || text == "DIAL:QSTI")
 						{
 							((RecordItemDIAL)this.CurrentRecord).QuestId = (int)tesBinaryReader.ReadUInt32();
 						}
