@@ -90,7 +90,9 @@ namespace LazyVoiceFinder
         public string ReplaceInvalidFileNameChars(string text)
         {
             StringBuilder builder = new StringBuilder(text);
-            char[] invalidChars = Path.GetInvalidFileNameChars();
+            // Outside Windows only '\0' and '/' are reported invalid, so the rest of the Windows set
+            // is added; the names then pass BxPath.IsValidFileName on every system.
+            char[] invalidChars = Path.GetInvalidFileNameChars().Concat("\"<>|:*?\\").Concat(Enumerable.Range(1, 31).Select(code => (char)code)).ToArray();
             for (int index = 0; index < builder.Length; index++)
             {
                 if (invalidChars.Contains(builder[index]))
@@ -799,7 +801,7 @@ namespace LazyVoiceFinder
             VoiceFileItem fileItem = resultItem.VoiceFileRef;
             // The folder structure under the export root mirrors the game-relative path of the
             // voice file.
-            string exportDir = Path.GetDirectoryName(Path.Combine(AppOptions.exportFolder, fileItem.RelativePathWithoutExt));
+            string exportDir = Path.GetDirectoryName(Path.Combine(AppOptions.exportFolder, fileItem.RelativePathWithoutExt.Replace('\\', Path.DirectorySeparatorChar)));
             if (!Directory.Exists(exportDir))
             {
                 Directory.CreateDirectory(exportDir);
@@ -807,7 +809,7 @@ namespace LazyVoiceFinder
 
             if (fileItem.HasAudioFile)
             {
-                string audioExportPath = Path.Combine(AppOptions.exportFolder, fileItem.AudioRelativePath);
+                string audioExportPath = Path.Combine(AppOptions.exportFolder, fileItem.AudioRelativePath.Replace('\\', Path.DirectorySeparatorChar));
                 if (fileItem.AudioInBsa)
                 {
                     fileItem.AudioBsaReader.ExtractFileData(fileItem.AudioRelativePath, audioExportPath);
@@ -823,7 +825,7 @@ namespace LazyVoiceFinder
 
             if (fileItem.HasLipFile)
             {
-                string lipExportPath = Path.Combine(AppOptions.exportFolder, fileItem.LipRelativePath);
+                string lipExportPath = Path.Combine(AppOptions.exportFolder, fileItem.LipRelativePath.Replace('\\', Path.DirectorySeparatorChar));
                 if (fileItem.LipInBsa)
                 {
                     fileItem.LipBsaReader.ExtractFileData(fileItem.LipRelativePath, lipExportPath);
