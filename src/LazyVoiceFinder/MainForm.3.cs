@@ -322,7 +322,7 @@ namespace LazyVoiceFinder
 			string header = string.Join(",", columns.Select(item => { return EscapeCsvCell(item.HeaderText, Type.GetType("System.String"), googleCsv); }));
 
 			// 表示している順でDataTableを並び替えます
-			DataTable data = m_orgDataTable.DefaultView.ToTable().AsEnumerable().CopyToDataTable();
+			DataTable data = ((DataView)m_bindingSource.List).ToTable();
 
 			// 表示しているすべてのレコードについて内部値をCSVに変わす
 			int lineNum = 0;

@@ -118,5 +118,114 @@ namespace LazyVoiceFinder.Tests
                 Assert.Contains(Path.Combine(le.Dir, "Old.bsa") + "\\strings\\old_english.ilstrings (BSA) - 1 items", app.Log);
             }
         }
+    
+        [Fact]
+        public void DroppedPluginsLoadAndComeBackThroughRecentFilesAndReload()
+        {
+            var g = new GameData(Game.SkyrimSE);
+            string esp = g.Plugin("Test.esp", Lines.Take(2));
+            using (var app = AppHarness.Start(GameData.Ini(Game.SkyrimSE)))
+            {
+                var text = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(g.Dir, "notes.txt") }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                var plugin = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { esp }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                app.Call("MainForm_DragEnter", app.Form, text);
+                app.Call("MainForm_DragEnter", app.Form, plugin);
+                Assert.Equal(DragDropEffects.None, text.Effect);
+                Assert.Equal(DragDropEffects.Copy, plugin.Effect);
+                app.Call("MainForm_DragDrop", app.Form, plugin);
+                app.PumpUntil(() => app.Log.Contains("Loading Finished."));
+                GameData.WaitLoaded(app);
+                Assert.Equal(2, GameData.Rows(app).Count);
+                Assert.Equal("[Skyrim SE] Test.esp | " + g.Dir + "/", app.Field<ToolStripMenuItem>("mainMenuItem_File_RecentFiles").DropDownItems[0].Text);
+            }
+            // Closing saved the entry in the ini; the next start lists it again.
+            string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
+            Assert.Contains("[RecentFiles]", ini);
+            g.Plugin("Test.esp", Lines.Take(3));
+            using (var app = AppHarness.Start(ini))
+            {
+                var recent = app.Field<ToolStripMenuItem>("mainMenuItem_File_RecentFiles");
+                Assert.Equal(1, recent.DropDownItems.Count);
+                recent.DropDownItems[0].PerformClick();
+                GameData.WaitLoaded(app);
+                Assert.Equal(3, GameData.Rows(app).Count);
+
+                g.Plugin("Test.esp", Lines);
+                app.Field<ToolStripMenuItem>("mainMenuItem_File_ReloadCurrentFiles").PerformClick();
+                GameData.WaitLoaded(app);
+                Assert.Equal(4, GameData.Rows(app).Count);
+                Assert.Equal(1, recent.DropDownItems.Count);
+            }
+        }
+
+        [Fact]
+        public void GameModeFollowsThePluginTypeUnlessAutoSelectionIsOff()
+        {
+            string oblivion = new GameData(Game.Oblivion).Plugin("Old.esp", Lines.Take(1));
+            using (var app = AppHarness.Start(GameData.Ini(Game.SkyrimSE)))
+            {
+                GameData.Open(app, oblivion);
+                Assert.Equal("Oblivion", AppOptions.gameMode.KeyName);
+                Assert.True(AppOptions.gameModeOblivion.ToolButtonItem.Checked);
+                Assert.False(AppOptions.gameModeSE.ToolButtonItem.Checked);
+                Assert.EndsWith(" - Oblivion", app.Form.Text);
+
+                app.Field<ToolStripMenuItem>("mainMenuItem_GameMode_AutoSelectionByPluginType").PerformClick();
+                AppOptions.gameModeFO4.ToolButtonItem.PerformClick();
+                GameData.Open(app, oblivion);
+                Assert.Equal("Fallout4", AppOptions.gameMode.KeyName);
+                Assert.Contains("This plugin may not be able to read correctly in the current game mode.", app.Log);
+                Assert.EndsWith(" - Fallout 4", app.Form.Text);
+
+                AppOptions.gameModeSE.MainMenuItem.PerformClick();
+                Assert.Equal("SkyrimSE", AppOptions.gameMode.KeyName);
+                Assert.True(AppOptions.gameModeSE.ToolButtonItem.Checked);
+            }
+        }
+
+        [Fact]
+        public void MissingMasterCorruptArchiveAndBrokenPluginAreReportedAndTheRestLoads()
+        {
+            var g = new GameData(Game.SkyrimSE);
+            string esp = g.Plugin("Test.esp", Lines.Take(2), masters: "Missing.esm");
+            File.WriteAllBytes(Path.Combine(g.Dir, "Test.bsa"), TesTestData.Ascii("BSA\0 not really an archive"));
+            g.LooseVoices("Test.esp", Lines.Take(1));
+            string broken = Path.Combine(g.Dir, "Broken.esp");
+            File.WriteAllBytes(broken, TesTestData.Ascii("TES4 and then nothing"));
+            using (var app = AppHarness.Start(GameData.Ini(Game.SkyrimSE)))
+            {
+                GameData.Open(app, esp, broken);
+                string log = app.Log;
+                Assert.Contains("Master plugin file 'Missing.esm' not found.", log);
+                Assert.Contains("Loading voice files '" + Path.Combine(g.Dir, "Test.bsa") + "'...", log);
+                Assert.Contains("Invalid bsa", log);
+                Assert.Contains("Invalid esm/esp format.", log);
+                Assert.Contains("Loading Finished. 2 items.", log);
+                Assert.Equal("Loose", Cell(Row(app, "Hello there."), ColumnConst.BsaNameOrLoose));
+                Assert.StartsWith("0 :  missing.esm | Not found", app.Field<ToolStripItem>("statusBarItem_LoadingFileIcon").ToolTipText);
+            }
+        }
+
+        /// <summary>
+        /// Rows as "text|archive|state": the loose copy of a voice overrides the archive's unless duplicates are
+        /// kept apart; a voice file of no response and a response with no voice file show as the options ask.
+        /// </summary>
+        [Theory]
+        [InlineData("", "Hello there.|Loose|Overridden;Farewell.||NoVoiceFile;|Loose|NoDialogue")]
+        [InlineData("overrideDupVoiceFiles=false\r\n", "Hello there.|Loose|;Hello there.|Test.bsa|;Farewell.||NoVoiceFile;|Loose|NoDialogue")]
+        [InlineData("showDialoguesWithoutVoice=false\r\nshowVoicesWithoutDialogue=false\r\n", "Hello there.|Loose|Overridden")]
+        public void DuplicateVoicesAndRowsWithoutVoiceOrDialogueFollowTheOptions(string options, string expected)
+        {
+            var g = new GameData(Game.SkyrimSE);
+            string esp = g.Plugin("Test.esp", Lines.Take(2));
+            g.VoiceArchive("Test.esp", Lines.Take(1));
+            g.LooseVoices("Test.esp", Lines.Take(1).Concat(new[] { new Line(0x999, 1, "") }));
+            using (var app = AppHarness.Start(GameData.Ini(Game.SkyrimSE, more: options)))
+            {
+                GameData.Open(app, esp);
+                Assert.Equal(expected, string.Join(";", GameData.Rows(app).Select(r =>
+                    Cell(r, ColumnConst.Dialogue1) + "|" + Cell(r, ColumnConst.BsaNameOrLoose) + "|" + Cell(r, ColumnConst.State))));
+            }
+        }
     }
 }
