@@ -107,7 +107,7 @@ namespace LazyVoiceFinder
 				AppOptions.migemoObj.DictTweaks = AppOptions.migemoDictTweaks;
 				// The Migemo library path is chosen by process bitness, with separate x86 and x64
 				// DLLs and a cp932 dictionary.
-				AppOptions.migemoObj.Initialize("Migemo\\dict\\cp932\\", "Migemo\\x86\\Migemo.dll", "Migemo\\x64\\Migemo.dll", false, true);
+				AppOptions.migemoObj.Initialize(BxPath.Combine("Migemo", "dict", "cp932"), BxPath.Combine("Migemo", "x86", "Migemo.dll"), BxPath.Combine("Migemo", "x64", "Migemo.dll"), false, true);
 				BxSearchEnv.MigemoObj = AppOptions.migemoObj;
 				if (BxSearchEnv.MigemoEnabled)
 				{
