@@ -29,7 +29,7 @@ namespace LazyVoiceFinder.Tests
 
         public static byte[] Ascii(string s) { return Encoding.ASCII.GetBytes(s); }
 
-        public static byte[] ZString(string s) { return Ascii(s + "\0"); }
+        public static byte[] ZString(string s) { return Encoding.UTF8.GetBytes(s + "\0"); }
 
         /// <summary>
         /// zlib stream: 2-byte header, deflate data, big-endian Adler-32.

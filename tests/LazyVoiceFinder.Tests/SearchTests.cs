@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AlbeTix.FormEx;
+using AlbeTix.Misc;
+using Xunit;
+
+namespace LazyVoiceFinder.Tests
+{
+    /// <summary>
+    /// A Skyrim SE plugin with English and French strings (Dialogue 2 = French) and voices in its
+    /// archive for the first three lines, loaded into the main window; the toolbar drives searches.
+    /// </summary>
+    internal sealed class SearchData
+    {
+        public static readonly Line[] Lines =
+        {
+            new Line(0x802, 1, "The dragon attacks the city."),
+            new Line(0x802, 2, "Concatenate the strings."),
+            new Line(0x803, 1, "A cat sat. The Dog barked.", "femaleelfhaughty"),
+            new Line(0x804, 1, "日本語の台詞です。"),
+        };
+
+        public readonly string Root = TesTestData.TempDir();
+        public readonly GameData Game;
+        public readonly string Esp;
+
+        public SearchData()
+        {
+            Game = new GameData(LazyVoiceFinder.Tests.Game.SkyrimSE, Path.Combine(Root, "Data"));
+            Esp = Game.Plugin("Test.esp", Lines, localized: true, langs: new[] { "english", "french" });
+            Game.VoiceArchive("Test.esp", Lines.Take(3));
+        }
+
+        public string Ini(string general = "", string game = "")
+        {
+            return "[General]\r\ngameMode=SkyrimSE\r\nautoSearchStartDelay=20\r\nautoSearchStartDelay2=20\r\n" + general +
+                "[SkyrimSE]\r\ninstallFolder=" + Root + "\r\ndialogueLanguage2=French\r\n" + game;
+        }
+
+        public AppHarness Start(string general = "", string game = "")
+        {
+            var app = AppHarness.Start(Ini(general, game));
+            GameData.Open(app, Esp);
+            return app;
+        }
+
+        /// <summary>The shown rows as letters A–D (the index of their line).</summary>
+        public static string Shown(AppHarness app)
+        {
+            return string.Concat(GameData.Rows(app).Select(r => (char)('A' + Array.FindIndex(Lines, l =>
+                ((string)r[ColumnConst.FormId]).EndsWith(l.Info.ToString("x6"), StringComparison.OrdinalIgnoreCase) && (int)r[ColumnConst.ResponseNum] == l.Num))));
+        }
+
+        public static ToolStripSearchTextBox Box(AppHarness app) { return app.Field<ToolStripSearchTextBox>("toolBarItem_SearchTextBox"); }
+
+        public static string Status(AppHarness app) { return app.Field<ToolStripStatusLabelEx>("statusBarItem_Message").Text; }
+
+        public static void Toggle(AppHarness app, string button, bool on)
+        {
+            var item = app.Field<ToolStripButton>(button);
+            if (item.Checked != on) item.PerformClick();
+        }
+
+        /// <summary>
+        /// Picks target and mode from the toolbar's drop-downs, sets the options and types the text;
+        /// the search starts after the delay and the rows are read when it has ended.
+        /// </summary>
+        public static string Search(AppHarness app, SearchTarget target, SearchMode mode, string text, bool matchCase = false, bool matchWord = false)
+        {
+            var expected = new AppSearchCondition { SearchTarget = target, SearchMode = mode, Pattern = text, MatchCase = matchCase, MatchWord = matchWord };
+            expected.CombinationCheck();
+            app.Field<ToolStripMenuItem>("toolBarItem_SearchTarget_" + target).PerformClick();
+            app.Field<ToolStripMenuItem>("toolBarItem_SearchMode_" + (mode == SearchMode.Partial ? "Normal" : mode.ToString())).PerformClick();
+            Toggle(app, "toolBarItem_MatchCase", matchCase);
+            Toggle(app, "toolBarItem_MatchWord", matchWord);
+            Box(app).Text = text;
+            app.PumpUntil(() => expected.Equals(AppOptions.lastSearchCondition) && app.Field<int>("UpdateStatusMessage_counter") == 0);
+            return Shown(app);
+        }
+    }
+
+    public class SearchTests
+    {
+        [Fact]
+        public void ToolbarSearchFindsRowsByEachTargetAndMode()
+        {
+            var data = new SearchData();
+            using (var app = data.Start())
+            {
+                Assert.Equal("ABCD", SearchData.Shown(app));
+                Assert.Equal("4 / 4 items", SearchData.Status(app));
+                var cases = new[]
+                {
+                    // target, mode, text, case, word, rows shown
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Partial, "cat", false, false, "BC"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Partial, "cat", false, true, "C"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Partial, "the", true, false, "AB"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Regex, "^(The|A) .*\\.$", false, false, "AC"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.And, "dog cat", false, false, "C"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Or, "dragon dog", false, false, "AC"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Prefix, "a", false, false, "C"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Suffix, "city.", false, false, "A"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Exact, "concatenate the strings.", false, false, "B"),
+                    Tuple.Create(SearchTarget.Dialogue2, SearchMode.Partial, "french:a cat", false, false, "C"),
+                    Tuple.Create(SearchTarget.Dialogue1, SearchMode.Partial, "french:a cat", false, false, ""),
+                    Tuple.Create(SearchTarget.FormId, SearchMode.Regex, "803$", false, false, "C"),
+                    Tuple.Create(SearchTarget.Edid, SearchMode.Partial, "00000804]", false, false, "D"),
+                    Tuple.Create(SearchTarget.FileName, SearchMode.Partial, "00000802_2", false, false, "B"),
+                    Tuple.Create(SearchTarget.RelativePath, SearchMode.Partial, "femaleelfhaughty\\", false, false, "C"),
+                    Tuple.Create(SearchTarget.RelativePath, SearchMode.Partial, "", false, false, "ABCD"),
+                };
+                foreach (var c in cases)
+                {
+                    Assert.True(c.Item6 == SearchData.Search(app, c.Item1, c.Item2, c.Item3, c.Item4, c.Item5), string.Join(" ", c));
+                    Assert.Equal(c.Item6.Length + " / 4 items", SearchData.Status(app));
+                }
+
+                // An unfinished regex turns the box red with the parser's message and searches nothing.
+                var box = SearchData.Box(app);
+                app.Field<ToolStripMenuItem>("toolBarItem_SearchMode_Regex").PerformClick();
+                box.Text = "(dragon";
+                app.Pump(100);
+                Assert.NotEqual(SystemColors.Window, box.BackColor);
+                Assert.StartsWith("Search text error.", box.ToolTipText);
+                Assert.Equal("ABCD", SearchData.Shown(app));
+                box.Text = "dragon";
+                Assert.Equal(SystemColors.Window, box.BackColor);
+            }
+        }
+
+        [Fact]
+        public void RegexRulesOfEachMode()
+        {
+            // mode, pattern, case, word, texts that match | texts that don't
+            var cases = new[]
+            {
+                Tuple.Create(SearchMode.Partial, "a.b", false, false, "xA.By", "axb"),
+                Tuple.Create(SearchMode.Partial, "cat", false, true, "a cat.|CAT", "concat|cats"),
+                // Word boundaries only where the pattern's own ends are word characters.
+                Tuple.Create(SearchMode.Partial, "-a", false, true, " -a", "x -ab"),
+                Tuple.Create(SearchMode.Partial, "Ab", true, false, "xAb", "xab"),
+                Tuple.Create(SearchMode.Regex, "^a.c$", false, false, "ABC|a\nc", "abcd"),
+                // And: every word in any order; quotes keep a phrase; a repeated word counts once.
+                Tuple.Create(SearchMode.And, "dog  \"big cat\" dog", false, false, "big cat and dog|dog, big cat", "big dog cat|big cat"),
+                Tuple.Create(SearchMode.And, "cat", false, true, "the cat", "cats"),
+                Tuple.Create(SearchMode.And, "  ", false, false, "anything|", ""),
+                Tuple.Create(SearchMode.Or, "dog cat", false, false, "dog|cat", "bird"),
+                Tuple.Create(SearchMode.Or, "\"a b\"", false, false, "xa by", "a-b"),
+                Tuple.Create(SearchMode.Prefix, "cat", false, true, "cat sat|Cat", "catalog|a cat"),
+                Tuple.Create(SearchMode.Suffix, "cat", false, true, "a cat|cat", "bobcat|cat."),
+                Tuple.Create(SearchMode.Exact, "a.c", false, true, "A.C", "abc|a.cd"),
+            };
+            foreach (var c in cases)
+            {
+                var condition = new AppSearchCondition { SearchMode = c.Item1, Pattern = c.Item2, MatchCase = c.Item3, MatchWord = c.Item4 };
+                var regex = condition.GetRegex();
+                foreach (string text in c.Item5.Split('|'))
+                    Assert.True(regex.IsMatch(text), regex + " should match " + text);
+                foreach (string text in c.Item6.Split('|').Where(t => t.Length > 0))
+                    Assert.False(regex.IsMatch(text), regex + " should not match " + text);
+            }
+            Assert.Throws<ArgumentException>(() => new AppSearchCondition { SearchMode = SearchMode.Regex, Pattern = "a[" }.GetRegex());
+
+            // Case is kept only for the dialogue and EDID targets, word and Migemo only for partial
+            // style searches of the dialogues.
+            var formId = new AppSearchCondition { SearchTarget = SearchTarget.FormId, MatchCase = true, MatchWord = true, MatchMigemo = true };
+            formId.CombinationCheck();
+            Assert.False(formId.MatchCase || formId.MatchWord || formId.MatchMigemo);
+            var edidRegex = new AppSearchCondition { SearchTarget = SearchTarget.Edid, SearchMode = SearchMode.Regex, MatchCase = true, MatchWord = true };
+            edidRegex.CombinationCheck();
+            Assert.True(edidRegex.MatchCase);
+            Assert.False(edidRegex.MatchWord);
+        }
+    }
+}
