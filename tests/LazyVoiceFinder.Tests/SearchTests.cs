@@ -21,7 +21,7 @@ namespace LazyVoiceFinder.Tests
             new Line(0x802, 1, "The dragon attacks the city."),
             new Line(0x802, 2, "Concatenate the strings."),
             new Line(0x803, 1, "A cat sat. The Dog barked.", "femaleelfhaughty"),
-            new Line(0x804, 1, "日本語の台詞です。"),
+            new Line(0x804, 1, "日本語!台詞です。"),
         };
 
         public readonly string Root = TesTestData.TempDir();
@@ -65,18 +65,48 @@ namespace LazyVoiceFinder.Tests
             if (item.Checked != on) item.PerformClick();
         }
 
+        /// <summary>A private field or method result of any object (the search manager, the search box).</summary>
+        public static object Member(object obj, string name, params object[] args)
+        {
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            for (var type = obj.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, flags);
+                if (field != null) return field.GetValue(obj);
+                var method = type.GetMethod(name, flags);
+                if (method != null) return method.Invoke(obj, args);
+            }
+            throw new MissingMemberException(name);
+        }
+
+        /// <summary>
+        /// A mouse click on a menu item as its menu receives it (Mono raises a menu's ItemClicked
+        /// from the mouse, not from PerformClick).
+        /// </summary>
+        public static void Click(ToolStripItem item)
+        {
+            var center = new Point(item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2);
+            var args = new MouseEventArgs(MouseButtons.Left, 1, center.X, center.Y, 0);
+            Member(item.Owner, "OnMouseMove", args);
+            Member(item.Owner, "OnMouseDown", args);
+            Member(item.Owner, "OnMouseUp", args);
+        }
+
         /// <summary>
         /// Picks target and mode from the toolbar's drop-downs, sets the options and types the text;
         /// the search starts after the delay and the rows are read when it has ended.
         /// </summary>
-        public static string Search(AppHarness app, SearchTarget target, SearchMode mode, string text, bool matchCase = false, bool matchWord = false)
+        public static string Search(AppHarness app, SearchTarget target, SearchMode mode, string text, bool matchCase = false, bool matchWord = false,
+            bool migemo = false, MigemoMode migemoMode = MigemoMode.Standard)
         {
-            var expected = new AppSearchCondition { SearchTarget = target, SearchMode = mode, Pattern = text, MatchCase = matchCase, MatchWord = matchWord };
+            var expected = new AppSearchCondition { SearchTarget = target, SearchMode = mode, Pattern = text, MatchCase = matchCase, MatchWord = matchWord,
+                MatchMigemo = migemo, MigemoMode = migemoMode };
             expected.CombinationCheck();
             app.Field<ToolStripMenuItem>("toolBarItem_SearchTarget_" + target).PerformClick();
             app.Field<ToolStripMenuItem>("toolBarItem_SearchMode_" + (mode == SearchMode.Partial ? "Normal" : mode.ToString())).PerformClick();
             Toggle(app, "toolBarItem_MatchCase", matchCase);
             Toggle(app, "toolBarItem_MatchWord", matchWord);
+            Toggle(app, "toolBarItem_MatchMigemo", migemo);
             Box(app).Text = text;
             app.PumpUntil(() => expected.Equals(AppOptions.lastSearchCondition) && app.Field<int>("UpdateStatusMessage_counter") == 0);
             return Shown(app);
@@ -129,6 +159,91 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal("ABCD", SearchData.Shown(app));
                 box.Text = "dragon";
                 Assert.Equal(SystemColors.Window, box.BackColor);
+            }
+        }
+
+        [Fact]
+        public void SearchHistoryAndAutoCompleteAreOfferedSavedAndCleared()
+        {
+            var data = new SearchData();
+            using (var app = data.Start())
+            {
+                SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.And, "dog cat");
+                SearchData.Search(app, SearchTarget.FormId, SearchMode.Regex, "802$");
+                var box = SearchData.Box(app);
+                Assert.Contains("00000803", box.AutoCompleteCustomSource.Cast<string>());
+                Assert.Equal(AutoCompleteMode.Suggest, box.AutoCompleteMode);
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_UseAutoComplete").PerformClick();
+                Assert.Equal(AutoCompleteMode.None, box.AutoCompleteMode);
+
+                // The box's drop-down lists the conditions newest first; picking one restores and runs it.
+                SearchData.Member(box, "OnDropDown");
+                var menu = (ContextMenuStrip)SearchData.Member(app.Field<object>("m_searchManager"), "m_searchHistoryMenu");
+                Assert.True(menu.Visible);
+                Assert.Equal(new[] { "802$", "dog cat", "", "Clear Search History" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                SearchData.Click(menu.Items[1]);
+                app.PumpUntil(() => AppOptions.lastSearchCondition.Pattern == "dog cat" && app.Field<int>("UpdateStatusMessage_counter") == 0);
+                Assert.Equal("C", SearchData.Shown(app));
+                Assert.Equal(SearchMode.And, AppOptions.searchMode);
+                Assert.Equal("dog cat", box.Text);
+            }
+            string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
+            Assert.Contains("[SearchConditionHistory]" + Environment.NewLine + "0=$SearchTarget.Dialogue1, $SearchMode.And, dog cat" + Environment.NewLine +
+                "1=$SearchTarget.FormId, $SearchMode.Regex, 802$", ini);
+            Assert.Contains("useAutoComplete=False", ini);
+
+            // The next start offers them again; Clear Search History empties the list and the section.
+            using (var app = AppHarness.Start(ini))
+            {
+                Assert.Equal(AutoCompleteMode.None, SearchData.Box(app).AutoCompleteMode);
+                SearchData.Member(SearchData.Box(app), "OnDropDown");
+                var menu = (ContextMenuStrip)SearchData.Member(app.Field<object>("m_searchManager"), "m_searchHistoryMenu");
+                Assert.Equal(new[] { "dog cat", "802$", "", "Clear Search History" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                SearchData.Click(menu.Items[3]);
+                Assert.Equal(2, menu.Items.Count);
+            }
+            Assert.DoesNotContain("[SearchConditionHistory]", File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini")));
+        }
+
+        [Fact]
+        public void MigemoFindsJapaneseFromRomajiAndKeepsItsSettingsPerLanguage()
+        {
+            var data = new SearchData();
+            string cacheLog = Path.Combine(AppHarness.ExeFolder, "Migemo", "dict", "cp932", "migemo-dict.mergedcache.log");
+            DateTime cacheTime;
+            using (var app = data.Start())
+            {
+                Assert.Contains("Migemo feature ready.", app.Log);
+                cacheTime = File.GetLastWriteTimeUtc(cacheLog);
+                var migemo = app.Field<ToolStripButton>("toolBarItem_MatchMigemo");
+                Assert.True(migemo.Visible && migemo.Enabled && !migemo.Checked);
+                Assert.Equal("", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, "nihongo"));
+
+                // Alt+M turns it on for the dialogue language; romaji finds the Japanese line.
+                SearchData.Member(app.Form, "OnKeyDown", new KeyEventArgs(Keys.Alt | Keys.M));
+                Assert.True(migemo.Checked);
+                Assert.Equal("D", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, "nihongo", migemo: true));
+                Assert.Equal("", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, "nihongo!serifu", migemo: true));
+                Assert.Equal("", SearchData.Search(app, SearchTarget.FormId, SearchMode.Partial, "nihongo"));
+                Assert.False(migemo.Enabled);
+
+                // A right click opens the mode menu; Extended matches romaji and punctuation in turn.
+                app.Field<ToolStripMenuItem>("toolBarItem_SearchTarget_Dialogue1").PerformClick();
+                Assert.True(migemo.Checked);
+                SearchData.Member(migemo, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0));
+                SearchData.Click(app.Field<ToolStripMenuItem>("migemoModeMenu_ExtendedMode"));
+                Assert.Equal("D", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, "nihongo!serifu", migemo: true, migemoMode: MigemoMode.Extended));
+            }
+            string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
+            Assert.Contains("matchMigemoLangs=English", ini);
+            Assert.Contains("migemoModes=English:Extended", ini);
+
+            // The next start restores both and reuses the merged dictionary cache.
+            using (var app = AppHarness.Start(ini))
+            {
+                GameData.Open(app, data.Esp);
+                Assert.True(app.Field<ToolStripButton>("toolBarItem_MatchMigemo").Checked);
+                Assert.Equal(cacheTime, File.GetLastWriteTimeUtc(cacheLog));
             }
         }
 
