@@ -28,6 +28,11 @@ namespace LazyVoiceFinder.Tests
             // The lists are static and Load appends to them; the program loads once per process.
             AppOptions.recentFiles.Clear();
             AppOptions.searchConditionHistory.Clear();
+            foreach (var mode in AppOptions.gameModeList)
+            {
+                mode.MatchMigemoLangs.Clear();
+                mode.MigemoModes.Clear();
+            }
 
             AppOptions.Load();
             // Under the test host, Application.ExecutablePath is the host's; the program's own
