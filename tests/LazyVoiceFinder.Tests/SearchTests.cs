@@ -248,6 +248,44 @@ namespace LazyVoiceFinder.Tests
         }
 
         [Fact]
+        public void ClipboardFormIdSearchesAndSelectsItsRow()
+        {
+            var data = new SearchData();
+            using (var app = data.Start())
+            {
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_SearchByClipboard").PerformClick();
+                // Copied in another program: the clipboard is polled while the window is inactive.
+                Assert.Null(Form.ActiveForm);
+                Clipboard.SetText("[FE000803]");
+                app.PumpUntil(() => AppOptions.lastSearchCondition != null && AppOptions.lastSearchCondition.Pattern == "000803$" && app.Field<int>("UpdateStatusMessage_counter") == 0);
+                Assert.Equal("C", SearchData.Shown(app));
+                Assert.Equal(SearchTarget.FormId, AppOptions.searchTarget);
+                Assert.Equal(SearchMode.Regex, AppOptions.searchMode);
+                Assert.Equal(0, app.Field<DataGridView>("dataGridView1").CurrentCell.RowIndex);
+
+                // Each kind of copied text sets its target and mode: text, pattern, target, rows.
+                var cases = new[]
+                {
+                    Tuple.Create("01000802 Some Editor Suffix", "000802$", SearchTarget.FormId, "AB"),
+                    Tuple.Create(@"C:\Games\Skyrim\Data\Sound\Voice\test.esp\femaleelfhaughty\testquest_testtopic_00000803_1.fuz",
+                        @"Sound\Voice\test.esp\femaleelfhaughty\testquest_testtopic_00000803_1", SearchTarget.RelativePath, "C"),
+                    Tuple.Create("testquest_testtopic_00000802_2.fuz", "testquest_testtopic_00000802_2", SearchTarget.FileName, "B"),
+                    Tuple.Create("testquest_testtopic_00000802_1", "testquest_testtopic_00000802_1", SearchTarget.FileName, "A"),
+                    Tuple.Create("<00000804]>", "00000804]", SearchTarget.Edid, "D"),
+                    Tuple.Create("  Dragon\r\nsecond line", "Dragon", SearchTarget.Dialogue1, "A"),
+                };
+                foreach (var c in cases)
+                {
+                    app.Call("DoFindByClipboard", c.Item1);
+                    app.PumpUntil(() => AppOptions.lastSearchCondition.Pattern == c.Item2 && app.Field<int>("UpdateStatusMessage_counter") == 0);
+                    Assert.Equal(c.Item3, AppOptions.searchTarget);
+                    Assert.True(c.Item4 == SearchData.Shown(app), c.Item1);
+                }
+            }
+            Assert.Contains("searchByClipboard=True", File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini")));
+        }
+
+        [Fact]
         public void RegexRulesOfEachMode()
         {
             // mode, pattern, case, word, texts that match | texts that don't
