@@ -92,8 +92,15 @@ namespace LazyVoiceFinder.Tests
             Member(item.Owner, "OnMouseUp", args);
         }
 
+        /// <summary>A shortcut key pressed in the main window, as the message loop hands it to the tool strips.</summary>
+        public static void Key(AppHarness app, Keys keys)
+        {
+            object[] args = { Message.Create(app.Form.Handle, 0x100, (IntPtr)(int)(keys & Keys.KeyCode), IntPtr.Zero), keys };
+            typeof(ToolStripManager).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, args);
+        }
+
         /// <summary>
-        /// Picks target and mode from the toolbar's drop-downs, sets the options and types the text;
+        /// Picks target and mode by their shortcuts (Ctrl+1…6, Alt+N/E/A/R/P/S/X), sets the options and types the text;
         /// the search starts after the delay and the rows are read when it has ended.
         /// </summary>
         public static string Search(AppHarness app, SearchTarget target, SearchMode mode, string text, bool matchCase = false, bool matchWord = false,
@@ -102,8 +109,8 @@ namespace LazyVoiceFinder.Tests
             var expected = new AppSearchCondition { SearchTarget = target, SearchMode = mode, Pattern = text, MatchCase = matchCase, MatchWord = matchWord,
                 MatchMigemo = migemo, MigemoMode = migemoMode };
             expected.CombinationCheck();
-            app.Field<ToolStripMenuItem>("toolBarItem_SearchTarget_" + target).PerformClick();
-            app.Field<ToolStripMenuItem>("toolBarItem_SearchMode_" + (mode == SearchMode.Partial ? "Normal" : mode.ToString())).PerformClick();
+            Key(app, Keys.Control | (Keys.D1 + (int)target));
+            Key(app, Keys.Alt | (Keys)"NEARPSX"[(int)mode]);
             Toggle(app, "toolBarItem_MatchCase", matchCase);
             Toggle(app, "toolBarItem_MatchWord", matchWord);
             Toggle(app, "toolBarItem_MatchMigemo", migemo);
