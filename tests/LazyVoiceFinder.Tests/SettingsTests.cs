@@ -97,5 +97,95 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal("ABC", SearchData.Shown(app));
             }
         }
+
+        [Fact]
+        public void GameSpecificSettingsRejectABadInstallFolderAndSaveTheRest()
+        {
+            var data = new SearchData();
+            string other = TesTestData.TempDir();
+            using (var app = data.Start())
+            {
+                var check = Modal.When<OptionForm>(form =>
+                {
+                    Assert.Equal("pageSkyrimSE", form.CurrentPage);
+                    var folder = Modal.Get<TextBox>(form, "textSkyrimSEInstallFolder");
+                    var ok = Modal.Get<Button>(form, "btnOk");
+                    var errors = Modal.Get<ErrorProvider>(form, "_errProvider");
+                    Assert.Equal(data.Root, folder.Text);
+                    // Absolute, existing and holding Data, or empty for the default.
+                    foreach (string bad in new[] { "Data", Path.Combine(other, "missing"), other })
+                    {
+                        folder.Text = bad;
+                        Assert.False(ok.Enabled, bad);
+                        Assert.Equal("Wrong path.", errors.GetError(folder));
+                    }
+                    Directory.CreateDirectory(Path.Combine(other, "Data"));
+                    folder.Text = other + " ";
+                    Assert.True(ok.Enabled);
+                    Assert.Equal("", errors.GetError(folder));
+
+                    // Archive rules: a system rule can't name the plugin; Default restores them.
+                    var sysBsa = Modal.Get<RichTextBox>(form, "richSkyrimSESysBsa");
+                    string defaults = sysBsa.Text;
+                    sysBsa.Text = "<basename>.bsa";
+                    Assert.False(ok.Enabled);
+                    Modal.Get<Button>(form, "btnSkyrimSESysBsaDefault").PerformClick();
+                    Assert.Equal(defaults, sysBsa.Text);
+                    Modal.Get<RichTextBox>(form, "richSkyrimSEUserBsa").Text = "<basename>.bsa\r\n\r\n<basename> - Voices*.bsa";
+                    Assert.True(ok.Enabled);
+
+                    // Dialogue languages: the game's list plus "(Custom)", swapped by the button.
+                    var lang1 = Modal.Get<ComboBox>(form, "cbSkyrimSEDialogueLang1");
+                    var lang2 = Modal.Get<ComboBox>(form, "cbSkyrimSEDialogueLang2");
+                    Assert.Equal("French [UTF-8/1252]", lang2.Text);
+                    Assert.Equal("(Custom)...", lang2.Items[lang2.Items.Count - 1].ToString());
+                    Modal.Get<Button>(form, "btnSkyrimSESwapLang").PerformClick();
+                    Assert.Equal("French [UTF-8/1252]", lang1.Text);
+                    Assert.Equal("English [UTF-8/1252]", lang2.Text);
+
+                    // "(Custom)" opens the editor for the code page and the strings files' language code.
+                    var editor = Modal.When<TesGameLangItemEditForm>(edit =>
+                    {
+                        var codePage = Modal.Get<TextBox>(edit, "textCodePage");
+                        var langCode = Modal.Get<TextBox>(edit, "textLangCode");
+                        var editOk = Modal.Get<Button>(edit, "btnOk");
+                        Assert.False(editOk.Enabled);
+                        codePage.Text = "no such page";
+                        langCode.Text = "japanese";
+                        Assert.False(editOk.Enabled);
+                        codePage.Text = "932";
+                        Assert.Contains("shift_jis", Modal.Get<RichTextBox>(edit, "richCodePageInfo").Text);
+                        Assert.True(editOk.Enabled);
+                        langCode.Text = "ja jp";
+                        Assert.False(editOk.Enabled);
+                        Assert.StartsWith("Letters, digits", Modal.Get<ErrorProvider>(edit, "m_infoProvider").GetError(langCode));
+                        langCode.Text = "japanese";
+                        Modal.Get<CheckBox>(edit, "chkDetectUtf8").Checked = true;
+                        editOk.PerformClick();
+                    });
+                    lang2.SelectedIndex = lang2.Items.Count - 1;
+                    editor();
+                    Assert.Equal("(Custom) japanese [UTF-8/932] ...", lang2.Text);
+                    ok.PerformClick();
+                });
+                SearchData.Key(app, Keys.F10);
+                check();
+                var se = AppOptions.gameModeSE;
+                Assert.Equal(other, se.TesEnv.GetForceInstallFolder());
+                Assert.Contains("Skyrim Special Edition - " + other, app.Log.Substring(app.Log.LastIndexOf("Loading Finished.")));
+                Assert.Equal(new[] { "<basename>.bsa", "<basename> - Voices*.bsa" }, se.TesEnv.GetUserBsaNameRules());
+                Assert.Equal("French", se.DialogueLangItem1.Name);
+                Assert.Same(se.CustomDialogueLangItem2, se.DialogueLangItem2);
+            }
+            string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
+            Assert.Contains("installFolder=" + other, ini);
+            using (var app = AppHarness.Start(ini))
+            {
+                var se = AppOptions.gameModeSE;
+                Assert.Equal("japanese", se.DialogueLangItem2.LangCode);
+                Assert.Equal(932, se.DialogueLangItem2.TesEnc.Encoding.CodePage);
+                Assert.Equal("French", se.DialogueLangItem1.Name);
+            }
+        }
     }
 }
