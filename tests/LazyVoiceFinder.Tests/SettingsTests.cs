@@ -187,5 +187,40 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal("French", se.DialogueLangItem1.Name);
             }
         }
+
+        [Fact]
+        public void ChangingTheUiLanguageAsksForARestart()
+        {
+            // A translation dropped into Res beside the program adds a language.
+            string res = Path.Combine(AppHarness.ExeFolder, "Res");
+            Directory.CreateDirectory(res);
+            File.WriteAllText(Path.Combine(res, "LazyVoiceFinder_resource_Testish.txt"), "[Resource]\r\n$OptionForm.OK=O&K!\r\n");
+            try
+            {
+                using (var app = AppHarness.Start())
+                {
+                    // As DoSettings shows it; its OK restarts the program when this flag is set.
+                    var form = new OptionForm(OptionForm.InitialPage.General);
+                    var check = Modal.When<OptionForm>(f =>
+                    {
+                        var lang = Modal.Get<ComboBox>(f, "cbUILang");
+                        var warnings = Modal.Get<ErrorProvider>(f, "_warnProvider");
+                        Assert.Equal(new[] { "English", "Testish" }, lang.Items.Cast<string>());
+                        lang.SelectedItem = "Testish";
+                        Assert.Equal("The tool will be restarted after saving the settings.", warnings.GetError(lang));
+                        Modal.Get<Button>(f, "btnOk").PerformClick();
+                    });
+                    Assert.Equal(DialogResult.OK, form.ShowDialog(app.Form));
+                    check();
+                    Assert.True(form.IsRestartRequired);
+                    Assert.Equal("Testish", AppOptions.uiLanguage);
+                    AppOptions.uiLanguage = "English";
+                }
+            }
+            finally
+            {
+                Directory.Delete(res, true);
+            }
+        }
     }
 }
