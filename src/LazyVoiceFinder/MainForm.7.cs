@@ -810,7 +810,9 @@ namespace LazyVoiceFinder
                     /*
                      * ソースをフィルタする
                      */
-                    DataGridViewColumn preSortedColumn = dataGridView1.SortedColumn;
+                    // Mono keeps the grid's sorted column after the binding source drops its sort
+                    // (Reset Sort, a rebind), so the binding source tells whether the list is sorted.
+                    DataGridViewColumn preSortedColumn = m_bindingSource.SortProperty != null ? dataGridView1.SortedColumn : null;
                     SortOrder preSortOrder = dataGridView1.SortOrder;
                     CancellationTokenSource cts = m_searchManager.GetCTS();
                     await Task.Run(() =>
@@ -870,7 +872,7 @@ namespace LazyVoiceFinder
                     {
                         // The sort is redone only when the rebind actually lost it, which avoids a
                         // second sort.
-                        if (dataGridView1.SortedColumn != preSortedColumn || dataGridView1.SortOrder != preSortOrder)
+                        if (dataGridView1.SortedColumn != preSortedColumn || dataGridView1.SortOrder != preSortOrder || m_bindingSource.SortProperty == null)
                         {
                             ListSortDirection sortDirection = preSortOrder == SortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending;
                             dataGridView1.Sort(preSortedColumn, sortDirection);

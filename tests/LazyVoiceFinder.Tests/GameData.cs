@@ -41,6 +41,8 @@ namespace LazyVoiceFinder.Tests
         public byte Num;
         public string Text;
         public string VoiceType;
+        /// <summary>Fields written into the INFO after its responses (e.g. CTDA conditions).</summary>
+        public byte[] Extra;
 
         public Line(int info, byte num, string text, string voiceType = null)
         {
@@ -144,7 +146,7 @@ namespace LazyVoiceFinder.Tests
             byte[] topic = Rec("DIAL", 0, own | TopicId, Field("EDID", ZString(baseName + "Topic")), Field("FULL", text(1, baseName + " Topic")),
                 Field(Old ? "QSTI" : "QNAM", BitConverter.GetBytes(own | QuestId)), Field("DATA", Old ? new byte[1] : new byte[4]));
             var infos = all.GroupBy(l => l.Info).Select(g => Rec("INFO", 0, own | g.Key,
-                Concat(g.Select(l => Response(l.Num, text(100 + all.IndexOf(l), l.Text))).ToArray()))).ToArray();
+                Concat(g.Select(l => Response(l.Num, text(100 + all.IndexOf(l), l.Text))).Concat(g.Select(l => l.Extra ?? new byte[0])).ToArray()))).ToArray();
 
             byte[] plugin = Concat(
                 Rec("TES4", flags | (localized ? LocalizedFlag : 0), 0, tes4.ToArray()),

@@ -18,11 +18,21 @@ namespace LazyVoiceFinder.Tests
     {
         public static readonly Line[] Lines =
         {
-            new Line(0x802, 1, "The dragon attacks the city."),
+            new Line(0x802, 1, "The dragon attacks the city.") { Extra = TesTestData.Concat(PcIsSex(0, true), PcIsSex(1, false)) },
             new Line(0x802, 2, "Concatenate the strings."),
-            new Line(0x803, 1, "A cat sat. The Dog barked.", "femaleelfhaughty"),
+            new Line(0x803, 1, "A cat sat. The Dog barked.", "femaleelfhaughty") { Extra = PcIsSex(0, false) },
             new Line(0x804, 1, "日本語!台詞です。"),
         };
+
+        /// <summary>A Skyrim condition "GetPCIsSex == 1" on sex 0 (male) or 1 (female), ORed with the next one.</summary>
+        private static byte[] PcIsSex(int sex, bool or)
+        {
+            return TesTestData.Field("CTDA", TesTestData.Bytes(bw =>
+            {
+                bw.Write((byte)(or ? 1 : 0)); bw.Write(new byte[3]); bw.Write(1f); bw.Write((ushort)131); bw.Write((ushort)0);
+                bw.Write(sex); bw.Write(0); bw.Write(0); bw.Write(0); bw.Write(-1);
+            }));
+        }
 
         public readonly string Root = TesTestData.TempDir();
         public readonly GameData Game;
