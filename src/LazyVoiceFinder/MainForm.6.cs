@@ -376,13 +376,14 @@ namespace LazyVoiceFinder
             // the height each further line adds.
             heighttestDTable.Rows.Add(new string[] { " " });
             heighttestDTable.Rows.Add(new string[] { " \r\n " });
-            heighttestDTable.Rows.Add(new string[] { " \r\n \r\n" });
+            heighttestDTable.Rows.Add(new string[] { " \r\n \r\n " });
             BindingSource heighttestBSource = new BindingSource();
             heighttestBSource.DataSource = heighttestDTable;
             dataGridView1.DataSource = heighttestBSource;
             // ResetBindings forces the grid to lay the rows out again, so the Height values read
             // below reflect the wrapped text and not the template height.
             heighttestBSource.ResetBindings(false); //サイズを強制的に再計算させる
+            dataGridView1.AutoResizeRows(DataGridViewAutoSizeRowsMode.AllCellsExceptHeaders);
             int RowHeightParam1 = dataGridView1.Rows[0].Height;
             int RowHeightParam2 = dataGridView1.Rows[1].Height;
             int RowHeightParam3 = dataGridView1.Rows[2].Height;

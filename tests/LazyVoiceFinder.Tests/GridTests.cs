@@ -68,5 +68,43 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal("ABC", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, "the"));
             }
         }
+
+        [Fact]
+        public void ColumnsAndRowHeightsAreSavedRestoredAndReset()
+        {
+            var data = new SearchData();
+            using (var app = data.Start())
+            {
+                var grid = app.Field<DataGridView>("dataGridView1");
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_RowsHeight_Line3").PerformClick();
+                GameData.WaitLoaded(app);
+                Assert.Equal(DataGridViewAutoSizeRowsMode.None, grid.AutoSizeRowsMode);
+                Assert.Equal(AppOptions.rowsHeightPixels, grid.Rows[0].Height);
+                Assert.True(grid.Rows[0].Height > 40, AppOptions.rowsHeightParam1 + " " + AppOptions.rowsHeightParam2 + " " + AppOptions.rowsHeightParam3Inc);
+
+                Assert.Equal(DataGridViewAutoSizeColumnMode.Fill, grid.Columns["Dialogue1"].AutoSizeMode);
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_FitColumnsToWindow").PerformClick();
+                Assert.Equal(DataGridViewAutoSizeColumnMode.NotSet, grid.Columns["Dialogue1"].AutoSizeMode);
+                // Moved and widened as by the mouse.
+                grid.Columns["VoiceType"].DisplayIndex = 1;
+                grid.Columns["VoiceType"].Width = 222;
+            }
+            string ini = File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"));
+            Assert.Contains("column_VoiceType_Width=222", ini);
+            using (var app = AppHarness.Start(ini))
+            {
+                var grid = app.Field<DataGridView>("dataGridView1");
+                Assert.Equal(1, grid.Columns["VoiceType"].DisplayIndex);
+                Assert.Equal(222, grid.Columns["VoiceType"].Width);
+                Assert.Equal(DataGridViewAutoSizeColumnMode.NotSet, grid.Columns["Dialogue1"].AutoSizeMode);
+                Assert.Equal(3, AppOptions.rowsHeight);
+
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_RowsHeight_Auto").PerformClick();
+                Assert.Equal(DataGridViewAutoSizeRowsMode.DisplayedCellsExceptHeaders, grid.AutoSizeRowsMode);
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_ResetColumns").PerformClick();
+                Assert.Equal(120, grid.Columns["VoiceType"].Width);
+                Assert.True(grid.Columns["VoiceType"].DisplayIndex > grid.Columns["FileName"].DisplayIndex);
+            }
+        }
     }
 }
