@@ -381,7 +381,8 @@ namespace LazyVoiceFinder
             heighttestBSource.DataSource = heighttestDTable;
             dataGridView1.DataSource = heighttestBSource;
             // ResetBindings forces the grid to lay the rows out again, so the Height values read
-            // below reflect the wrapped text and not the template height.
+            // below reflect the wrapped text and not the template height. Mono sizes only rows on
+            // screen, and the grid is not shown yet, so the rows are also sized explicitly.
             heighttestBSource.ResetBindings(false); //サイズを強制的に再計算させる
             dataGridView1.AutoResizeRows(DataGridViewAutoSizeRowsMode.AllCellsExceptHeaders);
             int RowHeightParam1 = dataGridView1.Rows[0].Height;
