@@ -106,5 +106,46 @@ namespace LazyVoiceFinder.Tests
                 Assert.True(grid.Columns["VoiceType"].DisplayIndex > grid.Columns["FileName"].DisplayIndex);
             }
         }
+
+        [Fact]
+        public void LogPaneCopiesClearsWrapsAndWhileHiddenShowsTheWorstLevel()
+        {
+            using (var app = AppHarness.Start())
+            {
+                var log = app.Field<AlbeTix.FormEx.RichTextBoxEx>("textLog");
+                var menu = app.Field<ContextMenuStrip>("logMenu");
+                var copy = app.Field<ToolStripMenuItem>("logMenuItem_Copy");
+                menu.Show(log, Point.Empty);
+                Assert.False(copy.Enabled);
+                Assert.True(app.Field<ToolStripMenuItem>("logMenuItem_ClearAll").Enabled);
+                menu.Close();
+                log.Select(log.Text.IndexOf("Initialized."), "Initialized.".Length);
+                menu.Show(log, Point.Empty);
+                copy.PerformClick();
+                Assert.Equal("Initialized.", Clipboard.GetText());
+                app.Field<ToolStripMenuItem>("logMenuItem_WordWrap").PerformClick();
+                Assert.True(log.WordWrap);
+                app.Field<ToolStripMenuItem>("logMenuItem_ClearAll").PerformClick();
+                Assert.Equal("", log.Text);
+
+                // Hidden, the log's button shows the worst level written since.
+                var manager = app.Field<object>("m_logWindowManager");
+                var button = (ToolStripButton)SearchData.Member(manager, "m_logButtonItem");
+                Func<string, object> icon = name => SearchData.Member(manager, name);
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_ShowLogWindow").PerformClick();
+                Assert.True(app.Field<SplitContainer>("splitContainer2").Panel2Collapsed);
+                Assert.Same(icon("m_bmpOpenNone"), button.Image);
+                MainForm.LogWrite("fine\r\n");
+                Assert.Same(icon("m_bmpOpenOk"), button.Image);
+                MainForm.LogErrExpWrite(new InvalidOperationException("bad"));
+                MainForm.LogWarnWrite("careful\r\n");
+                Assert.Same(icon("m_bmpOpenError"), button.Image);
+                button.PerformClick();
+                Assert.False(app.Field<SplitContainer>("splitContainer2").Panel2Collapsed);
+                Assert.Same(icon("m_bmpClose"), button.Image);
+                Assert.Contains("Error: bad (InvalidOperationException)", log.Text);
+            }
+            Assert.Contains("wordWrapLog=True", File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini")));
+        }
     }
 }

@@ -78,7 +78,7 @@ namespace LazyVoiceFinder.Tests
         /// <summary>A private field or method result of any object (the search manager, the search box).</summary>
         public static object Member(object obj, string name, params object[] args)
         {
-            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
             for (var type = obj.GetType(); type != null; type = type.BaseType)
             {
                 var field = type.GetField(name, flags);
