@@ -222,5 +222,21 @@ namespace LazyVoiceFinder.Tests
                 Directory.Delete(res, true);
             }
         }
+
+        [Fact]
+        public void TopMostIsAppliedAndKeptForTheNextStart()
+        {
+            using (var app = AppHarness.Start())
+            {
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_TopMost").PerformClick();
+                Assert.True(app.Form.TopMost);
+            }
+            using (var app = AppHarness.Start(File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini"))))
+            {
+                Assert.True(app.Form.TopMost);
+                app.Field<ToolStripMenuItem>("mainMenuItem_Options_TopMost").PerformClick();
+                Assert.False(app.Form.TopMost);
+            }
+        }
     }
 }
