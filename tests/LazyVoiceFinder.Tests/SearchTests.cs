@@ -174,8 +174,32 @@ namespace LazyVoiceFinder.Tests
                 Assert.NotEqual(SystemColors.Window, box.BackColor);
                 Assert.StartsWith("Search text error.", box.ToolTipText);
                 Assert.Equal("ABCD", SearchData.Shown(app));
-                box.Text = "dragon";
-                Assert.Equal(SystemColors.Window, box.BackColor);
+                // Without the automatic start, Enter searches.
+                AppOptions.allowAutoSearchStart = false;
+                try
+                {
+                    SearchData.Key(app, Keys.Control | Keys.D1);
+                    box.Text = "dragon";
+                    Assert.Equal(SystemColors.Window, box.BackColor);
+                    app.Pump(100);
+                    Assert.Equal("ABCD", SearchData.Shown(app));
+                    SearchData.Member(box.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                    app.PumpUntil(() => AppOptions.lastSearchCondition.Pattern == "dragon" && app.Field<int>("UpdateStatusMessage_counter") == 0);
+                    Assert.Equal("A", SearchData.Shown(app));
+                }
+                finally
+                {
+                    AppOptions.allowAutoSearchStart = true;
+                }
+
+                // The target and mode buttons step to the next one and wrap.
+                app.Field<ToolStripSplitButton>("toolBarItem_SearchTarget").PerformButtonClick();
+                Assert.Equal(SearchTarget.Dialogue2, AppOptions.searchTarget);
+                SearchData.Key(app, Keys.Control | Keys.D6);
+                app.Field<ToolStripSplitButton>("toolBarItem_SearchTarget").PerformButtonClick();
+                Assert.Equal(SearchTarget.Dialogue1, AppOptions.searchTarget);
+                app.Field<ToolStripSplitButton>("toolBarItem_SearchMode").PerformButtonClick();
+                Assert.Equal(SearchMode.And, AppOptions.searchMode);
             }
         }
 
