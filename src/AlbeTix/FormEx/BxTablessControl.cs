@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace AlbeTix.FormEx
@@ -44,6 +45,15 @@ namespace AlbeTix.FormEx
             }
 
             base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// Mono draws the tabs itself and sends no TCM_ADJUSTRECT, so the pages are given the whole
+        /// client area here, as the answer above gives them on Windows.
+        /// </summary>
+        public override Rectangle DisplayRectangle
+        {
+            get { return DesignMode ? base.DisplayRectangle : ClientRectangle; }
         }
 
         /// <summary>
