@@ -625,6 +625,7 @@ namespace LazyVoiceFinder
                         var filter = m_orgDataTable.AsEnumerable().
                                 Select(row => row.Field<string>(autoStrColumnName)).
                                 Distinct();
+                        AppOptions.autoCompArray[i].Clear();
                         AppOptions.autoCompArray[i].AddRange(filter.ToArray());
                     }
                     LogDebugFormat("created auto complete filter - {0:F2} sec.\r\n", sw2.Elapsed.TotalSeconds);

@@ -212,7 +212,10 @@ namespace LazyVoiceFinder.Tests
                 SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.And, "dog cat");
                 SearchData.Search(app, SearchTarget.FormId, SearchMode.Regex, "802$");
                 var box = SearchData.Box(app);
-                Assert.Contains("00000803", box.AutoCompleteCustomSource.Cast<string>());
+                // The suggestions are the values of the target column, once each, also after a reload.
+                app.Field<ToolStripMenuItem>("mainMenuItem_File_ReloadCurrentFiles").PerformClick();
+                GameData.WaitLoaded(app);
+                Assert.Single(box.AutoCompleteCustomSource.Cast<string>(), "00000803");
                 Assert.Equal(AutoCompleteMode.Suggest, box.AutoCompleteMode);
                 app.Field<ToolStripMenuItem>("mainMenuItem_Options_UseAutoComplete").PerformClick();
                 Assert.Equal(AutoCompleteMode.None, box.AutoCompleteMode);
