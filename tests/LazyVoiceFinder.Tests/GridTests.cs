@@ -34,7 +34,7 @@ namespace LazyVoiceFinder.Tests
         public void HeaderFiltersAndSortAreSetFromTheCellsAndRemovedFromTheCorner()
         {
             var data = new SearchData();
-            using (var app = data.Start(game: "[Columns]\r\ncolumn_Conditions_Visible=True\r\n"))
+            using (var app = data.Start("[Columns]\r\ncolumn_Conditions_Visible=True\r\n"))
             {
                 var grid = app.Field<DataGridView>("dataGridView1");
                 // The Conditions column lists each condition of a cell without its "( " and " or".

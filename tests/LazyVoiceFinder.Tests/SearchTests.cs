@@ -45,15 +45,11 @@ namespace LazyVoiceFinder.Tests
             Game.VoiceArchive("Test.esp", Lines.Take(3));
         }
 
-        public string Ini(string general = "", string game = "")
+        /// <summary>Starts the program on this game (more: ini text added at the end) and loads the plugin.</summary>
+        public AppHarness Start(string more = "")
         {
-            return "[General]\r\ngameMode=SkyrimSE\r\nautoSearchStartDelay=20\r\nautoSearchStartDelay2=20\r\n" + general +
-                "[SkyrimSE]\r\ninstallFolder=" + Root + "\r\ndialogueLanguage2=French\r\n" + game;
-        }
-
-        public AppHarness Start(string general = "", string game = "")
-        {
-            var app = AppHarness.Start(Ini(general, game));
+            var app = AppHarness.Start("[General]\r\ngameMode=SkyrimSE\r\nautoSearchStartDelay=20\r\nautoSearchStartDelay2=20\r\n" +
+                "[SkyrimSE]\r\ninstallFolder=" + Root + "\r\ndialogueLanguage2=French\r\n" + more);
             GameData.Open(app, Esp);
             return app;
         }
