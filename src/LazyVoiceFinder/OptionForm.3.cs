@@ -99,7 +99,7 @@ namespace LazyVoiceFinder
 			// The dialogue language boxes are filled the same way as the default language box,
 			// from the same language set.
 			SetupGameLangComboBox(cbOblivionDialogueLang1, AppOptions.gameModeOblivion.GameLang, AppOptions.gameModeOblivion.DialogueLangItem1, AppOptions.gameModeOblivion.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbOblivionDialogueLang2, AppOptions.gameModeOblivion.GameLang, AppOptions.gameModeOblivion.DialogueLangItem2, AppOptions.gameModeOblivion.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbOblivionDialogueLang2, AppOptions.gameModeOblivion.GameLang, AppOptions.gameModeOblivion.DialogueLangItem2, AppOptions.gameModeOblivion.CustomDialogueLangItem2, true);
 
 			//いまのところユーザが変更する出るにはない
 			cbOblivionDialogueLang1.Enabled = false;
@@ -140,7 +140,7 @@ namespace LazyVoiceFinder
 			SetupGameLangComboBox(cbFallout3DefaultLang, AppOptions.gameModeFO3.GameLang, AppOptions.gameModeFO3.LangItem, AppOptions.gameModeFO3.CustomLangItem);
 
 			SetupGameLangComboBox(cbFallout3DialogueLang1, AppOptions.gameModeFO3.GameLang, AppOptions.gameModeFO3.DialogueLangItem1, AppOptions.gameModeFO3.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbFallout3DialogueLang2, AppOptions.gameModeFO3.GameLang, AppOptions.gameModeFO3.DialogueLangItem2, AppOptions.gameModeFO3.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbFallout3DialogueLang2, AppOptions.gameModeFO3.GameLang, AppOptions.gameModeFO3.DialogueLangItem2, AppOptions.gameModeFO3.CustomDialogueLangItem2, true);
 
 			//いまのところユーザが変更する出るにはない
 			cbFallout3DialogueLang1.Enabled = false;
@@ -172,7 +172,7 @@ namespace LazyVoiceFinder
 			SetupGameLangComboBox(cbFalloutNVDefaultLang, AppOptions.gameModeFONV.GameLang, AppOptions.gameModeFONV.LangItem, AppOptions.gameModeFONV.CustomLangItem);
 
 			SetupGameLangComboBox(cbFalloutNVDialogueLang1, AppOptions.gameModeFONV.GameLang, AppOptions.gameModeFONV.DialogueLangItem1, AppOptions.gameModeFONV.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbFalloutNVDialogueLang2, AppOptions.gameModeFONV.GameLang, AppOptions.gameModeFONV.DialogueLangItem2, AppOptions.gameModeFONV.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbFalloutNVDialogueLang2, AppOptions.gameModeFONV.GameLang, AppOptions.gameModeFONV.DialogueLangItem2, AppOptions.gameModeFONV.CustomDialogueLangItem2, true);
 
 			//いまのところユーザが変更する出るにはない
 			cbFalloutNVDialogueLang1.Enabled = false;
@@ -204,7 +204,7 @@ namespace LazyVoiceFinder
 			SetupGameLangComboBox(cbSkyrimLEDefaultLang, AppOptions.gameModeLE.GameLang, AppOptions.gameModeLE.LangItem, AppOptions.gameModeLE.CustomLangItem);
 
 			SetupGameLangComboBox(cbSkyrimLEDialogueLang1, AppOptions.gameModeLE.GameLang, AppOptions.gameModeLE.DialogueLangItem1, AppOptions.gameModeLE.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbSkyrimLEDialogueLang2, AppOptions.gameModeLE.GameLang, AppOptions.gameModeLE.DialogueLangItem2, AppOptions.gameModeLE.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbSkyrimLEDialogueLang2, AppOptions.gameModeLE.GameLang, AppOptions.gameModeLE.DialogueLangItem2, AppOptions.gameModeLE.CustomDialogueLangItem2, true);
 
 			//インストールパス
 			//デフォルトパスを求める
@@ -232,7 +232,7 @@ namespace LazyVoiceFinder
 			SetupGameLangComboBox(cbSkyrimSEDefaultLang, AppOptions.gameModeSE.GameLang, AppOptions.gameModeSE.LangItem, AppOptions.gameModeSE.CustomLangItem);
 
 			SetupGameLangComboBox(cbSkyrimSEDialogueLang1, AppOptions.gameModeSE.GameLang, AppOptions.gameModeSE.DialogueLangItem1, AppOptions.gameModeSE.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbSkyrimSEDialogueLang2, AppOptions.gameModeSE.GameLang, AppOptions.gameModeSE.DialogueLangItem2, AppOptions.gameModeSE.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbSkyrimSEDialogueLang2, AppOptions.gameModeSE.GameLang, AppOptions.gameModeSE.DialogueLangItem2, AppOptions.gameModeSE.CustomDialogueLangItem2, true);
 
 			//インストールパス
 			//デフォルトパスを求める
@@ -260,7 +260,7 @@ namespace LazyVoiceFinder
 			SetupGameLangComboBox(cbFallout4DefaultLang, AppOptions.gameModeFO4.GameLang, AppOptions.gameModeFO4.LangItem, AppOptions.gameModeFO4.CustomLangItem);
 
 			SetupGameLangComboBox(cbFallout4DialogueLang1, AppOptions.gameModeFO4.GameLang, AppOptions.gameModeFO4.DialogueLangItem1, AppOptions.gameModeFO4.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbFallout4DialogueLang2, AppOptions.gameModeFO4.GameLang, AppOptions.gameModeFO4.DialogueLangItem2, AppOptions.gameModeFO4.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbFallout4DialogueLang2, AppOptions.gameModeFO4.GameLang, AppOptions.gameModeFO4.DialogueLangItem2, AppOptions.gameModeFO4.CustomDialogueLangItem2, true);
 
 			//インストールパス
 			//デフォルトパスを求める
@@ -288,7 +288,7 @@ namespace LazyVoiceFinder
 			SetupGameLangComboBox(cbFallout76DefaultLang, AppOptions.gameModeFO76.GameLang, AppOptions.gameModeFO76.LangItem, AppOptions.gameModeFO76.CustomLangItem);
 
 			SetupGameLangComboBox(cbFallout76DialogueLang1, AppOptions.gameModeFO76.GameLang, AppOptions.gameModeFO76.DialogueLangItem1, AppOptions.gameModeFO76.CustomDialogueLangItem1);
-			SetupGameLangComboBox(cbFallout76DialogueLang2, AppOptions.gameModeFO76.GameLang, AppOptions.gameModeFO76.DialogueLangItem2, AppOptions.gameModeFO76.CustomDialogueLangItem2);
+			SetupGameLangComboBox(cbFallout76DialogueLang2, AppOptions.gameModeFO76.GameLang, AppOptions.gameModeFO76.DialogueLangItem2, AppOptions.gameModeFO76.CustomDialogueLangItem2, true);
 
 			//インストールパス
 			//デフォルトパスを求める
@@ -404,13 +404,13 @@ namespace LazyVoiceFinder
 			return ret;
 		}
 
-		private void SetupGameLangComboBox(ComboBox cb, TesGameLang gameLang, TesGameLangItem langItem, TesGameLangItem customLang)
+		private void SetupGameLangComboBox(ComboBox cb, TesGameLang gameLang, TesGameLangItem langItem, TesGameLangItem customLang, bool allowNoneLang = false)
 		{
 			// Items are added before any selection is made, and the width is adjusted after all
 			// items exist so that it fits the longest entry.
-			cb.Items.AddRange(gameLang.GetLangItems(false).ToArray());
+			cb.Items.AddRange(gameLang.GetLangItems(allowNoneLang).ToArray());
 			// The custom language entry always goes last, after the built-in items, so index 0 is
-			// always a built-in language.
+			// always a built-in language, or "(None)" where that is allowed (Dialogue 2).
 			cb.Items.Add(customLang);
 
 			// The saved language is matched by its display string. If it is not found, FindString

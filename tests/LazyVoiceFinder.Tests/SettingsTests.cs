@@ -238,5 +238,23 @@ namespace LazyVoiceFinder.Tests
                 Assert.False(app.Form.TopMost);
             }
         }
+
+        [Fact]
+        public void DialogueTwoMayBeNoneAndStaysSo()
+        {
+            using (var app = AppHarness.Start("[General]\r\ngameMode=SkyrimSE\r\n"))
+            {
+                Assert.Same(TesGameLang.None, AppOptions.gameModeSE.DialogueLangItem2);
+                var check = Modal.When<OptionForm>(form =>
+                {
+                    Assert.Equal("(None)", Modal.Get<ComboBox>(form, "cbSkyrimSEDialogueLang2").Text);
+                    Assert.DoesNotContain("(None)", Modal.Get<ComboBox>(form, "cbSkyrimSEDialogueLang1").Items.Cast<object>().Select(i => i.ToString()));
+                    Modal.Get<Button>(form, "btnOk").PerformClick();
+                });
+                SearchData.Key(app, Keys.F10);
+                check();
+                Assert.Same(TesGameLang.None, AppOptions.gameModeSE.DialogueLangItem2);
+            }
+        }
     }
 }
