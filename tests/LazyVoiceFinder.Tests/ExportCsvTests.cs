@@ -34,11 +34,13 @@ namespace LazyVoiceFinder.Tests
                 search.GetType().GetMethod("StartSearch").Invoke(search, new object[] { false });
                 GameData.WaitLoaded(app);
                 Assert.Single(GameData.Rows(app));
+                Assert.Equal("1 / 3 items", app.Field<ToolStripItem>("statusBarItem_Message").Text);
                 var grid = app.Field<DataGridView>("dataGridView1");
                 // Moved before the others (Mono places it second, after State): the CSV follows the display order.
                 grid.Columns[ColumnConst.Dialogue1].DisplayIndex = 0;
 
                 string out1 = Path.Combine(g.Dir, "out.csv");
+                AppOptions.lastExportedCsvPath = Path.Combine(g.Dir, "last.csv"); // the dialog opens in the last export's folder
                 Assert.Equal(new[] { "\"State\",\"Dialogue1 - english\",\"PluginName\",\"FileName\",\"VoiceType\"",
                     ",\"Hello, \"\"friend\"\".\",\"test.esp\",\"testquest_testtopic_00000802_1.fuz\",\"malenord\"" }, Export(app, out1));
                 Assert.Contains("CSV file exported to '" + out1 + "'. 1 lines.", app.Log);

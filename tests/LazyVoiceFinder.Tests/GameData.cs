@@ -1,6 +1,7 @@
 // GameData: a game's files written for a test, and the main window loading them.
 //
-//   var g = new GameData(Game.SkyrimSE);                 // g.Dir: a fresh temp folder (or new GameData(game, dir))
+//   var g = new GameData(Game.SkyrimSE);                 // g.Dir: a fresh folder under GameData.Root (removed by a later
+//                                                        // test run; GameData.NewDir() makes another), or new GameData(game, dir)
 //   var lines = new[] { new Line(0x802, 1, "Hello."), new Line(0x802, 2, "Bye."), new Line(0x803, 1, "No voice.") };
 //   string esp = g.Plugin("Test.esp", lines);            // TES4 (+MAST), QUST <Base>Quest 0x800 "<Base> Quest",
 //                                                        // DIAL <Base>Topic 0x801 "<Base> Topic" (quest link), INFOs
@@ -58,10 +59,29 @@ namespace LazyVoiceFinder.Tests
         public readonly Game Game;
         public readonly string Dir;
 
+        /// <summary>Folders made here live under one folder per test process; those of ended processes are removed.</summary>
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "lvf-gamedata-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+
+        static GameData()
+        {
+            foreach (string old in Directory.GetDirectories(Path.GetTempPath(), "lvf-gamedata-*"))
+            {
+                try { System.Diagnostics.Process.GetProcessById(int.Parse(old.Substring(old.LastIndexOf('-') + 1))); }
+                catch (ArgumentException) { Directory.Delete(old, true); }
+            }
+        }
+
+        public static string NewDir()
+        {
+            string dir = Path.Combine(Root, Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
         public GameData(Game game, string dir = null)
         {
             Game = game;
-            Dir = dir ?? TempDir();
+            Dir = dir ?? NewDir();
             Directory.CreateDirectory(Dir);
         }
 
@@ -307,10 +327,11 @@ namespace LazyVoiceFinder.Tests
         /// </summary>
         public static void OnDialog(Action<Form> act)
         {
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
-                Form f = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(x => x.Modal && x.Visible);
+                Form f = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(x => x.Modal && x.Visible && !before.Contains(x));
                 if (f == null) return;
                 t.Stop(); t.Dispose();
                 act(f);
@@ -318,7 +339,11 @@ namespace LazyVoiceFinder.Tests
             t.Start();
         }
 
-        /// <summary>Types a full path into Mono's open/save file dialog and presses its Open/Save button.</summary>
+        /// <summary>
+        /// Types a full path into Mono's open/save file dialog and presses its Open/Save button. Mono refuses
+        /// this while the dialog's own folder is missing (with no initial folder it starts in the last folder
+        /// any Mono dialog used, kept in ~/.mono, or ~/Desktop): set the program's last folder first.
+        /// </summary>
         public static void PickFile(Form dialog, string path)
         {
             var all = AllControls(dialog).ToList();

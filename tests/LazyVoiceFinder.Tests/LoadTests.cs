@@ -29,7 +29,7 @@ namespace LazyVoiceFinder.Tests
         public void OpenFromFileFindsMastersArchivesAndLooseFilesBesideThePlugin()
         {
             var g = new GameData(Game.SkyrimSE);
-            g.Plugin("Base.esm", new[] { new Line(0x900, 1, "Master line.") }, flags: GameData.MasterFlag);
+            g.Plugin("Base.esm", new[] { new Line(0x900, 1, "Master line.") }, flags: GameData.MasterFlag | GameData.LightFlag);
             string esp = g.Plugin("Test.esp", Lines, masters: "Base.esm");
             g.VoiceArchive("Test.esp", Lines.Take(1));
             g.VoiceArchive("Test.esp", Lines.Skip(2).Take(1), archiveName: "Test - Textures.bsa");
@@ -37,6 +37,7 @@ namespace LazyVoiceFinder.Tests
             g.LooseVoices("Test.esp", Lines.Skip(1).Take(1));
             using (var app = AppHarness.Start(GameData.Ini(Game.SkyrimSE)))
             {
+                AppOptions.openFileLastFolder = g.Dir; // the dialog opens in the last folder
                 GameData.OnDialog(f => GameData.PickFile(f, esp));
                 app.Field<ToolStripMenuItem>("mainMenuItem_File_OpenFile").PerformClick();
                 GameData.WaitLoaded(app);
@@ -53,7 +54,7 @@ namespace LazyVoiceFinder.Tests
 
                 string log = app.Log;
                 Assert.Contains("Loading plugin file " + Path.Combine(g.Dir, "Base.esm"), log);
-                Assert.Contains("Game Type: Skyrim Special Edition, Header Version: 1.71, Form Version: 44, Master File: Yes, Localized: No", log);
+                Assert.Contains("Game Type: Skyrim Special Edition, Header Version: 1.71, Form Version: 44, Master File: Yes, Localized: No, Light Master", log);
                 Assert.Contains("Master File: No, Localized: No", log);
                 Assert.Contains("Loading Finished. 4 items.", log);
                 Assert.Equal("4 / 4 items", app.Field<ToolStripItem>("statusBarItem_Message").Text);

@@ -14,7 +14,7 @@ namespace LazyVoiceFinder.Tests
     /// </summary>
     public class OpenDataTests : IDisposable
     {
-        private readonly string appData = TesTestData.TempDir();
+        private readonly string appData = GameData.NewDir();
         private readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 
         public OpenDataTests() { Environment.SetEnvironmentVariable("XDG_DATA_HOME", appData); }
@@ -39,7 +39,7 @@ namespace LazyVoiceFinder.Tests
         /// <summary>A game folder holding Data, and the game's plugin list files written to the app data folder.</summary>
         private GameData Game(Game game, string appDataName, params string[] listFiles)
         {
-            string install = TesTestData.TempDir();
+            string install = GameData.NewDir();
             var g = new GameData(game, Path.Combine(install, "Data"));
             Directory.CreateDirectory(Path.Combine(appData, appDataName));
             for (int i = 0; i < listFiles.Length; i += 2)
