@@ -8,12 +8,15 @@
 //   g.Plugin("Test.esp", lines, localized: true, langs: new[] { "english", "french" });
 //                                                        // texts are string ids; <Dir>/strings/test_<lang>.(strings|
 //                                                        // dlstrings|ilstrings) written, non-first langs get "<lang>:" + text
-//   g.Plugin("Test.esm", lines, flags: GameData.MasterFlag, masters: "Base.esm"); // own FormIDs get the master count as top byte
+//   g.Plugin("Test.esm", lines, flags: GameData.MasterFlag, masters: "Base.esm"); // own FormIDs get the master count as top
+//                                                        // byte (MasterFlag, LightFlag, LocalizedFlag); GameData.StringsTables
+//                                                        // (lines, base) gives the tables' bytes, e.g. to put into an archive
 //   g.LooseVoices("Test.esp", lines.Take(2), payload)     // <Dir>/sound/voice/test.esp/<voicetype>/<name> (lowercase, as the
 //                                                        // program lower-cases loose paths); payload default: fake bytes
 //   g.VoiceArchive("Test.esp", lines)                    // <Dir>/Test.bsa (Oblivion 103, FO3/NV/SkyrimLE 104 zlib,
 //                                                        // SkyrimSE 105 LZ4) or Test.ba2 (FO4/76, GNRL zlib)
-//   g.Archive("X.bsa", files)                            // any archive: files = (path inside with backslashes, content)
+//   g.Archive("X.bsa", files)                            // any archive: files = (path inside with backslashes, content);
+//                                                        // g.VoiceExt, g.DefaultVoiceType, g.DefaultLang: the game's defaults
 //   g.VoicePath("Test.esp", line, ext)                   // sound\voice\test.esp\malenord\testquest_testtopic_00000802_1.fuz
 //                                                        // (Oblivion: ...\<race>\m\...; FO4/76: 00000802_1.fuz)
 //   line.VoiceType / line.Text / line.Info / line.Num    // voice type default per game (malenord, imperial, maleadult01...)
@@ -21,9 +24,10 @@
 //                                                        // load and the first search to end
 //   GameData.WaitLoaded(app)                             // the same wait, after any other way in
 //   GameData.OnDialog(f => ...); menuItem.PerformClick()  // acts on the modal dialog the click opens (from a timer)
-//   GameData.PickFile(dialog, path)                      // types the path into Mono's file dialog and presses Open/Save
+//   GameData.PickFile(dialog, path)                      // types the path into Mono's file dialog and presses Open/Save; set
+//                                                        // AppOptions.openFileLastFolder / lastExportedCsvPath first (Mono)
 //   GameData.Rows(app)                                   // the grid's rows (DataRowView, display order); row[ColumnConst.X]
-//   GameData.Ini(game, installFolder)                    // ini text: [General] gameMode=<Key>, [<Key>] installFolder=
+//   GameData.Ini(game, installFolder, more)              // ini text: [General] gameMode=<Key> + more, [<Key>] installFolder=
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -85,7 +89,6 @@ namespace LazyVoiceFinder.Tests
             Directory.CreateDirectory(Dir);
         }
 
-        public string Key { get { return Game.ToString(); } }
         private bool Old { get { return Game <= Game.FalloutNV; } }
         private bool Fo4 { get { return Game >= Game.Fallout4; } }
 
@@ -178,9 +181,10 @@ namespace LazyVoiceFinder.Tests
             if (localized)
             {
                 Directory.CreateDirectory(Path.Combine(Dir, "strings"));
-                foreach (string lang in langs ?? new[] { DefaultLang })
+                langs = langs ?? new[] { DefaultLang };
+                foreach (string lang in langs)
                 {
-                    string prefix = lang == (langs ?? new[] { DefaultLang })[0] ? "" : lang + ":";
+                    string prefix = lang == langs[0] ? "" : lang + ":";
                     foreach (var t in StringsTables(all, baseName, prefix))
                         File.WriteAllBytes(Path.Combine(Dir, "strings", (baseName + "_" + lang + t.Key).ToLower()), t.Value);
                 }
