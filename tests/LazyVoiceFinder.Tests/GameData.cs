@@ -1,18 +1,22 @@
 // GameData: a game's files written for a test, and the main window loading them.
 //
-//   var g = new GameData(Game.SkyrimSE);                 // g.Dir: a fresh temp folder (or new GameData(game, dir))
+//   var g = new GameData(Game.SkyrimSE);                 // g.Dir: a fresh folder under GameData.Root (removed by a later
+//                                                        // test run; GameData.NewDir() makes another), or new GameData(game, dir)
 //   var lines = new[] { new Line(0x802, 1, "Hello."), new Line(0x802, 2, "Bye."), new Line(0x803, 1, "No voice.") };
 //   string esp = g.Plugin("Test.esp", lines);            // TES4 (+MAST), QUST <Base>Quest 0x800 "<Base> Quest",
 //                                                        // DIAL <Base>Topic 0x801 "<Base> Topic" (quest link), INFOs
 //   g.Plugin("Test.esp", lines, localized: true, langs: new[] { "english", "french" });
 //                                                        // texts are string ids; <Dir>/strings/test_<lang>.(strings|
 //                                                        // dlstrings|ilstrings) written, non-first langs get "<lang>:" + text
-//   g.Plugin("Test.esm", lines, flags: GameData.MasterFlag, masters: "Base.esm"); // own FormIDs get the master count as top byte
+//   g.Plugin("Test.esm", lines, flags: GameData.MasterFlag, masters: "Base.esm"); // own FormIDs get the master count as top
+//                                                        // byte (MasterFlag, LightFlag, LocalizedFlag); GameData.StringsTables
+//                                                        // (lines, base) gives the tables' bytes, e.g. to put into an archive
 //   g.LooseVoices("Test.esp", lines.Take(2), payload)     // <Dir>/sound/voice/test.esp/<voicetype>/<name> (lowercase, as the
 //                                                        // program lower-cases loose paths); payload default: fake bytes
 //   g.VoiceArchive("Test.esp", lines)                    // <Dir>/Test.bsa (Oblivion 103, FO3/NV/SkyrimLE 104 zlib,
 //                                                        // SkyrimSE 105 LZ4) or Test.ba2 (FO4/76, GNRL zlib)
-//   g.Archive("X.bsa", files)                            // any archive: files = (path inside with backslashes, content)
+//   g.Archive("X.bsa", files)                            // any archive: files = (path inside with backslashes, content);
+//                                                        // g.VoiceExt, g.DefaultVoiceType, g.DefaultLang: the game's defaults
 //   g.VoicePath("Test.esp", line, ext)                   // sound\voice\test.esp\malenord\testquest_testtopic_00000802_1.fuz
 //                                                        // (Oblivion: ...\<race>\m\...; FO4/76: 00000802_1.fuz)
 //   line.VoiceType / line.Text / line.Info / line.Num    // voice type default per game (malenord, imperial, maleadult01...)
@@ -20,9 +24,10 @@
 //                                                        // load and the first search to end
 //   GameData.WaitLoaded(app)                             // the same wait, after any other way in
 //   GameData.OnDialog(f => ...); menuItem.PerformClick()  // acts on the modal dialog the click opens (from a timer)
-//   GameData.PickFile(dialog, path)                      // types the path into Mono's file dialog and presses Open/Save
+//   GameData.PickFile(dialog, path)                      // types the path into Mono's file dialog and presses Open/Save; set
+//                                                        // AppOptions.openFileLastFolder / lastExportedCsvPath first (Mono)
 //   GameData.Rows(app)                                   // the grid's rows (DataRowView, display order); row[ColumnConst.X]
-//   GameData.Ini(game, installFolder)                    // ini text: [General] gameMode=<Key>, [<Key>] installFolder=
+//   GameData.Ini(game, installFolder, more)              // ini text: [General] gameMode=<Key> + more, [<Key>] installFolder=
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -60,14 +65,32 @@ namespace LazyVoiceFinder.Tests
         public readonly Game Game;
         public readonly string Dir;
 
+        /// <summary>Folders made here live under one folder per test process; those of ended processes are removed.</summary>
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "lvf-gamedata-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+
+        static GameData()
+        {
+            foreach (string old in Directory.GetDirectories(Path.GetTempPath(), "lvf-gamedata-*"))
+            {
+                try { System.Diagnostics.Process.GetProcessById(int.Parse(old.Substring(old.LastIndexOf('-') + 1))); }
+                catch (ArgumentException) { Directory.Delete(old, true); }
+            }
+        }
+
+        public static string NewDir()
+        {
+            string dir = Path.Combine(Root, Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
         public GameData(Game game, string dir = null)
         {
             Game = game;
-            Dir = dir ?? TempDir();
+            Dir = dir ?? NewDir();
             Directory.CreateDirectory(Dir);
         }
 
-        public string Key { get { return Game.ToString(); } }
         private bool Old { get { return Game <= Game.FalloutNV; } }
         private bool Fo4 { get { return Game >= Game.Fallout4; } }
 
@@ -160,9 +183,10 @@ namespace LazyVoiceFinder.Tests
             if (localized)
             {
                 Directory.CreateDirectory(Path.Combine(Dir, "strings"));
-                foreach (string lang in langs ?? new[] { DefaultLang })
+                langs = langs ?? new[] { DefaultLang };
+                foreach (string lang in langs)
                 {
-                    string prefix = lang == (langs ?? new[] { DefaultLang })[0] ? "" : lang + ":";
+                    string prefix = lang == langs[0] ? "" : lang + ":";
                     foreach (var t in StringsTables(all, baseName, prefix))
                         File.WriteAllBytes(Path.Combine(Dir, "strings", (baseName + "_" + lang + t.Key).ToLower()), t.Value);
                 }
@@ -309,10 +333,11 @@ namespace LazyVoiceFinder.Tests
         /// </summary>
         public static void OnDialog(Action<Form> act)
         {
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var t = new Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
-                Form f = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(x => x.Modal && x.Visible);
+                Form f = Application.OpenForms.Cast<Form>().ToList().LastOrDefault(x => x.Modal && x.Visible && !before.Contains(x));
                 if (f == null) return;
                 t.Stop(); t.Dispose();
                 act(f);
@@ -320,7 +345,11 @@ namespace LazyVoiceFinder.Tests
             t.Start();
         }
 
-        /// <summary>Types a full path into Mono's open/save file dialog and presses its Open/Save button.</summary>
+        /// <summary>
+        /// Types a full path into Mono's open/save file dialog and presses its Open/Save button. Mono refuses
+        /// this while the dialog's own folder is missing (with no initial folder it starts in the last folder
+        /// any Mono dialog used, kept in ~/.mono, or ~/Desktop): set the program's last folder first.
+        /// </summary>
         public static void PickFile(Form dialog, string path)
         {
             var all = AllControls(dialog).ToList();
