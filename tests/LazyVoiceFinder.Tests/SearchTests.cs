@@ -323,6 +323,8 @@ namespace LazyVoiceFinder.Tests
                 }
             }
             Assert.Contains("searchByClipboard=True", File.ReadAllText(Path.Combine(AppHarness.ExeFolder, "LazyVoiceFinder.ini")));
+            // The closed window stays subscribed to the process-wide clipboard polling.
+            AppOptions.searchByClipboard = false;
         }
 
         [Fact]
