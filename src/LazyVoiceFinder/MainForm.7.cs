@@ -357,6 +357,8 @@ namespace LazyVoiceFinder
             // The row number is drawn in the selection colour when the row is selected, so it
             // stays readable on the highlight.
             Color foreColor = e.State.HasFlag(DataGridViewElementStates.Selected) ? e.InheritedRowStyle.SelectionForeColor : e.InheritedRowStyle.ForeColor;
+            // Mono gives the row style no colour; the grid's own is taken then.
+            if (foreColor.IsEmpty) foreColor = grid.ForeColor;
             // Numbers are 1-based and show display positions, not record keys.
             TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? grid.Font, rect, foreColor, flags);
         }
