@@ -74,7 +74,7 @@ namespace LazyVoiceFinder
 			// changes the swap-button tooltip everywhere.
 			this.toolTip1.SetToolTip(this.btnOblivionSwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupOblivionInstallFolder.Text = Trns.Get("$OptionForm.Oblivion.InstallFolder,&Install Folde");
+			this.groupOblivionInstallFolder.Text = Trns.Get("$OptionForm.Oblivion.InstallFolder,&Install Folder");
 			// This tooltip tells the user that an empty install folder falls back to a default.
 			// Only the tooltip says so; this method does not check the field.
 			this.toolTip1.SetToolTip(this.textOblivionInstallFolder, Trns.Get("$OptionForm.Oblivion.InstallFolderTips,Empty to use default."));
@@ -108,7 +108,7 @@ namespace LazyVoiceFinder
 			this.richFallout3LangDesc.Text = Trns.Get("$OptionForm.Fallout3.LangDesc,");
 			this.toolTip1.SetToolTip(this.btnFallout3SwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupFallout3InstallFolder.Text = Trns.Get("$OptionForm.Fallout3.InstallFolder,&Install Folde");
+			this.groupFallout3InstallFolder.Text = Trns.Get("$OptionForm.Fallout3.InstallFolder,&Install Folder");
 			this.toolTip1.SetToolTip(this.textFallout3InstallFolder, Trns.Get("$OptionForm.Fallout3.InstallFolderTips,Empty to use default."));
 			this.toolTip1.SetToolTip(this.btnFallout3BrowseInstallFolder, Trns.Get("$OptionForm.Fallout3.BrowseInstallFolderTips,Browse..."));
 
@@ -135,7 +135,7 @@ namespace LazyVoiceFinder
 			this.richFalloutNVLangDesc.Text = Trns.Get("$OptionForm.FalloutNV.LangDesc,");
 			this.toolTip1.SetToolTip(this.btnFalloutNVSwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupFalloutNVInstallFolder.Text = Trns.Get("$OptionForm.FalloutNV.InstallFolder,&Install Folde");
+			this.groupFalloutNVInstallFolder.Text = Trns.Get("$OptionForm.FalloutNV.InstallFolder,&Install Folder");
 			this.toolTip1.SetToolTip(this.textFalloutNVInstallFolder, Trns.Get("$OptionForm.FalloutNV.InstallFolderTips,Empty to use default."));
 			this.toolTip1.SetToolTip(this.btnFalloutNVBrowseInstallFolder, Trns.Get("$OptionForm.FalloutNV.BrowseInstallFolderTips,Browse..."));
 
@@ -162,7 +162,7 @@ namespace LazyVoiceFinder
 			this.richSkyrimLELangDesc.Text = Trns.Get("$OptionForm.SkyrimLE.LangDesc,");
 			this.toolTip1.SetToolTip(this.btnSkyrimLESwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupSkyrimLEInstallFolder.Text = Trns.Get("$OptionForm.SkyrimLE.InstallFolder,&Install Folde");
+			this.groupSkyrimLEInstallFolder.Text = Trns.Get("$OptionForm.SkyrimLE.InstallFolder,&Install Folder");
 			this.toolTip1.SetToolTip(this.textSkyrimLEInstallFolder, Trns.Get("$OptionForm.SkyrimLE.InstallFolderTips,Empty to use default."));
 			this.toolTip1.SetToolTip(this.btnSkyrimLEBrowseInstallFolder, Trns.Get("$OptionForm.SkyrimLE.BrowseInstallFolderTips,Browse..."));
 
@@ -196,7 +196,7 @@ namespace LazyVoiceFinder
 			this.richSkyrimSELangDesc.Text = Trns.Get("$OptionForm.SkyrimSE.LangDesc,");
 			this.toolTip1.SetToolTip(this.btnSkyrimSESwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupSkyrimSEInstallFolder.Text = Trns.Get("$OptionForm.SkyrimSE.InstallFolder,&Install Folde");
+			this.groupSkyrimSEInstallFolder.Text = Trns.Get("$OptionForm.SkyrimSE.InstallFolder,&Install Folder");
 			this.toolTip1.SetToolTip(this.textSkyrimSEInstallFolder, Trns.Get("$OptionForm.SkyrimSE.InstallFolderTips,Empty to use default."));
 			this.toolTip1.SetToolTip(this.btnSkyrimSEBrowseInstallFolder, Trns.Get("$OptionForm.SkyrimSE.BrowseInstallFolderTips,Browse..."));
 
@@ -226,12 +226,12 @@ namespace LazyVoiceFinder
 			this.richFallout4LangDesc.Text = Trns.Get("$OptionForm.Fallout4.LangDesc,");
 			this.toolTip1.SetToolTip(this.btnFallout4SwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupFallout4InstallFolder.Text = Trns.Get("$OptionForm.Fallout4.InstallFolder,&Install Folde");
+			this.groupFallout4InstallFolder.Text = Trns.Get("$OptionForm.Fallout4.InstallFolder,&Install Folder");
 			this.toolTip1.SetToolTip(this.textFallout4InstallFolder, Trns.Get("$OptionForm.Fallout4.InstallFolderTips,Empty to use default."));
 			this.toolTip1.SetToolTip(this.btnFallout4BrowseInstallFolder, Trns.Get("$OptionForm.Fallout4.BrowseInstallFolderTips,Browse..."));
 
 			this.pageFallout4.Text = Trns.Get("$OptionForm.Fallout4.PageName,Fallout 4");
-			this.groupFallout4SysBsa.Text = Trns.Get("$OptionForm.Fallout4.SysBsa,&Base Game BSAs (Skyrim.esm)");
+			this.groupFallout4SysBsa.Text = Trns.Get("$OptionForm.Fallout4.SysBsa,&Base Game BA2s (Fallout4.esm)");
 			this.btnFallout4SysBsaDefault.Text = Trns.Get("$OptionForm.Fallout4.SysBsaDefault,&Default");
 			this.richFallout4SysBsaDesc.Text = Trns.Get("$OptionForm.Fallout4.SysBsaDesc,");
 			this.toolTip1.SetToolTip(this.groupFallout4SysBsa, Trns.Get("$OptionForm.Fallout4.SysBsaTips,"));
@@ -253,12 +253,12 @@ namespace LazyVoiceFinder
 			this.richFallout76LangDesc.Text = Trns.Get("$OptionForm.Fallout76.LangDesc,");
 			this.toolTip1.SetToolTip(this.btnFallout76SwapLang, Trns.Get("$OptionForm.SwapLangs,"));
 
-			this.groupFallout76InstallFolder.Text = Trns.Get("$OptionForm.Fallout76.InstallFolder,&Install Folde");
+			this.groupFallout76InstallFolder.Text = Trns.Get("$OptionForm.Fallout76.InstallFolder,&Install Folder");
 			this.toolTip1.SetToolTip(this.textFallout76InstallFolder, Trns.Get("$OptionForm.Fallout76.InstallFolderTips,Empty to use default."));
 			this.toolTip1.SetToolTip(this.btnFallout76BrowseInstallFolder, Trns.Get("$OptionForm.Fallout76.BrowseInstallFolderTips,Browse..."));
 
 			this.pageFallout76.Text = Trns.Get("$OptionForm.Fallout76.PageName,Fallout 76");
-			this.groupFallout76SysBsa.Text = Trns.Get("$OptionForm.Fallout76.SysBsa,&Base Game BSAs (Skyrim.esm)");
+			this.groupFallout76SysBsa.Text = Trns.Get("$OptionForm.Fallout76.SysBsa,&Base Game BA2s (SeventySix.esm)");
 			this.btnFallout76SysBsaDefault.Text = Trns.Get("$OptionForm.Fallout76.SysBsaDefault,&Default");
 			this.richFallout76SysBsaDesc.Text = Trns.Get("$OptionForm.Fallout76.SysBsaDesc,");
 			this.toolTip1.SetToolTip(this.groupFallout76SysBsa, Trns.Get("$OptionForm.Fallout76.SysBsaTips,"));

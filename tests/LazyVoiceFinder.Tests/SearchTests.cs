@@ -287,6 +287,13 @@ namespace LazyVoiceFinder.Tests
             }
         }
 
+        /// <summary>Another X program takes the clipboard with the text (it keeps serving it).</summary>
+        private static void X11Copy(string command, string text)
+        {
+            var psi = new System.Diagnostics.ProcessStartInfo("sh", "-c \"printf '%s' '" + text + "' | " + command + "\"") { UseShellExecute = false };
+            using (var p = System.Diagnostics.Process.Start(psi)) p.WaitForExit();
+        }
+
         [Fact]
         public void ClipboardFormIdSearchesAndSelectsItsRow()
         {
@@ -296,7 +303,13 @@ namespace LazyVoiceFinder.Tests
                 app.Field<ToolStripMenuItem>("mainMenuItem_Options_SearchByClipboard").PerformClick();
                 // Copied in another program: the clipboard is polled while the window is inactive.
                 Assert.Null(Form.ActiveForm);
-                Clipboard.SetText("[FE000803]");
+                // A file list put on the clipboard by Copy Source File, then taken by a program
+                // that offers its text in every format, which Mono can't read: the polling goes on.
+                app.Field<ToolStripMenuItem>("listDataMenuItem_CopySourceFiles").PerformClick();
+                Assert.Contains("Copied file to clipboard:", app.Log);
+                X11Copy("xclip -selection clipboard", "abc");
+                app.Pump(1200);
+                X11Copy("xsel -b -i", "[FE000803]");
                 app.PumpUntil(() => AppOptions.lastSearchCondition != null && AppOptions.lastSearchCondition.Pattern == "000803$" && app.Field<int>("UpdateStatusMessage_counter") == 0);
                 Assert.Equal("C", SearchData.Shown(app));
                 Assert.Equal(SearchTarget.FormId, AppOptions.searchTarget);

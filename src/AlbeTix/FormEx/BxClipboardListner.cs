@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace AlbeTix.FormEx
@@ -54,9 +53,10 @@ namespace AlbeTix.FormEx
             {
                 return Clipboard.GetText(TextDataFormat.UnicodeText);
             }
-            catch (ExternalException)
+            catch (Exception)
             {
-                // Another program holds the clipboard; it is read again on the next tick.
+                // Another program holds the clipboard, or offers data that can't be read (under
+                // Mono, one that answers every format); it is read again on the next tick.
                 return s_lastText;
             }
         }
