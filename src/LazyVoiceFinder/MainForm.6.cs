@@ -408,6 +408,8 @@ namespace LazyVoiceFinder
             dataGridView1.KeyDown += new KeyEventHandler(dataGridView1_KeyDown);
             dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(dataGridView1_CellDoubleClick);
             dataGridView1.CellMouseClick += new DataGridViewCellMouseEventHandler(dataGridView1_CellMouseClick);
+            // Mono raises no CellMouseClick for the top-left corner cell; the grid's own click stands in.
+            dataGridView1.MouseClick += (s, e) => { if (!listTopLeftMenu.Visible && dataGridView1.HitTest(e.X, e.Y).Type == DataGridViewHitTestType.TopLeftHeader) dataGridView1_CellMouseClick(dataGridView1, new DataGridViewCellMouseEventArgs(-1, -1, e.X, e.Y, e)); };
             dataGridView1.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(dataGridView1_CellToolTipTextNeeded);
             dataGridView1.CellPainting += new DataGridViewCellPaintingEventHandler(dataGridView1_CellPainting);
             dataGridView1.CellLeave += new DataGridViewCellEventHandler(DataGridView1_CellLeave);

@@ -30,6 +30,95 @@ namespace LazyVoiceFinder.Tests
             app.Pump(50);
         }
 
+        /// <summary>Real input, on the display the tests run on.</summary>
+        private static void Xdotool(string args)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false })) p.WaitForExit();
+        }
+
+        private static void Click(Control control, int x, int y)
+        {
+            Point at = control.PointToScreen(new Point(x, y));
+            Xdotool("mousemove " + at.X + " " + at.Y + " click 1");
+        }
+
+        private static Func<bool> Do(Action action) { return () => { action(); return true; }; }
+
+        /// <summary>
+        /// Runs the program's message loop, as Program.Main does, and the steps in turn, each once the
+        /// loop has handled the input of the one before; a step that returns false is run again, up
+        /// to 10 s. The window is closed at the end.
+        /// </summary>
+        private static void RunLoop(AppHarness app, params Func<bool>[] steps)
+        {
+            int next = 0, tries = 0;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                if (next < steps.Length)
+                {
+                    if (steps[next]()) { next++; tries = 0; }
+                    else if (++tries > 30) throw new TimeoutException("Step " + next);
+                    return;
+                }
+                timer.Dispose();
+                app.Form.Close();
+            };
+            timer.Start();
+            Application.Run(app.Form);
+        }
+
+        /// <summary>The header cell's drawing, to see its sort arrow.</summary>
+        private static byte[] HeaderImage(DataGridView grid, string column)
+        {
+            using (var bitmap = new Bitmap(grid.Width, grid.Height))
+            using (var stream = new MemoryStream())
+            {
+                grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                using (var header = bitmap.Clone(grid.GetCellDisplayRectangle(grid.Columns[column].Index, -1, false), bitmap.PixelFormat)) header.Save(stream, System.Drawing.Imaging.ImageFormat.Bmp);
+                return stream.ToArray();
+            }
+        }
+
+        [Fact]
+        public void FilterDropDownSearchesTypedTextAndHandsTheInputBackToTheGrid()
+        {
+            var data = new SearchData();
+            using (var app = data.Start())
+            {
+                var grid = app.Field<DataGridView>("dataGridView1");
+                BxFilterListForm form = null;
+                CheckedListBox list = null;
+                string shown = null;
+                int rowAfterKey = -1, rowAfterClick = -1;
+                // Typed into Search Items, "ma" leaves the voice types that have it; one is picked.
+                RunLoop(app,
+                    Do(() => ((BxDataGridViewAFColumnHeaderCell)grid.Columns[ColumnConst.VoiceType].HeaderCell).ShowFilterMenu()),
+                    Do(() =>
+                    {
+                        form = Application.OpenForms.OfType<BxFilterListForm>().Single();
+                        list = Modal.Get<CheckedListBox>(form, "checkedListBox1");
+                        Click(Modal.Get<Control>(form, "textSearch"), 10, 5);
+                    }),
+                    Do(() => Xdotool("type --delay 50 ma")),
+                    () => list.Items.Count == 2 && list.Items[0].ToString() == "femaleelfhaughty",
+                    Do(() => list.SetItemChecked(1, true)),
+                    Do(() => Click(Modal.Get<Button>(form, "btnOk"), 5, 5)),
+                    // Then the grid takes the keys and clicks again.
+                    Do(() => { shown = SearchData.Shown(app); Xdotool("key Down"); }),
+                    Do(() =>
+                    {
+                        rowAfterKey = grid.CurrentCell.RowIndex;
+                        Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[ColumnConst.Dialogue1].Index, 0, false);
+                        Click(grid, cell.X + 5, cell.Y + 5);
+                    }),
+                    Do(() => rowAfterClick = grid.CurrentCell.RowIndex));
+                Assert.Equal("AB", shown);
+                Assert.Equal(1, rowAfterKey);
+                Assert.Equal(0, rowAfterClick);
+            }
+        }
+
         [Fact]
         public void HeaderFiltersAndSortAreSetFromTheCellsAndRemovedFromTheCorner()
         {
@@ -41,6 +130,7 @@ namespace LazyVoiceFinder.Tests
                 var form = OpenFilter(app, "Conditions");
                 Assert.Equal(new[] { "GetPCIsSex: Female", "GetPCIsSex: Male" },
                     Modal.Get<CheckedListBox>(form, "checkedListBox1").Items.Cast<object>().Select(i => i.ToString()));
+                byte[] unsorted = HeaderImage(grid, "Dialogue1");
                 Pick(app, form, "GetPCIsSex: Male");
                 Assert.Equal("ABC", SearchData.Shown(app));
                 Assert.Equal("3 / 4 items", SearchData.Status(app));
@@ -51,20 +141,23 @@ namespace LazyVoiceFinder.Tests
                 Assert.Equal("CBA", SearchData.Shown(app));
                 Assert.Equal("CA", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Or, "dragon dog"));
                 Assert.Equal(SortOrder.Ascending, grid.SortOrder);
+                Assert.False(unsorted.SequenceEqual(HeaderImage(grid, "Dialogue1")), "No sort arrow");
 
-                // The top-left cell's menu removes the filters, then the sort.
+                // The top-left cell's menu, from a right click on it, removes the filters, then the sort.
                 var corner = app.Field<ContextMenuStrip>("listTopLeftMenu");
-                app.Call("MainList_ShowContextMenu", -1, -1, Point.Empty, false);
+                var rightClick = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
+                SearchData.Member(grid, "OnMouseClick", rightClick);
                 Assert.True(corner.Visible);
                 var removeFilters = app.Field<ToolStripMenuItem>("listTopLeftMenu_RemoveAllFilters");
                 var resetSort = app.Field<ToolStripMenuItem>("listTopLeftMenu_ResetSort");
                 Assert.True(removeFilters.Enabled && resetSort.Enabled);
                 SearchData.Click(removeFilters);
                 Assert.Equal("CBAD", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, ""));
-                app.Call("MainList_ShowContextMenu", -1, -1, Point.Empty, false);
+                SearchData.Member(grid, "OnMouseClick", rightClick);
                 Assert.False(removeFilters.Enabled);
                 SearchData.Click(resetSort);
                 Assert.Equal("ABCD", SearchData.Shown(app));
+                Assert.True(unsorted.SequenceEqual(HeaderImage(grid, "Dialogue1")), "The sort arrow is left after Reset Sort");
                 Assert.Equal("ABC", SearchData.Search(app, SearchTarget.Dialogue1, SearchMode.Partial, "the"));
             }
         }

@@ -91,7 +91,7 @@ namespace AlbeTix.DataGridViewAF
 			if (view == null) return;
 
 			bool withBlanks;
-			BxFilterListForm form = new BxFilterListForm();
+			BxFilterListForm form = new FilterListForm();
 			form.ColumnHeaderCell = this;
 			form.FilterItems = GetFilterItems(view.Table, out withBlanks);
 			form.FiltersWithBlanks = withBlanks;
@@ -100,7 +100,7 @@ namespace AlbeTix.DataGridViewAF
 			// A form that is not top level stays hidden until it is shown; the host places it.
 			form.Show();
 
-			ContextMenuStrip menu = new ContextMenuStrip();
+			ContextMenuStrip menu = new FilterMenu();
 			AddSortMenuItems(menu);
 			ToolStripControlHost host = new ToolStripControlHost(form);
 			host.AutoSize = false;
@@ -121,9 +121,14 @@ namespace AlbeTix.DataGridViewAF
 					e.Cancel = true;
 				}
 			};
-			// Disposed after the close has finished; this also disposes the hosted form.
+			// Disposed after the close has finished; this also disposes the hosted form. The focus
+			// goes back to the grid, as Mono leaves it on the closed drop-down.
 			DataGridView grid = DataGridView;
-			menu.Closed += (s, e) => grid.BeginInvoke(new MethodInvoker(menu.Dispose));
+			menu.Closed += (s, e) =>
+			{
+				grid.Focus();
+				grid.BeginInvoke(new MethodInvoker(menu.Dispose));
+			};
 
 			Rectangle rect = grid.GetCellDisplayRectangle(ColumnIndex, -1, false);
 			menu.Show(grid, new Point(rect.Left, rect.Bottom));
@@ -203,9 +208,10 @@ namespace AlbeTix.DataGridViewAF
 			}
 
 			string text = Convert.ToString(formattedValue);
-			if (SortGlyphDirection != SortOrder.None)
+			SortOrder sortOrder = GetSortOrder();
+			if (sortOrder != SortOrder.None)
 			{
-				bool asc = SortGlyphDirection == SortOrder.Ascending;
+				bool asc = sortOrder == SortOrder.Ascending;
 				switch (SortArrowType)
 				{
 					case BxDataGridViewAFSortArrowType.LeftText:
@@ -235,6 +241,18 @@ namespace AlbeTix.DataGridViewAF
 		#endregion
 
 		#region Private Method
+
+		/// <summary>
+		/// This column's sort as the bound list has it: Mono's grid keeps the glyph when the
+		/// binding source drops its sort.
+		/// </summary>
+		private SortOrder GetSortOrder()
+		{
+			IBindingList list = DataGridView == null ? null : DataGridView.DataSource as IBindingList;
+			if (list == null) return SortGlyphDirection;
+			if (list.IsSorted == false || list.SortProperty == null || list.SortProperty.Name != OwningColumn.DataPropertyName) return SortOrder.None;
+			return list.SortDirection == ListSortDirection.Ascending ? SortOrder.Ascending : SortOrder.Descending;
+		}
 
 		private void DataGridView_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
@@ -417,6 +435,37 @@ namespace AlbeTix.DataGridViewAF
 				? new Point[] { new Point(x - 4, y - 4), new Point(x + 4, y - 4), new Point(x + 1, y), new Point(x + 1, y + 4), new Point(x - 1, y + 4), new Point(x - 1, y) }
 				: new Point[] { new Point(x - 4, y - 2), new Point(x + 4, y - 2), new Point(x, y + 2) };
 			graphics.FillPolygon(SystemBrushes.ControlText, glyph);
+		}
+
+		#endregion
+
+		#region Filter Menu
+
+		/// <summary>
+		/// The drop-down of the filter menu. Under Mono, a drop-down closed by Close(), as the
+		/// hosted form closes it, keeps the keyboard, and the message loop sends it the next
+		/// input; its dismissal, which Escape starts, gives the keyboard back.
+		/// </summary>
+		private sealed class FilterMenu : ContextMenuStrip
+		{
+			protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+			{
+				ProcessDialogKey(Keys.Escape);
+				base.OnClosed(e);
+			}
+		}
+
+		/// <summary>
+		/// The hosted form. Under Mono a form offers its command keys to every menu item with
+		/// shortcut keys, which casts the top-level window of the key's control to a form; in the
+		/// drop-down that window is the drop-down. No shortcut applies in the drop-down.
+		/// </summary>
+		private sealed class FilterListForm : BxFilterListForm
+		{
+			protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+			{
+				return false;
+			}
 		}
 
 		#endregion
