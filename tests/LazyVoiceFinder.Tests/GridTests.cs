@@ -33,7 +33,7 @@ namespace LazyVoiceFinder.Tests
         /// <summary>Real input, on the display the tests run on.</summary>
         private static void Xdotool(string args)
         {
-            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false })) p.WaitForExit();
+            TesTestData.Run("xdotool", args);
         }
 
         private static void Click(Control control, int x, int y)

@@ -290,8 +290,7 @@ namespace LazyVoiceFinder.Tests
         /// <summary>Another X program takes the clipboard with the text (it keeps serving it).</summary>
         private static void X11Copy(string command, string text)
         {
-            var psi = new System.Diagnostics.ProcessStartInfo("sh", "-c \"printf '%s' '" + text + "' | " + command + "\"") { UseShellExecute = false };
-            using (var p = System.Diagnostics.Process.Start(psi)) p.WaitForExit();
+            TesTestData.Run("sh", "-c \"printf '%s' '" + text + "' | " + command + "\"");
         }
 
         [Fact]

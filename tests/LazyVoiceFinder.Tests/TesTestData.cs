@@ -52,6 +52,12 @@ namespace LazyVoiceFinder.Tests
                 new[] { (byte)(adler >> 24), (byte)(adler >> 16), (byte)(adler >> 8), (byte)adler });
         }
 
+        /// <summary>Runs a program of the machine's and waits for it to end.</summary>
+        public static void Run(string file, string args)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(file, args) { UseShellExecute = false })) p.WaitForExit();
+        }
+
         public static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "lvf-tes-" + Guid.NewGuid().ToString("N"));

@@ -28,8 +28,7 @@ namespace LazyVoiceFinder.Tests
             Func<string, string, byte[]> ffmpeg = (args, name) =>
             {
                 string path = Path.Combine(dir, name);
-                var psi = new ProcessStartInfo("ffmpeg", "-nostdin -v error -y " + args + " \"" + path + "\"") { UseShellExecute = false };
-                using (Process p = Process.Start(psi)) p.WaitForExit();
+                Run("ffmpeg", "-nostdin -v error -y " + args + " \"" + path + "\"");
                 return File.ReadAllBytes(path);
             };
             Wav = ffmpeg("-f lavfi -i sine=frequency=440:duration=1:sample_rate=" + Rate + " -ac 1 -c:a pcm_s16le", "a.wav");
