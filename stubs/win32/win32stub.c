@@ -1,6 +1,7 @@
 /*
  * Stand-in for the Windows user32.dll / kernel32.dll functions the program calls through
- * P/Invoke (SendMessage, GetAsyncKeyState, GetSystemMetrics, MessageBeep, SetDllDirectory).
+ * P/Invoke (SendMessage, GetAsyncKeyState, GetSystemMetrics, MessageBeep, SetDllDirectory,
+ * DestroyIcon).
  * Built by the project into libwin32stub.so and mapped to those DLL names by the dllmap lines in
  * src/LazyVoiceFinder/App.config when the program runs under Mono. Outside Windows there is no
  * window manager behind these calls, so each one answers as Windows does when it has nothing to
@@ -46,5 +47,13 @@ int32_t MessageBeep(uint32_t uType)
 int32_t SetDllDirectory(const char *lpPathName)
 {
     (void)lpPathName;
+    return 1;
+}
+
+/* DestroyIcon: succeeds; the icon handle belongs to the runtime's drawing library, which keeps
+ * its own image behind it. */
+int32_t DestroyIcon(void *hIcon)
+{
+    (void)hIcon;
     return 1;
 }
