@@ -41,13 +41,13 @@ namespace AlbeTix.DataGridViewAF {
             BxDataGridViewAFFilterCondition value = (BxDataGridViewAFFilterCondition)obj;
             return (Type == value.Type)
                 && (Text == value.Text)
-                && Items.Equals(value.Items)
+                && Items.SetEquals(value.Items)
                 && (ItemsWithBlanks == value.ItemsWithBlanks)
                 && (PartialSelected == value.PartialSelected)
                 && (PartialAnd == value.PartialAnd);
         }
         public override int GetHashCode() {
-            return (int)Type ^ Text.GetHashCode() ^ Items.GetHashCode() ^ ItemsWithBlanks.GetHashCode() ^ PartialSelected.GetHashCode() ^ PartialAnd.GetHashCode();
+            return (int)Type ^ (Text?.GetHashCode() ?? 0) ^ Items.Count ^ ItemsWithBlanks.GetHashCode() ^ PartialSelected.GetHashCode() ^ PartialAnd.GetHashCode();
         }
         /// <summary>
         /// Keeps the same Items instance and empties it, so any holder of that set sees it cleared.
