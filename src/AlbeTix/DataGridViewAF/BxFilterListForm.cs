@@ -400,11 +400,14 @@ namespace AlbeTix.DataGridViewAF
 					List<FilterItem> filteredList = null;
 
 					if (asyncMode == true) {
+						var searchText = this.textSearch.Text;
+						var partialChecked = this.checkPartialFilter.Checked;
 						filteredList = await Task.Run(() => {
-							// The search text and partial state are read inside the task; the
+							// The search text and partial state are read before the task starts; the
 							// token is the one created for this call only.
-							return this.UpdateFilter_Core(nextList, this.textSearch.Text, this.checkPartialFilter.Checked, newCTS.Token);
+							return this.UpdateFilter_Core(nextList, searchText, partialChecked, newCTS.Token);
 						});
+						newCTS.Token.ThrowIfCancellationRequested();
 					}
 					else {
 						filteredList = this.UpdateFilter_Core(nextList, this.textSearch.Text, this.checkPartialFilter.Checked, default(CancellationToken));
