@@ -143,6 +143,10 @@ namespace AlbeTix.FormEx
             // timer.
             OnLayoutSubControls();
 
+            OnUpdateSearchImage(false);
+            OnUpdateCancelImage(false);
+            OnUpdateDropDownImage(false);
+
             OnUpdateVisual();
 
             // The timer drives the typing-pause search. It is restarted on each text change, so
