@@ -127,6 +127,7 @@ namespace AlbeTix.Misc
 				try { process.Kill(); } catch { }
 				throw new System.TimeoutException(BxPath.GetFileName(cmdPath) + " time out.");
 			}
+			process.WaitForExit();
 			return process.ExitCode;
 		}
 		/// <summary>
