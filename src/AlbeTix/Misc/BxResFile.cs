@@ -225,6 +225,12 @@ namespace AlbeTix.Misc
 								lineString = lineString.Substring(0, nosyory);
 							}
 							lineString = lineString.Trim(new char[] { '\t' });
+							if(isContinue && !nowContinue && lineString.EndsWith(continueLine))
+							{
+								nowContinue = true;
+								lineString = lineString.Substring(0, lineString.Length - continueLine.Length);
+								lineString = lineString.Trim(new char[] { '\t' });
+							}
 						}
 
 						//行継続中ならば、今回取得行をキーの値へ連結する
