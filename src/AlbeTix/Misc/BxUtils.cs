@@ -48,6 +48,7 @@ namespace AlbeTix.Misc
 				{
 					return arg.ToString();
 				}
+				return string.Empty;
 			}
 
 			string result;
