@@ -1203,7 +1203,7 @@ namespace AlbeTix.Tes
             {
                 throw;
             }
-            catch (Exception e)
+            catch (Exception e) when (!(e is FileNotFoundException || e is DirectoryNotFoundException || e is DriveNotFoundException))
             {
                 throw new TesException("$AlbeTix.TesException.BsaReadError,bsa read error. (unexpected error)", e);
             }
