@@ -630,7 +630,7 @@ namespace AlbeTix.Tes
                         reWildcard = Regex.Escape(wildcard);
                         reWildcard = reWildcard.Replace(@"\*", @"[^\\]*?");
                         reWildcard = reWildcard.Replace(@"\?", ".");
-                        reWildcard += "$";
+                        reWildcard = "^" + reWildcard + "$";
                     }
                     regex = new Regex(reWildcard, RegexOptions.IgnoreCase);
                 }
@@ -707,7 +707,7 @@ namespace AlbeTix.Tes
                         reWildcard = Regex.Escape(wildcard);
                         reWildcard = reWildcard.Replace(@"\*", @"[^\\]*?");
                         reWildcard = reWildcard.Replace(@"\?", ".");
-                        reWildcard += "$";
+                        reWildcard = "^" + reWildcard + "$";
                     }
                     regex = new Regex(reWildcard, RegexOptions.IgnoreCase);
                 }
