@@ -2056,8 +2056,8 @@ namespace AlbeTix.Tes
 		}
 
 		/// <summary>
-		/// One deferred event call. The handler is rebuilt from its method and target when the
-		/// event fires, and PrepareArgsEvent fills the arguments first.
+		/// One deferred event call. The handler, with all its subscribers, is kept and invoked when
+		/// the event fires, and PrepareArgsEvent fills the arguments first.
 		/// </summary>
 		private class EventQueueObject
 		{
@@ -2072,6 +2072,7 @@ namespace AlbeTix.Tes
 				this.m_methodType = dreHandler.GetType();
 				this.m_methodInfo = dreHandler.Method;
 				this.m_methodTarget = dreHandler.Target;
+				this.m_handler = dreHandler;
 			}
 
 			public void Fire()
@@ -2081,7 +2082,7 @@ namespace AlbeTix.Tes
 				{
 					prepareArgsEvent(this.m_sender, this.m_args);
 				}
-				Delegate.CreateDelegate(this.m_methodType, this.m_methodTarget, this.m_methodInfo).DynamicInvoke(new object[]
+				this.m_handler.DynamicInvoke(new object[]
 				{
 					this.m_sender,
 					this.m_args
@@ -2095,6 +2096,8 @@ namespace AlbeTix.Tes
 			private MethodInfo m_methodInfo;
 
 			private object m_methodTarget;
+
+			private Delegate m_handler;
 		}
 		
 		/// <summary>
@@ -2406,9 +2409,9 @@ namespace AlbeTix.Tes
 					this.m_esp.PropNameEvent(this, tesEspStrReaderPropNameEventArgs);
 					this.m_esp.ContinueRead = tesEspStrReaderPropNameEventArgs.Continue;
 				}
-				// A count below 1 becomes 1, so scalar types run the loop once. An empty array
-				// still reads one element.
-				if (num3 < 1)
+				// A count below 1 becomes 1, so scalar types run the loop once. An array keeps its
+				// stored count, so an empty one reads no element.
+				if (!flag2 && num3 < 1)
 				{
 					num3 = 1;
 				}
