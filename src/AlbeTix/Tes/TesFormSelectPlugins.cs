@@ -585,8 +585,9 @@ namespace AlbeTix.Tes
 			if( checkedListPlugins.SelectedIndex < 0 ) { return; }
 			// Unticks every row before the clicked one is ticked, so the double-clicked plugin
 			// becomes the only choice. btnSelectNone_Click only unticks rows shown in the list, so
-			// a plugin hidden by the filter keeps its tick.
+			// plugins hidden by the filter are unticked here as well.
 			btnSelectNone_Click( null , null );
+			foreach( TesPluginListItem plugin in PluginList.Items ) { plugin.Checked = false; }
 			((TesPluginListItem)(checkedListPlugins.Items[checkedListPlugins.SelectedIndex])).Checked = true;
 			UpdateSelCount();
 
