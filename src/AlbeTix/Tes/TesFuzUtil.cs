@@ -35,9 +35,9 @@ namespace AlbeTix.Tes
         }
 
         /// <summary>
-        /// Copies exactly length bytes in 32767-byte chunks. A short read throws a bad-EOF error
-        /// rather than looping, so a stream that returns fewer bytes than asked mid-file is treated
-        /// as truncated. Example: length 70000 gives two full chunks and a remainder of 4466.
+        /// Copies exactly length bytes in 32767-byte chunks. A short read is repeated until the
+        /// chunk is filled; reaching end of stream first throws a bad-EOF error.
+        /// Example: length 70000 gives two full chunks and a remainder of 4466.
         /// </summary>
         private static void CopyStream(Stream src, Stream dest, int length)
         {
@@ -48,18 +48,31 @@ namespace AlbeTix.Tes
             int remain = length % BufferSize;
 
             for (int i = 0; i < count; i++) {
-                if (src.Read(buffer, 0, BufferSize) != BufferSize) {
+                if (ReadFull(src, buffer, BufferSize) != BufferSize) {
                     throw new TesException("$AlbeTix.TesException.FuzBadEOF,Invalid fuz format. (unexpected EOF)");
                 }
                 dest.Write(buffer, 0, BufferSize);
             }
 
             if (remain > 0) {
-                if (src.Read(buffer, 0, remain) != remain) {
+                if (ReadFull(src, buffer, remain) != remain) {
                     throw new TesException("$AlbeTix.TesException.FuzBadEOF,Invalid fuz format. (unexpected EOF)");
                 }
                 dest.Write(buffer, 0, remain);
             }
+        }
+
+        private static int ReadFull(Stream src, byte[] buffer, int count)
+        {
+            int total = 0;
+            while (total < count) {
+                int n = src.Read(buffer, total, count - total);
+                if (n <= 0) {
+                    break;
+                }
+                total += n;
+            }
+            return total;
         }
 
         /// <summary>
