@@ -377,17 +377,13 @@ namespace AlbeTix.Tes
         }
 
         /// <summary>
-        /// With intersect, the first game's names seed the set and later games narrow it. A
-        /// "(None)" added first makes the set non-empty, so every game intersects it and "(None)"
-        /// is then removed, since no game defines it.
+        /// With intersect, the first game's names seed the set and later games narrow it.
+        /// "(None)" is put in front of the result afterwards, so it takes no part in the
+        /// intersection.
         /// </summary>
         public List<string> GetAllPureLangNames(bool allowNoneLang = false, bool intersect = false)
         {
             var set = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-
-            if (allowNoneLang) {
-                set.Add(TesGameLang.None.Name);
-            }
 
             foreach (var item in m_gameLangDict.Values) {
                 var subSet = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -401,7 +397,12 @@ namespace AlbeTix.Tes
                 }
             }
 
-            return (set.ToList());
+            var ary = set.ToList();
+            if (allowNoneLang) {
+                ary.Insert(0, TesGameLang.None.Name);
+            }
+
+            return (ary);
         }
     }
 }
