@@ -241,9 +241,9 @@ namespace AlbeTix.Tes {
 			return HasTrnsRecDict;
 		}
 		public bool HasTrns(string recType) {
-			// This looks up the whole key text, so it only matches when recType already has the
-			// "REC:FLD" form. A bare record type such as "PERK" never matches.
-			return TrnsDict.ContainsKey(recType);
+			// This looks up the record type alone, so a bare record type such as "PERK" matches
+			// when any of its fields has a translation entry.
+			return HasTrnsRecDict.Contains(recType);
 		}
 		public bool HasTrns(string recType, string fldType) {
 			// The "****" wildcard record covers a field type for any record type. An exact entry
