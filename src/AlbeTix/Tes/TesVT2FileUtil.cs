@@ -449,6 +449,7 @@ namespace AlbeTix.Tes {
                         // only rereads from the start if the reader's buffer is discarded too. The
                         // rebuilt text joins lines with '\n' so offsets match the counts in lines.
                         stream.Seek(orgPos, SeekOrigin.Begin);
+                        sr.DiscardBufferedData();
                         while (!sr.EndOfStream) {
                             str = sr.ReadLine();
                             
