@@ -47,11 +47,11 @@ namespace LazyVoiceFinder
                         newTarget = SearchTarget.Dialogue1;
                     }
                 }
-                // ChangeSearchTarget is only called on an actual change, so calling this
-                // repeatedly is cheap; the force flag is not read here.
-                if (AppOptions.searchTarget != newTarget)
+                // ChangeSearchTarget is only called on an actual change or when forced, so
+                // calling this repeatedly is cheap.
+                if (force || AppOptions.searchTarget != newTarget)
                 {
-                    ChangeSearchTarget(newTarget, false);
+                    ChangeSearchTarget(newTarget, force);
                 }
             }
 
