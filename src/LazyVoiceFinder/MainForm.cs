@@ -336,7 +336,7 @@ namespace LazyVoiceFinder
             this.toolBarItem_SearchMode_Or.Text = Trns.Get("$SearchMode.Or,Or Conditions");
             this.toolBarItem_SearchMode_Or.Tag = SearchMode.Or;
             this.toolBarItem_SearchMode_Prefix.Text = Trns.Get("$SearchMode.Prefix,Prefix Matching");
-            this.toolBarItem_SearchMode_Prefix.Tag = BxSearchMode.Prefix;
+            this.toolBarItem_SearchMode_Prefix.Tag = SearchMode.Prefix;
             this.toolBarItem_SearchMode_Suffix.Text = Trns.Get("$SearchMode.Suffix,Suffix Matching");
             this.toolBarItem_SearchMode_Suffix.Tag = SearchMode.Suffix;
             this.toolBarItem_SearchMode_Exact.Text = Trns.Get("$SearchMode.Exact,Exact Matching");
