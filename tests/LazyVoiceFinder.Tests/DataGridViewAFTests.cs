@@ -95,6 +95,19 @@ namespace LazyVoiceFinder.Tests
 
             Assert.Equal(new[] { "b" }, Shown("Tags"));
             Assert.Empty(Application.OpenForms.OfType<BxFilterListForm>());
+
+            // Typed text narrows the list and hides the ticked "b"; a double click picks only the item clicked.
+            m_grid.ClickHeader(2, new Point(150 - 10, m_grid.ColumnHeadersHeight / 2));
+            Application.DoEvents();
+            form = Application.OpenForms.OfType<BxFilterListForm>().Single();
+            list = (CheckedListBox)typeof(BxFilterListForm).GetField("checkedListBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ((TextBox)typeof(BxFilterListForm).GetField("textSearch", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = "50";
+            for (int i = 0; i < 300 && list.Items.Count != 1; i++) { Thread.Sleep(10); Application.DoEvents(); }
+            list.SelectedIndex = 0;
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "ab, 50%" }, Shown("Tags"));
         }
 
         [Fact]

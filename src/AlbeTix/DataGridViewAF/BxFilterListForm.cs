@@ -770,6 +770,9 @@ namespace AlbeTix.DataGridViewAF
             
 			// A double click selects just that one item and applies the filter at once.
 			this.checkSelectAll.CheckState = CheckState.Unchecked;
+			// Items hidden by the search are unticked as well, so the double-clicked item is the
+			// only choice.
+			this.m_dataList.ForEach(row => row.Checked = false);
             ((FilterItem) this.checkedListBox1.Items[this.checkedListBox1.SelectedIndex]).Checked = true;
 			this.UpdateSelCount();
             this.btnOk_Click(sender, e);
