@@ -319,13 +319,12 @@ namespace AlbeTix.Tes
                         //ワイルドカード > 正規表現変換
                         reWildcard = Regex.Escape(wildcard);
                         // "*" matches across characters but not across a backslash, so it stays
-                        // within one path segment. The pattern is anchored only at the end, so
-                        // "*.fuz" matches "sound\\voice\\a.fuz" because the regex can start at
-                        // "a".
+                        // within one path segment. The pattern is anchored at both ends, so it
+                        // matches the whole folder\file path.
                         reWildcard = reWildcard.Replace(@"\*", @"[^\\]*?");
                         // "?" becomes ".", which also matches a backslash.
                         reWildcard = reWildcard.Replace(@"\?", ".");
-                        reWildcard += "$";
+                        reWildcard = "^" + reWildcard + "$";
                     }
                     regex = new Regex(reWildcard, RegexOptions.IgnoreCase);
                 }
@@ -409,7 +408,7 @@ namespace AlbeTix.Tes
                         reWildcard = Regex.Escape(wildcard);
                         reWildcard = reWildcard.Replace(@"\*", @"[^\\]*?");
                         reWildcard = reWildcard.Replace(@"\?", ".");
-                        reWildcard += "$";
+                        reWildcard = "^" + reWildcard + "$";
                     }
                     regex = new Regex(reWildcard, RegexOptions.IgnoreCase);
                 }
