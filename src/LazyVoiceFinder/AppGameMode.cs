@@ -112,10 +112,10 @@ namespace LazyVoiceFinder {
     public HashSet<string> DetermineDefaultSysBsaNameRules() {
       var sysBsaNameRules = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
       if(TesEnv != null) {
-        // Despite the name, only rules matching this pattern are kept, e.g. a "- Voices" or "-
-        // Interface" archive rule stays and others are dropped.
-        var excludeRegex = new Regex(@"- (main|interface|localization|.*?voice.*?|patch)", RegexOptions.IgnoreCase);
-        sysBsaNameRules.AddRange(TesEnv.GetDefaultSysBsaNameRules().Where(str => excludeRegex.IsMatch(str)));
+        // Only rules matching this pattern are kept, e.g. a "- Voices" or "- Interface" archive
+        // rule stays and others are dropped.
+        var keepRegex = new Regex(@"- (main|interface|localization|.*?voice.*?|patch)", RegexOptions.IgnoreCase);
+        sysBsaNameRules.AddRange(TesEnv.GetDefaultSysBsaNameRules().Where(str => keepRegex.IsMatch(str)));
       }
       return sysBsaNameRules;
     }
@@ -131,8 +131,8 @@ namespace LazyVoiceFinder {
       if(TesEnv != null) {
         // Keeps "<basename>." rules plus suffixed ones like "<basename> - Voices"; unlike the
         // system pattern, "patch" is not listed.
-        var excludeRegex = new Regex(@"<basename>(\.| - (main|interface|localization|.*?voice.*?))", RegexOptions.IgnoreCase);
-        userBsaNameRules.AddRange(TesEnv.GetDefaultUserBsaNameRules().Where(str => excludeRegex.IsMatch(str)));
+        var keepRegex = new Regex(@"<basename>(\.| - (main|interface|localization|.*?voice.*?))", RegexOptions.IgnoreCase);
+        userBsaNameRules.AddRange(TesEnv.GetDefaultUserBsaNameRules().Where(str => keepRegex.IsMatch(str)));
       }
       return userBsaNameRules;
     }

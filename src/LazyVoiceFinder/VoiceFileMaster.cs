@@ -474,11 +474,11 @@ namespace LazyVoiceFinder
 
                 MainForm.LogFormat(Trns.Get("$Msg.LoadingVoiceFile,Loading voice files '{0}'...", false) + "\r\n", loosePath);
                 
-                string bsaVoicePath1 = Path.Combine(loosePath, "sound", "voice");
+                string looseVoiceFolder = Path.Combine(loosePath, "sound", "voice");
 
-                if (Directory.Exists(bsaVoicePath1))
+                if (Directory.Exists(looseVoiceFolder))
                 {
-                    foreach (var fullPath in Directory.EnumerateFiles(bsaVoicePath1, "*", SearchOption.AllDirectories))
+                    foreach (var fullPath in Directory.EnumerateFiles(looseVoiceFolder, "*", SearchOption.AllDirectories))
                     {
                         // Skips the root plus its separator to get a relative path such as
                         // "sound\voice\...", lower-cased and with backslashes to match Bsa entries.
@@ -512,11 +512,11 @@ namespace LazyVoiceFinder
             {
                 // The trailing separator is not removed here, so a root ending in a backslash
                 // would make the Substring below cut off one character too many.
-                string bsaVoicePath1 = Path.Combine(loosePath, "sound", "voice");
+                string looseVoiceFolder = Path.Combine(loosePath, "sound", "voice");
 
-                if (Directory.Exists(bsaVoicePath1))
+                if (Directory.Exists(looseVoiceFolder))
                 {
-                    foreach (var fullPath in Directory.EnumerateFiles(bsaVoicePath1, "*", SearchOption.AllDirectories))
+                    foreach (var fullPath in Directory.EnumerateFiles(looseVoiceFolder, "*", SearchOption.AllDirectories))
                     {
                         string relPath  = fullPath.Substring(loosePath.Length + 1).ToLower().Replace(Path.DirectorySeparatorChar, '\\');
                         string pluginName, voiceType, filename;

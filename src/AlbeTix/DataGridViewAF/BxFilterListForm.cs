@@ -590,7 +590,7 @@ namespace AlbeTix.DataGridViewAF
             this.checkedListBox1.HorizontalScrollbar = true;
             this.checkedListBox1.CheckOnClick = true;
 
-            this.checkedListBox1.DrawItem += checkedListPlugins_DrawItem;
+            this.checkedListBox1.DrawItem += checkedListBox1_DrawItem;
         }
 
         private void FilterListForm_Shown(object sender, EventArgs e)
@@ -847,7 +847,7 @@ namespace AlbeTix.DataGridViewAF
 
         // ------------------------------------------------------------------
 
-        private void checkedListPlugins_DrawItem(object sender, DrawItemEventArgs e)
+        private void checkedListBox1_DrawItem(object sender, DrawItemEventArgs e)
         {
             if (e.Index >= 0)
             {

@@ -226,14 +226,14 @@ namespace AlbeTix.FormEx
             // Lines are inset 4 pixels at the top and 5 at the bottom; the extra pixel leaves room
             // for the light line drawn one pixel lower.
             int bottom = e.ClipRectangle.Bottom - 5;
-            // Named top2 and bottom2 but these are the X positions of the two dark lines, 2 pixels
-            // apart around the centre; with width 8 they land at 2 and 4.
-            int top2 = e.ClipRectangle.Left + e.ClipRectangle.Width / 2 - 2;
-            int bottom2 = e.ClipRectangle.Left + e.ClipRectangle.Width / 2;
-            e.Graphics.DrawLine(SystemPens.ControlDark, top2, top, top2, bottom);
-            e.Graphics.DrawLine(SystemPens.ControlDark, bottom2, top, bottom2, bottom);
-            e.Graphics.DrawLine(SystemPens.ControlLightLight, top2 + 1, top + 1, top2 + 1, bottom + 1);
-            e.Graphics.DrawLine(SystemPens.ControlLightLight, bottom2 + 1, top + 1, bottom2 + 1, bottom + 1);
+            // The X positions of the two dark lines, 2 pixels apart around the centre; with width 8
+            // they land at 2 and 4.
+            int leftLineX = e.ClipRectangle.Left + e.ClipRectangle.Width / 2 - 2;
+            int rightLineX = e.ClipRectangle.Left + e.ClipRectangle.Width / 2;
+            e.Graphics.DrawLine(SystemPens.ControlDark, leftLineX, top, leftLineX, bottom);
+            e.Graphics.DrawLine(SystemPens.ControlDark, rightLineX, top, rightLineX, bottom);
+            e.Graphics.DrawLine(SystemPens.ControlLightLight, leftLineX + 1, top + 1, leftLineX + 1, bottom + 1);
+            e.Graphics.DrawLine(SystemPens.ControlLightLight, rightLineX + 1, top + 1, rightLineX + 1, bottom + 1);
         }
 
         private void Label_MouseDown(object sender, MouseEventArgs e)

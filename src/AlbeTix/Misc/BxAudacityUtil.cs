@@ -44,16 +44,15 @@ namespace AlbeTix.Misc
 
 			// Strips the leading quote and the trailing closing quote plus " "%1"; for
 			// "\"C:\a.exe\" \"%1\"" this yields C:\a.exe.
-			string installFolder = defaultValue.Substring("\"".Length, defaultValue.Length - "\"".Length - "\" \"%1\"".Length);
-			// Despite its name, this variable holds the executable path, which must exist as a
-			// file.
-			if (!File.Exists(installFolder))
+			string exePath = defaultValue.Substring("\"".Length, defaultValue.Length - "\"".Length - "\" \"%1\"".Length);
+			// The executable path must exist as a file.
+			if (!File.Exists(exePath))
 			{
 				// no executable found
 				return "";
 			}
 
-			return installFolder;
+			return exePath;
 		}
 
 		/// <summary>
