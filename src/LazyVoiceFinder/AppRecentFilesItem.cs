@@ -111,9 +111,9 @@ namespace LazyVoiceFinder
 
             // Over 40 entries, the first 20 and last 20 are shown around "(...)"; 50 entries show
             // items 1 to 20 and 31 to 50.
-            if (displayList.Count > 40)
+            if (displayList.Count > AppConst.MaxToolTipLines)
             {
-                s = string.Join("\r\n", displayList.Take(20)) + "\r\n(...)\r\n" + string.Join("\r\n", displayList.Skip(displayList.Count - 20));
+                s = string.Join("\r\n", displayList.Take(AppConst.MaxToolTipHalfLines)) + "\r\n(...)\r\n" + string.Join("\r\n", displayList.Skip(displayList.Count - AppConst.MaxToolTipHalfLines));
             }
             else if (displayList.Count > 0)
             {

@@ -228,7 +228,7 @@ namespace LazyVoiceFinder
 				{
 					// Same 0.3 s window (3,000,000 ticks of 100 ns) as the history menu. A right
 					// click that just closed the mode menu must not reopen it.
-					if (DateTime.Now.Ticks - m_lastMigemoModeMenuClosedTicks > 3000000L)
+					if (DateTime.Now.Ticks - m_lastMigemoModeMenuClosedTicks > AppConst.MenuReopenDelayTicks)
 					{
 						var langName = GetSearchTargetLangName();
 						var curMode = AppOptions.loadingGameMode.GetMigemoModeByLang(langName);
@@ -274,7 +274,7 @@ namespace LazyVoiceFinder
 				// A click within 0.3 s of the menu closing counts as a second click on the same
 				// button and only closes the menu. DateTime ticks are 100 ns, so 3,000,000 ticks
 				// is 0.3 s. Without this, the click that closed the menu would reopen it at once.
-				if (m_mainForm.toolBarItem_SearchTextBox.DropDownChecked || DateTime.Now.Ticks - m_lastSearchHistoryMenuClosedTicks <= 3000000L)
+				if (m_mainForm.toolBarItem_SearchTextBox.DropDownChecked || DateTime.Now.Ticks - m_lastSearchHistoryMenuClosedTicks <= AppConst.MenuReopenDelayTicks)
 				{
 					m_searchHistoryMenu.Close();
 					m_mainForm.toolBarItem_SearchTextBox.DropDownChecked = false;

@@ -206,7 +206,7 @@ namespace AlbeTix.FormEx
 		/// (EN)Time from key input to start searching
 		/// (JP)キー入力から検索開始までの時間
 		/// </summary>
-		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), DefaultValue(800)]
+		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), DefaultValue(DefaultAutoSearchStartDelay)]
 		public virtual int AutoSearchStartDelay
 		{
 			get { return m_autoSearchStartDelay; }
