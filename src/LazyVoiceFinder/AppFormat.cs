@@ -2,7 +2,6 @@ using AlbeTix.Misc;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Reflection;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -34,8 +33,6 @@ namespace LazyVoiceFinder
 
 		public static void Initialize()
 		{
-			Assembly assm = Assembly.GetExecutingAssembly();
-
 			ToolBmp_FileOpen = Properties.Resources.imageFileOpen16;
 			// The top-left pixel is taken as the background colour and made transparent, so each
 			// image must have background in that corner.

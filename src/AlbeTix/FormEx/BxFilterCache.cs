@@ -61,13 +61,10 @@ namespace AlbeTix.FormEx
                 // With size 5, a sixth new key drops the oldest.
                 if (m_dicts[cacheSet].Count >= m_cacheSize)
                 {
-                    m_dicts[cacheSet].GetEnumerator().MoveNext();
                     m_dicts[cacheSet].RemoveAt(0);
                 }
                 m_dicts[cacheSet].Add(text, items);
             }
-            string[] keys = new string[m_dicts[cacheSet].Count];
-            m_dicts[cacheSet].Keys.CopyTo(keys, 0);
         }
 
         public T Find(string text, out bool exactMatched, int cacheSet = 0)
@@ -107,8 +104,6 @@ namespace AlbeTix.FormEx
                 // the oldest entry.
                 m_dicts[cacheSet].Remove(foundKey);
                 m_dicts[cacheSet].Add(foundKey, foundItems);
-                string[] keys = new string[m_dicts[cacheSet].Count];
-                m_dicts[cacheSet].Keys.CopyTo(keys, 0);
                 return foundItems;
             }
             return default(T);

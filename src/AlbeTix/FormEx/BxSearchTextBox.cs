@@ -404,7 +404,6 @@ namespace AlbeTix.FormEx
                 return defaultBmp;
             }
             Bitmap bmp = new Bitmap(image);
-            var clr = ImageTransparentColor;
             bmp.MakeTransparent(ImageTransparentColor);
             return bmp;
         }

@@ -80,7 +80,7 @@ namespace AlbeTix.FormEx
             String source = "WWWWWWW";
             // Average character width is taken from a run of the same wide glyph, so tab widths
             // are sized for wide text.
-            float  charWidth = g.MeasureString(source, this.Font).Width / (float)source.Length;
+            float  charWidth = g.MeasureString(source, this.Font).Width / source.Length;
 
             List<int> tabs = new List<int>();
 

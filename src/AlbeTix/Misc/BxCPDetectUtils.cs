@@ -142,7 +142,6 @@ namespace AlbeTix.Misc
 		{
 			// Stream.Length is used, not the remaining length, so the BOM probe assumes the stream
 			// is at its start.
-			var pos = stream.Position;
 			//BOM調査用文字数を決める
 			var len = (int)System.Math.Min(4, stream.Length);
 			if (len < 2) return null;

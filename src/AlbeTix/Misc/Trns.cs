@@ -97,7 +97,6 @@ namespace AlbeTix.Misc
 				Trns.Language = DefaultLanguage;
 				result = false;
 			}
-			bool dummy = Trns.m_defaultDic.ContainsKey(Trns.Language);
 
 			return result;
 		}

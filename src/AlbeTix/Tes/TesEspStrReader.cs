@@ -3,7 +3,6 @@ using System.IO;
 using Misc = AlbeTix.Misc;
 using System.Linq;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 
 namespace AlbeTix.Tes
@@ -2069,9 +2068,6 @@ namespace AlbeTix.Tes
 			{
 				this.m_sender = sender;
 				this.m_args = args;
-				this.m_methodType = dreHandler.GetType();
-				this.m_methodInfo = dreHandler.Method;
-				this.m_methodTarget = dreHandler.Target;
 				this.m_handler = dreHandler;
 			}
 
@@ -2090,12 +2086,6 @@ namespace AlbeTix.Tes
 			}
 
 			public ReaderEventQueuePrepareArgsHandler PrepareArgsEvent;
-
-			private Type m_methodType;
-
-			private MethodInfo m_methodInfo;
-
-			private object m_methodTarget;
 
 			private Delegate m_handler;
 		}
