@@ -100,37 +100,37 @@ namespace AlbeTix.Tes
 		/// </summary>
 		private TesIdString ReadLocalizedString(TesBinaryReader reader)
 		{
-			TesIdString tesIdString = TesIdString.Empty;
-			bool flag = true;
+			TesIdString text = TesIdString.Empty;
+			bool resolved = true;
 			if (this.Localized)
 			{
-				int num = reader.ReadInt32();
-				if (num == 0)
+				int stringId = reader.ReadInt32();
+				if (stringId == 0)
 				{
-					return new TesIdString("", num, 20127);
+					return new TesIdString("", stringId, 20127);
 				}
-				if (num > 0 && this.ResolveStringEvent != null)
+				if (stringId > 0 && this.ResolveStringEvent != null)
 				{
-					TesEspStrReaderResolveStringEventArgs tesEspStrReaderResolveStringEventArgs = new TesEspStrReaderResolveStringEventArgs(false, num);
-					this.ResolveStringEvent(this, tesEspStrReaderResolveStringEventArgs);
-					this.ContinueRead = tesEspStrReaderResolveStringEventArgs.Continue;
+					TesEspStrReaderResolveStringEventArgs resolveArgs = new TesEspStrReaderResolveStringEventArgs(false, stringId);
+					this.ResolveStringEvent(this, resolveArgs);
+					this.ContinueRead = resolveArgs.Continue;
 					// The resolver can stop the read. Empty is then returned without
 					// AddStringEvent.
 					if (!this.ContinueRead)
 					{
 						return TesIdString.Empty;
 					}
-					if (tesEspStrReaderResolveStringEventArgs.Resolved && tesEspStrReaderResolveStringEventArgs.Text != null)
+					if (resolveArgs.Resolved && resolveArgs.Text != null)
 					{
-						tesIdString = tesEspStrReaderResolveStringEventArgs.Text;
+						text = resolveArgs.Text;
 					}
 					else
 					{
 						// Unresolved ids are counted and reported with resolved = false, keeping
 						// the numeric id.
 						this.UnresolvedCount++;
-						flag = false;
-						tesIdString = new TesIdString("", num, 20127);
+						resolved = false;
+						text = new TesIdString("", stringId, 20127);
 					}
 				}
 			}
@@ -139,22 +139,22 @@ namespace AlbeTix.Tes
 				// Inline text is DataSize - 1 bytes followed by a terminating zero, which is
 				// skipped. Encoding statistics are gathered only for this read.
 				reader.TesEnc.StatEnabled = true;
-				tesIdString = new TesIdString(reader.TesEnc, reader.ReadString(this.CurrentField.DataSize - 1), -1);
+				text = new TesIdString(reader.TesEnc, reader.ReadString(this.CurrentField.DataSize - 1), -1);
 				reader.TesEnc.StatEnabled = false;
 				reader.SkipBytes(1L);
 			}
 			if (this.AddStringEvent != null)
 			{
-				TesEspStrReaderAddStrEventArgs tesEspStrReaderAddStrEventArgs = new TesEspStrReaderAddStrEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, tesIdString, this.CodePage, flag);
+				TesEspStrReaderAddStrEventArgs addArgs = new TesEspStrReaderAddStrEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, text, this.CodePage, resolved);
 				// Only INFO records carry a parent topic id, so the cast is limited to them.
 				if (this.CurrentRecord.Type == "INFO")
 				{
-					tesEspStrReaderAddStrEventArgs.ParentTopicId = ((RecordItemINFO)this.CurrentRecord).ParentTopicId;
+					addArgs.ParentTopicId = ((RecordItemINFO)this.CurrentRecord).ParentTopicId;
 				}
-				this.AddStringEvent(this, tesEspStrReaderAddStrEventArgs);
-				this.ContinueRead = tesEspStrReaderAddStrEventArgs.Continue;
+				this.AddStringEvent(this, addArgs);
+				this.ContinueRead = addArgs.Continue;
 			}
-			return tesIdString;
+			return text;
 		}
 
 		private void ReadVMAD(TesBinaryReader reader)
@@ -171,111 +171,111 @@ namespace AlbeTix.Tes
 			RecordItemINFO recordItemINFO = (RecordItemINFO)this.CurrentRecord;
 			// End of this CTDA field. Every path returns here unless a following CIS2 field was
 			// consumed.
-			long num = this.CurrentField.DataPosition + (long)this.CurrentField.DataSize;
+			long fieldEnd = this.CurrentField.DataPosition + (long)this.CurrentField.DataSize;
 			byte operatorByte = reader.ReadByte();
-			TesEsp_CTDA_Operator tesEsp_CTDA_Operator = new TesEsp_CTDA_Operator(operatorByte);
+			TesEsp_CTDA_Operator compareOp = new TesEsp_CTDA_Operator(operatorByte);
 			// The same byte holds the comparison operator and, in its low 5 bits, the condition
 			// flags.
-			TesEsp_CTDA_Flags tesEsp_CTDA_Flags = (TesEsp_CTDA_Flags)(uint)(operatorByte & 31);
-			bool flag = tesEsp_CTDA_Flags.HasFlag(TesEsp_CTDA_Flags.Or);
+			TesEsp_CTDA_Flags condFlags = (TesEsp_CTDA_Flags)(uint)(operatorByte & 31);
+			bool isOr = condFlags.HasFlag(TesEsp_CTDA_Flags.Or);
 			// Three bytes after the operator byte are skipped.
 			reader.SkipBytes(3L);
-			int num2 = 0;
-			int num3 = 0;
-			float num4 = 0f;
-			int num5 = 0;
+			int param1 = 0;
+			int referenceId = 0;
+			float compareValue = 0f;
+			int globalId = 0;
 			// The comparison value is either a global's form id or a float literal, never both.
-			if (tesEsp_CTDA_Flags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
+			if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 			{
-				num5 = reader.ReadInt32();
+				globalId = reader.ReadInt32();
 			}
 			else
 			{
-				num4 = reader.ReadSingle();
+				compareValue = reader.ReadSingle();
 			}
-			TesEsp_CTDA_FuncIndexes tesEsp_CTDA_FuncIndexes;
+			TesEsp_CTDA_FuncIndexes funcIndex;
 			// These three versions store the function index in 32 bits. Later versions use 16 bits
 			// followed by 2 skipped bytes.
 			if (this.PluginVersion == TesPluginVersion.Oblivion || this.PluginVersion == TesPluginVersion.Fallout3 || this.PluginVersion == TesPluginVersion.FalloutNV)
 			{
-				tesEsp_CTDA_FuncIndexes = (TesEsp_CTDA_FuncIndexes)reader.ReadUInt32();
+				funcIndex = (TesEsp_CTDA_FuncIndexes)reader.ReadUInt32();
 			}
 			else
 			{
-				tesEsp_CTDA_FuncIndexes = (TesEsp_CTDA_FuncIndexes)reader.ReadUInt16();
+				funcIndex = (TesEsp_CTDA_FuncIndexes)reader.ReadUInt16();
 				reader.SkipBytes(2L);
 			}
 			// Function parameters are not read for GetEventData. For every other function only the
 			// first parameter is kept.
-			if (tesEsp_CTDA_FuncIndexes != TesEsp_CTDA_FuncIndexes.GetEventData)
+			if (funcIndex != TesEsp_CTDA_FuncIndexes.GetEventData)
 			{
-				num2 = reader.ReadInt32();
+				param1 = reader.ReadInt32();
 				reader.ReadInt32();
 			}
-			TesEsp_CTDA_RunOnTypes tesEsp_CTDA_RunOnTypes = TesEsp_CTDA_RunOnTypes.Subject;
+			TesEsp_CTDA_RunOnTypes runOnType = TesEsp_CTDA_RunOnTypes.Subject;
 			// Older layouts have no run-on field. A RunOnTarget flag is turned into the Target
 			// run-on type and then cleared from the flags.
 			if (this.PluginVersion == TesPluginVersion.Oblivion || this.PluginVersion == TesPluginVersion.Fallout3 || this.PluginVersion == TesPluginVersion.FalloutNV)
 			{
 				reader.SkipBytes(4L);
-				if (tesEsp_CTDA_Flags.HasFlag(TesEsp_CTDA_Flags.RunOnTarget))
+				if (condFlags.HasFlag(TesEsp_CTDA_Flags.RunOnTarget))
 				{
-					tesEsp_CTDA_Flags &= ~TesEsp_CTDA_Flags.RunOnTarget;
-					tesEsp_CTDA_RunOnTypes = TesEsp_CTDA_RunOnTypes.Target;
+					condFlags &= ~TesEsp_CTDA_Flags.RunOnTarget;
+					runOnType = TesEsp_CTDA_RunOnTypes.Target;
 				}
 			}
 			else
 			{
 				// Newer layouts store the run-on type, a reference form id used for the Reference
 				// type, and 4 skipped bytes.
-				tesEsp_CTDA_RunOnTypes = (TesEsp_CTDA_RunOnTypes)reader.ReadUInt32();
-				num3 = reader.ReadInt32();
+				runOnType = (TesEsp_CTDA_RunOnTypes)reader.ReadUInt32();
+				referenceId = reader.ReadInt32();
 				reader.SkipBytes(4L);
 			}
-			if (tesEsp_CTDA_FuncIndexes != TesEsp_CTDA_FuncIndexes.GetEventData && (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Subject || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Target || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Reference || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.CombatTarget || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.LinkedReference || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.QuestAlias || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.PackageData || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.CommandTarget || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.EventCameraRef || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.MyKiller))
+			if (funcIndex != TesEsp_CTDA_FuncIndexes.GetEventData && (runOnType == TesEsp_CTDA_RunOnTypes.Subject || runOnType == TesEsp_CTDA_RunOnTypes.Target || runOnType == TesEsp_CTDA_RunOnTypes.Reference || runOnType == TesEsp_CTDA_RunOnTypes.CombatTarget || runOnType == TesEsp_CTDA_RunOnTypes.LinkedReference || runOnType == TesEsp_CTDA_RunOnTypes.QuestAlias || runOnType == TesEsp_CTDA_RunOnTypes.PackageData || runOnType == TesEsp_CTDA_RunOnTypes.CommandTarget || runOnType == TesEsp_CTDA_RunOnTypes.EventCameraRef || runOnType == TesEsp_CTDA_RunOnTypes.MyKiller))
 			{
 				recordItemINFO.PlayerSexType = 0;
-				if (tesEsp_CTDA_FuncIndexes == TesEsp_CTDA_FuncIndexes.GetIsSex || tesEsp_CTDA_FuncIndexes == TesEsp_CTDA_FuncIndexes.GetPCIsSex)
+				if (funcIndex == TesEsp_CTDA_FuncIndexes.GetIsSex || funcIndex == TesEsp_CTDA_FuncIndexes.GetPCIsSex)
 				{
-					if (tesEsp_CTDA_Operator == TesEsp_CTDA_Operator.EQ || tesEsp_CTDA_Operator == TesEsp_CTDA_Operator.NEQ)
+					if (compareOp == TesEsp_CTDA_Operator.EQ || compareOp == TesEsp_CTDA_Operator.NEQ)
 					{
 						// Turns the sex test into 1 or 2, which indexes PlayerSexNames. With param
 						// 0, EQ and value 1: (EQ ^ true) is false, and true ^ false is true, so 1.
 						// With param 1, EQ and value 1: false ^ false is false, so 2. NEQ and a
 						// value other than 1 each flip the result.
-						int num6 = (num2 == 0 ^ (tesEsp_CTDA_Operator == TesEsp_CTDA_Operator.EQ ^ num4 == 1f)) ? 1 : 2;
-						if (tesEsp_CTDA_FuncIndexes == TesEsp_CTDA_FuncIndexes.GetPCIsSex)
+						int sexType = (param1 == 0 ^ (compareOp == TesEsp_CTDA_Operator.EQ ^ compareValue == 1f)) ? 1 : 2;
+						if (funcIndex == TesEsp_CTDA_FuncIndexes.GetPCIsSex)
 						{
-							recordItemINFO.PlayerSexType = num6;
-							TesEspCondItem item = new TesEspCondItem("GetPCIsSex", false, (string)null, flag, (TesEsp_CTDA_Operator)null);
+							recordItemINFO.PlayerSexType = sexType;
+							TesEspCondItem condItem = new TesEspCondItem("GetPCIsSex", false, (string)null, isOr, (TesEsp_CTDA_Operator)null);
 							// The keyword index is 1 or 2 from the sex computation, so
 							// PlayerSexNames[0] is never used here.
-							item.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, TesEspStrReader.PlayerSexNames[num6]));
-							recordItemINFO.Conditions.Add(item);
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, TesEspStrReader.PlayerSexNames[sexType]));
+							recordItemINFO.Conditions.Add(condItem);
 						}
-						else if (tesEsp_CTDA_FuncIndexes == TesEsp_CTDA_FuncIndexes.GetIsSex)
+						else if (funcIndex == TesEsp_CTDA_FuncIndexes.GetIsSex)
 						{
-							TesEspCondItem item2 = new TesEspCondItem("GetIsSex", false, (string)null, flag, TesEsp_CTDA_Operator.EQ);
-							item2.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, TesEspStrReader.PlayerSexNames[num6]));
-							if (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Target)
+							TesEspCondItem condItem = new TesEspCondItem("GetIsSex", false, (string)null, isOr, TesEsp_CTDA_Operator.EQ);
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, TesEspStrReader.PlayerSexNames[sexType]));
+							if (runOnType == TesEsp_CTDA_RunOnTypes.Target)
 							{
-								item2.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, 20));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, 20));
 							}
-							else if (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Reference)
+							else if (runOnType == TesEsp_CTDA_RunOnTypes.Reference)
 							{
-								item2.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, num3));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, referenceId));
 							}
-							else if (tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.Subject)
+							else if (runOnType != TesEsp_CTDA_RunOnTypes.Subject)
 							{
-								item2.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, tesEsp_CTDA_RunOnTypes.ToString()));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, runOnType.ToString()));
 							}
-							recordItemINFO.Conditions.Add(item2);
+							recordItemINFO.Conditions.Add(condItem);
 						}
 					}
 				}
-				else if (TesEspStrReader.CondFuncMap.ContainsKey(tesEsp_CTDA_FuncIndexes))
+				else if (TesEspStrReader.CondFuncMap.ContainsKey(funcIndex))
 				{
-					TesEspStrReader.CondFuncItem condFuncItem = TesEspStrReader.CondFuncMap[tesEsp_CTDA_FuncIndexes];
+					TesEspStrReader.CondFuncItem condFuncItem = TesEspStrReader.CondFuncMap[funcIndex];
 					if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type1))
 					{
 						condFuncItem.Type &= ~TesEspStrReader.CondFuncType.Type1;
@@ -286,111 +286,111 @@ namespace AlbeTix.Tes
 						condFuncItem.Type &= ~TesEspStrReader.CondFuncType.Type2;
 						condFuncItem.Type |= TesEspStrReader.CondFuncType.Type4;
 					}
-					if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type3) && tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.EventData)
+					if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type3) && runOnType != TesEsp_CTDA_RunOnTypes.EventData)
 					{
-						TesEspCondItem item3 = new TesEspCondItem(condFuncItem.Name, false, (string)null, flag, tesEsp_CTDA_Operator);
-						if (tesEsp_CTDA_Flags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
+						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, (string)null, isOr, compareOp);
+						if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 						{
-							item3.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num5));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, globalId));
 						}
 						else
 						{
-							item3.Params.Add(new TesEspCondParam(num4));
+							condItem.Params.Add(new TesEspCondParam(compareValue));
 						}
-						if (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Reference)
+						if (runOnType == TesEsp_CTDA_RunOnTypes.Reference)
 						{
-							item3.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, num3));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, referenceId));
 						}
 						else
 						{
-							if (tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.Subject)
+							if (runOnType != TesEsp_CTDA_RunOnTypes.Subject)
 							{
-								item3.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, tesEsp_CTDA_RunOnTypes.ToString()));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, runOnType.ToString()));
 							}
-							if (num2 != 0)
+							if (param1 != 0)
 							{
-								item3.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num2));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, param1));
 							}
 						}
-						recordItemINFO.Conditions.Add(item3);
+						recordItemINFO.Conditions.Add(condItem);
 					}
-					else if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type4) && tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.EventData)
+					else if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type4) && runOnType != TesEsp_CTDA_RunOnTypes.EventData)
 					{
-						TesEspCondItem item4 = new TesEspCondItem(condFuncItem.Name, false, (string)null, flag, tesEsp_CTDA_Operator);
-						if (tesEsp_CTDA_Flags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
+						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, (string)null, isOr, compareOp);
+						if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 						{
-							item4.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num5));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, globalId));
 						}
 						else
 						{
-							item4.Params.Add(new TesEspCondParam(num4));
+							condItem.Params.Add(new TesEspCondParam(compareValue));
 						}
-						if (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Reference)
+						if (runOnType == TesEsp_CTDA_RunOnTypes.Reference)
 						{
-							item4.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, num3));
-							item4.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num2));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, referenceId));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, param1));
 						}
 						else
 						{
-							if (tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.Subject)
+							if (runOnType != TesEsp_CTDA_RunOnTypes.Subject)
 							{
-								item4.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, tesEsp_CTDA_RunOnTypes.ToString()));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, runOnType.ToString()));
 							}
-							if (num2 != 0)
+							if (param1 != 0)
 							{
-								item4.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num2));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, param1));
 							}
 						}
-						recordItemINFO.Conditions.Add(item4);
+						recordItemINFO.Conditions.Add(condItem);
 					}
-					else if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type5CIS2) && tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.EventData && (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Subject || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Target || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Reference || tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.CombatTarget))
+					else if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type5CIS2) && runOnType != TesEsp_CTDA_RunOnTypes.EventData && (runOnType == TesEsp_CTDA_RunOnTypes.Subject || runOnType == TesEsp_CTDA_RunOnTypes.Target || runOnType == TesEsp_CTDA_RunOnTypes.Reference || runOnType == TesEsp_CTDA_RunOnTypes.CombatTarget))
 					{
-						TesEspCondItem item5 = new TesEspCondItem(condFuncItem.Name, false, (string)null, flag, tesEsp_CTDA_Operator);
-						if (tesEsp_CTDA_Flags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
+						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, (string)null, isOr, compareOp);
+						if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 						{
-							item5.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num5));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, globalId));
 						}
 						else
 						{
-							item5.Params.Add(new TesEspCondParam(num4));
+							condItem.Params.Add(new TesEspCondParam(compareValue));
 						}
-						if (tesEsp_CTDA_RunOnTypes == TesEsp_CTDA_RunOnTypes.Reference)
+						if (runOnType == TesEsp_CTDA_RunOnTypes.Reference)
 						{
-							item5.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, num3));
-							item5.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num2));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Reference, this, referenceId));
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, param1));
 						}
 						else
 						{
-							if (tesEsp_CTDA_RunOnTypes != TesEsp_CTDA_RunOnTypes.Subject)
+							if (runOnType != TesEsp_CTDA_RunOnTypes.Subject)
 							{
-								item5.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, tesEsp_CTDA_RunOnTypes.ToString()));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, runOnType.ToString()));
 							}
-							if (num2 != 0)
+							if (param1 != 0)
 							{
-								item5.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, num2));
+								condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, param1));
 							}
 						}
-						// Peeks at the next field. If it is not CIS2, the final Seek to num undoes
-						// the 4-byte read.
+						// Peeks at the next field. If it is not CIS2, the final Seek to fieldEnd
+						// undoes the 4-byte read.
 						if (!reader.EndOfStream && reader.ReadAsciiString(4) == "CIS2")
 						{
 							reader.ReadUInt16();
-							string text = reader.ReadZString();
-							if (string.IsNullOrEmpty(text))
+							string cis2Text = reader.ReadZString();
+							if (string.IsNullOrEmpty(cis2Text))
 							{
 								// An empty CIS2 string is shown as a pair of quotes, so the
 								// parameter is never blank.
-								text = "\"\"";
+								cis2Text = "\"\"";
 							}
-							item5.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, text));
-							recordItemINFO.Conditions.Add(item5);
+							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, cis2Text));
+							recordItemINFO.Conditions.Add(condItem);
 							// Moves the final seek target past the CIS2 data.
-							num = reader.BaseStream.Position;
+							fieldEnd = reader.BaseStream.Position;
 						}
 					}
 				}
 			}
-			reader.Seek(num, SeekOrigin.Begin);
+			reader.Seek(fieldEnd, SeekOrigin.Begin);
 		}
 
 		private void ReadFields(byte[] recData)
@@ -412,7 +412,7 @@ namespace AlbeTix.Tes
 						this.CurrentField = this.FieldCounter.SetLastField(tesBinaryReader.ReadAsciiString(4));
 						this.CurrentField.DataSize = (int)tesBinaryReader.ReadUInt16();
 						this.CurrentField.DataPosition = tesBinaryReader.Position;
-						string text = this.CurrentRecord.Type + ":" + this.CurrentField.Type;
+						string recFld = this.CurrentRecord.Type + ":" + this.CurrentField.Type;
 						// An XXXX field carries a 32-bit size for the next field, because that
 						// field's 16-bit size cannot hold it. The stored size replaces the one
 						// just read and is consumed once.
@@ -436,7 +436,7 @@ namespace AlbeTix.Tes
 						{
 							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadInt32();
 						}
-						else if (text == "PERK:EPFT")
+						else if (recFld == "PERK:EPFT")
 						{
 							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadByte();
 						}
@@ -444,11 +444,11 @@ namespace AlbeTix.Tes
 						{
 							this.ReadVMAD(tesBinaryReader);
 						}
-						else if (text == "HDPT:NAM0")
+						else if (recFld == "HDPT:NAM0")
 						{
 							this.CurrentField.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "NPC_:ACBS")
+						else if (recFld == "NPC_:ACBS")
 						{
 							((RecordItemNPC_)this.CurrentRecord).NpcFlags = tesBinaryReader.ReadUInt32();
 							((RecordItemNPC_)this.CurrentRecord).MagickaOffset = (int)tesBinaryReader.ReadInt16();
@@ -464,7 +464,7 @@ namespace AlbeTix.Tes
 							((RecordItemNPC_)this.CurrentRecord).HealthOffset = (int)tesBinaryReader.ReadInt16();
 							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
-						else if (text == "NPC_:DNAM")
+						else if (recFld == "NPC_:DNAM")
 						{
 							// Skips 36 bytes before the three calculated values.
 							tesBinaryReader.SkipBytes(18L);
@@ -474,48 +474,48 @@ namespace AlbeTix.Tes
 							((RecordItemNPC_)this.CurrentRecord).CalculatedStamina = (int)tesBinaryReader.ReadUInt16();
 							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
-						else if (text == "NPC_:NAM6")
+						else if (recFld == "NPC_:NAM6")
 						{
 							((RecordItemNPC_)this.CurrentRecord).Height = tesBinaryReader.ReadSingle();
 						}
-						else if (text == "NPC_:NAM7")
+						else if (recFld == "NPC_:NAM7")
 						{
 							((RecordItemNPC_)this.CurrentRecord).Weight = tesBinaryReader.ReadSingle();
 						}
-						else if (text == "NPC_:RNAM")
+						else if (recFld == "NPC_:RNAM")
 						{
 							((RecordItemNPC_)this.CurrentRecord).RaceId = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "NPC_:VTCK")
+						else if (recFld == "NPC_:VTCK")
 						{
 							((RecordItemNPC_)this.CurrentRecord).VoiceId = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "NPC_:SNAM")
+						else if (recFld == "NPC_:SNAM")
 						{
-							int key = (int)tesBinaryReader.ReadUInt32();
+							int factionId = (int)tesBinaryReader.ReadUInt32();
 							// Each SNAM adds one faction with its rank byte, followed by 3 skipped
 							// bytes.
-							char value = (char)tesBinaryReader.ReadByte();
+							char factionRank = (char)tesBinaryReader.ReadByte();
 							tesBinaryReader.SkipBytes(3L);
-							((RecordItemNPC_)this.CurrentRecord).Factions.Add(new KeyValuePair<int, char>(key, value));
+							((RecordItemNPC_)this.CurrentRecord).Factions.Add(new KeyValuePair<int, char>(factionId, factionRank));
 						}
-						else if (text == "WRLD:DATA")
+						else if (recFld == "WRLD:DATA")
 						{
 							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadByte();
 						}
-						else if (text == "WRLD:PNAM")
+						else if (recFld == "WRLD:PNAM")
 						{
 							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadUInt16();
 						}
-						else if (text == "WRLD:WNAM")
+						else if (recFld == "WRLD:WNAM")
 						{
 							this.CurrentField.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "DIAL:QNAM" || text == "DIAL:QSTI")
+						else if (recFld == "DIAL:QNAM" || recFld == "DIAL:QSTI")
 						{
 							((RecordItemDIAL)this.CurrentRecord).QuestId = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "DIAL:DATA")
+						else if (recFld == "DIAL:DATA")
 						{
 							// A one-byte DATA holds only the category. Longer forms put one byte
 							// before it.
@@ -530,31 +530,31 @@ namespace AlbeTix.Tes
 							}
 							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
-						else if (text == "DIAL:SNAM")
+						else if (recFld == "DIAL:SNAM")
 						{
 							((RecordItemDIAL)this.CurrentRecord).SubType = tesBinaryReader.ReadString(4);
 						}
-						else if (text == "DIAL:TIFC")
+						else if (recFld == "DIAL:TIFC")
 						{
 							((RecordItemDIAL)this.CurrentRecord).InfoCount = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "DIAL:KNAM" && (this.PluginVersion == TesPluginVersion.Fallout4 || this.PluginVersion == TesPluginVersion.Fallout76))
+						else if (recFld == "DIAL:KNAM" && (this.PluginVersion == TesPluginVersion.Fallout4 || this.PluginVersion == TesPluginVersion.Fallout76))
 						{
 							((RecordItemDIAL)this.CurrentRecord).KeywordId = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "INFO:ANAM")
+						else if (recFld == "INFO:ANAM")
 						{
 							((RecordItemINFO)this.CurrentRecord).ANAMSpeakerNpcId = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "INFO:PNAM")
+						else if (recFld == "INFO:PNAM")
 						{
 							((RecordItemINFO)this.CurrentRecord).PreviousInfoId = (int)tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "INFO:TCLT")
+						else if (recFld == "INFO:TCLT")
 						{
 							((RecordItemINFO)this.CurrentRecord).TopicLinks.Add((int)tesBinaryReader.ReadUInt32());
 						}
-						else if (text == "INFO:TRDT")
+						else if (recFld == "INFO:TRDT")
 						{
 							// Fires the previous response before its notes are cleared for the
 							// response that starts here. Moving the Flush below the clearing would
@@ -568,7 +568,7 @@ namespace AlbeTix.Tes
 							((RecordItemINFO)this.CurrentRecord).ResponseNum = (int)tesBinaryReader.ReadByte();
 							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
-						else if (text == "INFO:TRDA")
+						else if (recFld == "INFO:TRDA")
 						{
 							// Same ordering as TRDT: the queued response fires before the notes
 							// reset.
@@ -579,47 +579,47 @@ namespace AlbeTix.Tes
 							((RecordItemINFO)this.CurrentRecord).ResponseNum = (int)tesBinaryReader.ReadByte();
 							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
-						else if (text == "INFO:DNAM")
+						else if (recFld == "INFO:DNAM")
 						{
 							((RecordItemINFO)this.CurrentRecord).SharedInfoId = (int)tesBinaryReader.ReadUInt32();
 							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
-						else if (text == "INFO:NAM2")
+						else if (recFld == "INFO:NAM2")
 						{
 							string text2 = tesBinaryReader.ReadZString();
 							((RecordItemINFO)this.CurrentRecord).ScriptNotesText = text2;
 						}
-						else if (text == "INFO:NAM3")
+						else if (recFld == "INFO:NAM3")
 						{
 							string text3 = tesBinaryReader.ReadZString();
 							((RecordItemINFO)this.CurrentRecord).EditsText = text3;
 						}
-						else if (text == "INFO:CTDA")
+						else if (recFld == "INFO:CTDA")
 						{
 							this.ReadINFO_CTDA(tesBinaryReader);
 						}
-						else if (text == "TACT:VNAM")
+						else if (recFld == "TACT:VNAM")
 						{
 							this.CurrentRecord.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "VTYP:DNAM")
+						else if (recFld == "VTYP:DNAM")
 						{
 							this.CurrentRecord.UIntParam1 = (uint)tesBinaryReader.ReadByte();
 						}
-						else if (text == "RACE:VTCK")
+						else if (recFld == "RACE:VTCK")
 						{
 							this.CurrentRecord.UIntParam1 = tesBinaryReader.ReadUInt32();
 							this.CurrentRecord.UIntParam2 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "ACHR:NAME" || text == "REFR:NAME" || text == "ACRE:NAME")
+						else if (recFld == "ACHR:NAME" || recFld == "REFR:NAME" || recFld == "ACRE:NAME")
 						{
 							this.CurrentField.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "ACHR:XLRT" || text == "REFR:XLRT")
+						else if (recFld == "ACHR:XLRT" || recFld == "REFR:XLRT")
 						{
 							this.CurrentField.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "ACHR:DATA" || text == "REFR:DATA" || text == "ACRE:DATA")
+						else if (recFld == "ACHR:DATA" || recFld == "REFR:DATA" || recFld == "ACRE:DATA")
 						{
 							this.CurrentField.FloatParam1 = tesBinaryReader.ReadSingle();
 							this.CurrentField.FloatParam2 = tesBinaryReader.ReadSingle();
@@ -628,16 +628,16 @@ namespace AlbeTix.Tes
 							this.CurrentField.FloatParam5 = tesBinaryReader.ReadSingle();
 							this.CurrentField.FloatParam6 = tesBinaryReader.ReadSingle();
 						}
-						else if (text == "KYWD:TNAM")
+						else if (recFld == "KYWD:TNAM")
 						{
 							this.CurrentRecord.UIntParam1 = tesBinaryReader.ReadUInt32();
 						}
-						else if (text == "KYWD:NNAM")
+						else if (recFld == "KYWD:NNAM")
 						{
 							string strParam = tesBinaryReader.ReadZString();
 							this.CurrentRecord.StrParam2 = strParam;
 						}
-						else if (text == "NOTE:DATA")
+						else if (recFld == "NOTE:DATA")
 						{
 							// Only a one-byte DATA in these two versions is stored. The TNAM check
 							// below reads it.
@@ -646,7 +646,7 @@ namespace AlbeTix.Tes
 								this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadByte();
 							}
 						}
-						else if (text == "CELL:XCLC")
+						else if (recFld == "CELL:XCLC")
 						{
 							((RecordItemCELL)this.CurrentRecord).CellGridX = new int?((int)tesBinaryReader.ReadUInt32());
 							((RecordItemCELL)this.CurrentRecord).CellGridY = new int?((int)tesBinaryReader.ReadUInt32());
@@ -654,17 +654,17 @@ namespace AlbeTix.Tes
 						}
 						if (this.RecDefItem.HasTrns(this.CurrentRecord.Type, this.CurrentField.Type))
 						{
-							bool flag = true;
-							if (text == "GMST:DATA")
+							bool isText = true;
+							if (recFld == "GMST:DATA")
 							{
 								// Only game settings whose EDID starts with 's' are treated as
 								// text.
 								if (this.CurrentRecord.EDID.Length < 1 || this.CurrentRecord.EDID[0] != 's')
 								{
-									flag = false;
+									isText = false;
 								}
 							}
-							else if (text == "PERK:EPFD")
+							else if (recFld == "PERK:EPFD")
 							{
 								// EPFD is text only when the EPFT value read before it in this
 								// record is 7. The EPFT is then removed so a later EPFD needs its
@@ -675,57 +675,57 @@ namespace AlbeTix.Tes
 								}
 								else
 								{
-									flag = false;
+									isText = false;
 								}
 							}
-							else if (text == "NOTE:TNAM" && ((this.PluginVersion != TesPluginVersion.Fallout3 && this.PluginVersion != TesPluginVersion.FalloutNV) || this.FieldCounter.GetNonNull("DATA").UIntParam1 == 3U))
+							else if (recFld == "NOTE:TNAM" && ((this.PluginVersion != TesPluginVersion.Fallout3 && this.PluginVersion != TesPluginVersion.FalloutNV) || this.FieldCounter.GetNonNull("DATA").UIntParam1 == 3U))
 							{
-								flag = false;
+								isText = false;
 							}
-							if (flag)
+							if (isText)
 							{
-								TesIdString tesIdString = this.ReadLocalizedString(tesBinaryReader);
+								TesIdString fieldText = this.ReadLocalizedString(tesBinaryReader);
 								if (!this.ContinueRead)
 								{
 									// ContinueRead is false here, so the loop condition ends the
 									// record.
 									continue;
 								}
-								if (text == "NPC_:SHRT")
+								if (recFld == "NPC_:SHRT")
 								{
 									// Only the first occurrence in the record is kept. The same
 									// rule applies to RNAM and DIAL:FULL below.
 									if (this.CurrentField.EmergedCount == 1)
 									{
-										this.CurrentRecord.StrParam2 = tesIdString.Text;
-										this.CurrentRecord.ShortName = tesIdString;
+										this.CurrentRecord.StrParam2 = fieldText.Text;
+										this.CurrentRecord.ShortName = fieldText;
 									}
 								}
-								else if (text == "INFO:RNAM")
+								else if (recFld == "INFO:RNAM")
 								{
 									if (this.CurrentField.EmergedCount == 1)
 									{
-										((RecordItemINFO)this.CurrentRecord).PromptOverride = tesIdString;
+										((RecordItemINFO)this.CurrentRecord).PromptOverride = fieldText;
 									}
 								}
-								else if (text == "DIAL:FULL")
+								else if (recFld == "DIAL:FULL")
 								{
 									if (this.CurrentField.EmergedCount == 1)
 									{
-										((RecordItemDIAL)this.CurrentRecord).Text = tesIdString;
+										((RecordItemDIAL)this.CurrentRecord).Text = fieldText;
 									}
 								}
-								else if (text == "INFO:NAM1")
+								else if (recFld == "INFO:NAM1")
 								{
-									((RecordItemINFO)this.CurrentRecord).Text = tesIdString;
+									((RecordItemINFO)this.CurrentRecord).Text = fieldText;
 									if (this.ObjectEvent != null)
 									{
 										TesEspStrReaderObjectEventArgs tesEspStrReaderObjectEventArgs = new TesEspStrReaderObjectEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.CodePage);
 										tesEspStrReaderObjectEventArgs.UIntParam1 = (uint)((RecordItemDIAL)this.RecordCounter.GetNonNull("DIAL")).Formid;
 										tesEspStrReaderObjectEventArgs.UIntParam2 = (uint)((RecordItemDIAL)this.RecordCounter.GetNonNull("DIAL")).QuestId;
 										tesEspStrReaderObjectEventArgs.StrParam1 = ((RecordItemDIAL)this.RecordCounter.GetNonNull("DIAL")).EDID;
-										tesEspStrReaderObjectEventArgs.StrParam2 = tesIdString.Text;
-										tesEspStrReaderObjectEventArgs.FullName = tesIdString;
+										tesEspStrReaderObjectEventArgs.StrParam2 = fieldText.Text;
+										tesEspStrReaderObjectEventArgs.FullName = fieldText;
 										this.ObjectEvent(this, tesEspStrReaderObjectEventArgs);
 									}
 									if (this.DialogResponseEvent != null)
@@ -750,34 +750,34 @@ namespace AlbeTix.Tes
 										this.EventQueue.Add(queueObject);
 									}
 								}
-								else if (text == "SKIL:INDX")
+								else if (recFld == "SKIL:INDX")
 								{
-									this.CurrentRecord.StrParam1 = tesIdString.Text;
-									this.CurrentRecord.FullName = tesIdString;
+									this.CurrentRecord.StrParam1 = fieldText.Text;
+									this.CurrentRecord.FullName = fieldText;
 								}
 								else if (this.CurrentField.Type == "FULL" && this.CurrentField.EmergedCount == 1)
 								{
-									this.CurrentRecord.StrParam1 = tesIdString.Text;
-									this.CurrentRecord.FullName = tesIdString;
+									this.CurrentRecord.StrParam1 = fieldText.Text;
+									this.CurrentRecord.FullName = fieldText;
 								}
 							}
 						}
 						if (this.RecDefItem.HasAsset(this.CurrentRecord.Type, this.CurrentField.Type))
 						{
-							bool flag2 = true;
+							bool reportAsset = true;
 							// RACE:MODL is reported only after a GNAM has appeared in the same
 							// record.
-							if (text == "RACE:MODL" && !this.FieldCounter.IsEmerged("GNAM"))
+							if (recFld == "RACE:MODL" && !this.FieldCounter.IsEmerged("GNAM"))
 							{
-								flag2 = false;
+								reportAsset = false;
 							}
 							// ARMO:MODL is not reported once any of these fields has appeared in
 							// the record.
-							if (text == "ARMO:MODL" && (this.FieldCounter.IsEmerged("MOD2") || this.FieldCounter.IsEmerged("BODT") || this.FieldCounter.IsEmerged("BOD2") || this.FieldCounter.IsEmerged("RNAM") || this.FieldCounter.IsEmerged("DESC")))
+							if (recFld == "ARMO:MODL" && (this.FieldCounter.IsEmerged("MOD2") || this.FieldCounter.IsEmerged("BODT") || this.FieldCounter.IsEmerged("BOD2") || this.FieldCounter.IsEmerged("RNAM") || this.FieldCounter.IsEmerged("DESC")))
 							{
-								flag2 = false;
+								reportAsset = false;
 							}
-							if (flag2)
+							if (reportAsset)
 							{
 								// Text fields read above may have moved the reader, so the asset
 								// string is read again from the field start.
@@ -796,7 +796,7 @@ namespace AlbeTix.Tes
 								{
 									string assetTopFolder = this.RecDefItem.GetAssetTopFolder(this.CurrentRecord.Type, this.CurrentField.Type);
 									TesEspStrReaderAssetFileEventArgs tesEspStrReaderAssetFileEventArgs = new TesEspStrReaderAssetFileEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, assetTopFolder, assetValue, "", this.CodePage);
-									if (text == "HDPT:NAM1")
+									if (recFld == "HDPT:NAM1")
 									{
 										// Attaches the NAM0 value read earlier in the same record,
 										// or 0 when there is none.
@@ -969,7 +969,7 @@ namespace AlbeTix.Tes
 			this.CurrentRecord.DataPosition = reader.Position;
 			// Record flag 0x40000 marks compressed data. DataSize then counts the compressed
 			// bytes.
-			bool flag = (this.CurrentRecord.RecordFlags & 262144U) == 262144U;
+			bool isCompressed = (this.CurrentRecord.RecordFlags & 262144U) == 262144U;
 			// Records no subscriber needs are skipped without being read.
 			if (!this.AcceptRecords.Contains(this.CurrentRecord.Type))
 			{
@@ -977,7 +977,7 @@ namespace AlbeTix.Tes
 				return;
 			}
 			byte[] recData;
-			if (flag)
+			if (isCompressed)
 			{
 				try
 				{
@@ -1133,12 +1133,12 @@ namespace AlbeTix.Tes
 						// The TES4 record header is 20 or 24 bytes long, so its first field tag
 						// (HEDR) sits at offset 20 or 24. Where HEDR is found gives the record
 						// header length for the whole file; any other offset is rejected below.
-						int num = tesBinaryReader.ReadAsciiString(32).IndexOf("HEDR", StringComparison.Ordinal);
-						switch (num)
+						int hedrOffset = tesBinaryReader.ReadAsciiString(32).IndexOf("HEDR", StringComparison.Ordinal);
+						switch (hedrOffset)
 						{
 						case 20:
 						case 24:
-							this.RecordHeaderLength = num;
+							this.RecordHeaderLength = hedrOffset;
 							tesBinaryReader.Position = 0L;
 							this.CurrentRecord = this.RecordCounter.SetLastRecord(tesBinaryReader.ReadAsciiString(4));
 							this.CurrentRecord.DataSize = tesBinaryReader.ReadInt32();
@@ -1245,16 +1245,16 @@ namespace AlbeTix.Tes
 			// The low 24 bits are the object id and the top byte indexes MasterFiles. With one
 			// master, 0x01000ABC has index 1, which is not below Count, so it belongs to this
 			// plugin and 0xABC is returned with PluginName's file name.
-			int num = orgFormId & 16777215;
+			int objectId = orgFormId & 16777215;
 			// Shifting as uint keeps the top byte unsigned: 0xFF000000 gives 255, not -1.
 			int index = (int)((uint)orgFormId >> 24);
 			if (index >= 0 && index < this.MasterFiles.Count)
 			{
 				outPluginName = this.MasterFiles[index];
-				return num;
+				return objectId;
 			}
 			outPluginName = Misc.BxPath.GetFileName(this.PluginName);
-			return num;
+			return objectId;
 		}
 
 		[Obsolete("古いメソッド。代わりに 'Load(string, TesEnvironment, TesEncoding)' を使用すること。")]
@@ -1530,14 +1530,14 @@ namespace AlbeTix.Tes
 								}
 								using (MemoryStream memoryStream = new MemoryStream(recData))
 								{
-									using (TesBinaryReader tesBinaryReader2 = new TesBinaryReader(memoryStream, this.TesEnc, false, false))
+									using (TesBinaryReader fieldReader = new TesBinaryReader(memoryStream, this.TesEnc, false, false))
 									{
-										while (this.ContinueRead && !tesBinaryReader2.EndOfStream)
+										while (this.ContinueRead && !fieldReader.EndOfStream)
 										{
-											this.CurrentField = this.FieldCounter.SetLastField(tesBinaryReader2.ReadAsciiString(4));
-											this.CurrentField.DataSize = (int)tesBinaryReader2.ReadUInt16();
-											this.CurrentField.DataPosition = tesBinaryReader2.Position;
-											string text = this.CurrentRecord.Type + ":" + this.CurrentField.Type;
+											this.CurrentField = this.FieldCounter.SetLastField(fieldReader.ReadAsciiString(4));
+											this.CurrentField.DataSize = (int)fieldReader.ReadUInt16();
+											this.CurrentField.DataPosition = fieldReader.Position;
+											string recFld = this.CurrentRecord.Type + ":" + this.CurrentField.Type;
 											if (this.CurrentField.Type != "XXXX")
 											{
 												TesEspStrReader.FieldItem fieldItem = this.FieldCounter.Get("XXXX");
@@ -1547,37 +1547,37 @@ namespace AlbeTix.Tes
 													this.FieldCounter.Remove("XXXX");
 												}
 											}
-											string text2 = "";
-											foreach (char c in text)
+											string countKey = "";
+											foreach (char c in recFld)
 											{
 												// Control characters in a tag are escaped so keys
 												// stay printable: byte 1 gives "\x01".
 												if (c < ' ')
 												{
-													text2 += string.Format("\\x{0:x2}", (int)c);
+													countKey += string.Format("\\x{0:x2}", (int)c);
 												}
 												else
 												{
-													text2 += c.ToString();
+													countKey += c.ToString();
 												}
 											}
-											if (counts.ContainsKey(text2))
+											if (counts.ContainsKey(countKey))
 											{
-												counts[text2] = counts[text2] + 1;
+												counts[countKey] = counts[countKey] + 1;
 											}
 											else
 											{
-												counts.Add(text2, 1);
+												counts.Add(countKey, 1);
 											}
 											// A counted XXXX still supplies the size for the next
 											// field.
 											if (this.CurrentField.Type == "XXXX")
 											{
-												this.CurrentField.UIntParam1 = (uint)tesBinaryReader2.ReadInt32();
+												this.CurrentField.UIntParam1 = (uint)fieldReader.ReadInt32();
 											}
 											else
 											{
-												tesBinaryReader2.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+												fieldReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
 											}
 										}
 									}
@@ -2064,11 +2064,11 @@ namespace AlbeTix.Tes
 
 			private EventArgs m_args;
 
-			public EventQueueObject(TesEspStrReaderDialogResponseEventHandler dreHandler, object sender, EventArgs args = null)
+			public EventQueueObject(TesEspStrReaderDialogResponseEventHandler handler, object sender, EventArgs args = null)
 			{
 				this.m_sender = sender;
 				this.m_args = args;
-				this.m_handler = dreHandler;
+				this.m_handler = handler;
 			}
 
 			public void Fire()
@@ -2142,25 +2142,25 @@ namespace AlbeTix.Tes
 				this.m_lastScriptName = (this.m_lastPropName = "");
 				this.m_version = (int)reader.ReadInt16();
 				this.m_objFormat = (int)reader.ReadInt16();
-				int num = (int)reader.ReadUInt16();
-				bool flag = true;
-				for (int i = 0; flag && this.m_esp.ContinueRead && i < num; i++)
+				int scriptCount = (int)reader.ReadUInt16();
+				bool ok = true;
+				for (int i = 0; ok && this.m_esp.ContinueRead && i < scriptCount; i++)
 				{
 					this.m_lastScriptNum = i;
-					flag = this.ReadScript(true);
+					ok = this.ReadScript(true);
 				}
-				if (flag && this.m_esp.ContinueRead && !this.IsEof())
+				if (ok && this.m_esp.ContinueRead && !this.IsEof())
 				{
 					// Versions 0 to 5 use one fragment layout and version 6 uses the other. Any
 					// other version reads no fragments.
 					if (this.m_version >= 0 && this.m_version <= 5)
 					{
-						flag = this.ReadFragmentsTES5();
+						ok = this.ReadFragmentsTES5();
 						return;
 					}
 					if (this.m_version == 6)
 					{
-						flag = this.ReadFragmentsFO4();
+						ok = this.ReadFragmentsFO4();
 					}
 				}
 			}
@@ -2171,35 +2171,35 @@ namespace AlbeTix.Tes
 				{
 					return true;
 				}
-				bool flag = true;
+				bool ok = true;
 				if (this.CurrentRecord.Type == "PERK")
 				{
 					// The number of skipped bytes before the fragment script depends on the record
 					// type. Record types not listed here return false.
 					this.m_reader.SkipBytes(1L);
-					flag = this.ReadScript(true);
+					ok = this.ReadScript(true);
 				}
 				else if (this.CurrentRecord.Type == "PACK" || this.CurrentRecord.Type == "SCEN" || this.CurrentRecord.Type == "INFO")
 				{
 					this.m_reader.SkipBytes(2L);
-					flag = this.ReadScript(true);
+					ok = this.ReadScript(true);
 				}
 				else if (this.CurrentRecord.Type == "QUST")
 				{
 					this.m_reader.SkipBytes(1L);
-					int num = (int)this.m_reader.ReadUInt16();
+					int fragmentCount = (int)this.m_reader.ReadUInt16();
 					// The QUST fragment script name is stored here, so ReadScript is told not to
 					// read a name. An empty name means no script.
 					this.m_lastScriptName = this.m_reader.ReadWString();
 					if (this.m_lastScriptName.Length > 0)
 					{
-						flag = this.ReadScript(false);
+						ok = this.ReadScript(false);
 					}
-					if (!flag)
+					if (!ok)
 					{
 						return false;
 					}
-					for (int i = 0; i < num; i++)
+					for (int i = 0; i < fragmentCount; i++)
 					{
 						if (!this.m_esp.ContinueRead)
 						{
@@ -2216,8 +2216,8 @@ namespace AlbeTix.Tes
 					{
 						return true;
 					}
-					int num2 = (int)this.m_reader.ReadUInt16();
-					for (int j = 0; j < num2; j++)
+					int aliasCount = (int)this.m_reader.ReadUInt16();
+					for (int j = 0; j < aliasCount; j++)
 					{
 						if (!this.m_esp.ContinueRead)
 						{
@@ -2228,15 +2228,15 @@ namespace AlbeTix.Tes
 						this.m_reader.SkipBytes(2L);
 						this.m_reader.SkipBytes(4L);
 						this.m_reader.SkipBytes(2L);
-						int num3 = (int)this.m_reader.ReadUInt16();
-						for (int k = 0; k < num3; k++)
+						int aliasScriptCount = (int)this.m_reader.ReadUInt16();
+						for (int k = 0; k < aliasScriptCount; k++)
 						{
 							if (!this.m_esp.ContinueRead)
 							{
 								break;
 							}
-							flag = this.ReadScript(true);
-							if (!flag)
+							ok = this.ReadScript(true);
+							if (!ok)
 							{
 								return false;
 							}
@@ -2245,9 +2245,9 @@ namespace AlbeTix.Tes
 				}
 				else
 				{
-					flag = false;
+					ok = false;
 				}
-				return flag;
+				return ok;
 			}
 
 			private bool ReadFragmentsTES5()
@@ -2263,9 +2263,9 @@ namespace AlbeTix.Tes
 					return false;
 				}
 				this.m_reader.SkipBytes(1L);
-				int num = (int)this.m_reader.ReadUInt16();
+				int fragmentCount = (int)this.m_reader.ReadUInt16();
 				this.m_reader.ReadWString();
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < fragmentCount; i++)
 				{
 					if (!this.m_esp.ContinueRead)
 					{
@@ -2282,8 +2282,8 @@ namespace AlbeTix.Tes
 				{
 					return true;
 				}
-				int num2 = (int)this.m_reader.ReadUInt16();
-				for (int j = 0; j < num2; j++)
+				int aliasCount = (int)this.m_reader.ReadUInt16();
+				for (int j = 0; j < aliasCount; j++)
 				{
 					if (!this.m_esp.ContinueRead)
 					{
@@ -2294,8 +2294,8 @@ namespace AlbeTix.Tes
 					this.m_reader.SkipBytes(2L);
 					this.m_reader.SkipBytes(4L);
 					this.m_reader.SkipBytes(2L);
-					int num3 = (int)this.m_reader.ReadUInt16();
-					for (int k = 0; k < num3; k++)
+					int aliasScriptCount = (int)this.m_reader.ReadUInt16();
+					for (int k = 0; k < aliasScriptCount; k++)
 					{
 						if (!this.m_esp.ContinueRead)
 						{
@@ -2312,7 +2312,7 @@ namespace AlbeTix.Tes
 
 			private bool ReadScript(bool isReadScriptName = true)
 			{
-				bool flag = true;
+				bool ok = true;
 				if (isReadScriptName)
 				{
 					this.m_lastScriptName = this.m_reader.ReadWString();
@@ -2329,89 +2329,89 @@ namespace AlbeTix.Tes
 					this.m_esp.ScriptNameEvent(this, tesEspStrReaderScriptNameEventArgs);
 					this.m_esp.ContinueRead = tesEspStrReaderScriptNameEventArgs.Continue;
 				}
-				int num = (int)this.m_reader.ReadUInt16();
-				for (int i = 0; i < num; i++)
+				int propertyCount = (int)this.m_reader.ReadUInt16();
+				for (int i = 0; i < propertyCount; i++)
 				{
-					if (!flag || !this.m_esp.ContinueRead)
+					if (!ok || !this.m_esp.ContinueRead)
 					{
 						break;
 					}
 					this.m_lastPropNum = i;
-					flag = this.ReadProperty();
+					ok = this.ReadProperty();
 				}
-				return flag;
+				return ok;
 			}
 
 			private bool ReadStruct()
 			{
-				bool flag = true;
-				int num = this.m_reader.ReadInt32();
-				for (int i = 0; i < num; i++)
+				bool ok = true;
+				int memberCount = this.m_reader.ReadInt32();
+				for (int i = 0; i < memberCount; i++)
 				{
-					if (!flag || !this.m_esp.ContinueRead)
+					if (!ok || !this.m_esp.ContinueRead)
 					{
 						break;
 					}
 					this.m_lastPropNum = i;
-					flag = this.ReadProperty();
+					ok = this.ReadProperty();
 				}
-				return flag;
+				return ok;
 			}
 
 			private bool ReadArrayStruct()
 			{
-				bool flag = true;
-				int num = this.m_reader.ReadInt32();
-				for (int i = 0; i < num; i++)
+				bool ok = true;
+				int structCount = this.m_reader.ReadInt32();
+				for (int i = 0; i < structCount; i++)
 				{
-					if (!flag || !this.m_esp.ContinueRead)
+					if (!ok || !this.m_esp.ContinueRead)
 					{
 						break;
 					}
 					this.m_lastPropNum = i;
-					flag = this.ReadStruct();
+					ok = this.ReadStruct();
 				}
-				return flag;
+				return ok;
 			}
 
 			private bool ReadProperty()
 			{
-				bool flag = true;
+				bool ok = true;
 				this.m_lastPropName = this.m_reader.ReadWString();
-				int num = (int)this.m_reader.ReadByte();
-				int num2 = (int)this.m_reader.ReadByte();
+				int propType = (int)this.m_reader.ReadByte();
+				int propStatus = (int)this.m_reader.ReadByte();
 				// Versions below 4 report every property status as 1.
 				if (this.m_version < 4)
 				{
-					num2 = 1;
+					propStatus = 1;
 				}
 				// From version 5 on, types 11 to 15 are arrays of types 1 to 5 and are preceded by
 				// an element count.
-				bool flag2 = this.m_version >= 5 && num >= 11 && num <= 15;
-				int num3 = 0;
-				if (flag2)
+				bool isArray = this.m_version >= 5 && propType >= 11 && propType <= 15;
+				int elementCount = 0;
+				if (isArray)
 				{
-					num3 = this.m_reader.ReadInt32();
+					elementCount = this.m_reader.ReadInt32();
 				}
 				if (this.m_esp.PropNameEvent != null)
 				{
-					TesEspStrReaderPropNameEventArgs tesEspStrReaderPropNameEventArgs = new TesEspStrReaderPropNameEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, num, num2, num3, this.m_esp.CodePage);
-					this.m_esp.PropNameEvent(this, tesEspStrReaderPropNameEventArgs);
-					this.m_esp.ContinueRead = tesEspStrReaderPropNameEventArgs.Continue;
+					TesEspStrReaderPropNameEventArgs nameArgs = new TesEspStrReaderPropNameEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, propType, propStatus, elementCount, this.m_esp.CodePage);
+					this.m_esp.PropNameEvent(this, nameArgs);
+					this.m_esp.ContinueRead = nameArgs.Continue;
 				}
 				// A count below 1 becomes 1, so scalar types run the loop once. An array keeps its
 				// stored count, so an empty one reads no element.
-				if (!flag2 && num3 < 1)
+				if (!isArray && elementCount < 1)
 				{
-					num3 = 1;
+					elementCount = 1;
 				}
-				for (int i = 0; i < num3; i++)
+				for (int i = 0; i < elementCount; i++)
 				{
-					if (!flag || !this.m_esp.ContinueRead)
+					if (!ok || !this.m_esp.ContinueRead)
 					{
 						break;
 					}
-					switch (num)
+					switch (propType)
 					{
 					// Type 0 has no value data.
 					case 0:
@@ -2420,31 +2420,31 @@ namespace AlbeTix.Tes
 					case 11:
 					{
 						uint formId = 0U;
-						ushort num4 = 0;
+						ushort aliasId = 0;
 						// Object format 1 stores the form id, then the alias, then 2 skipped
 						// bytes. Format 2 stores 2 skipped bytes, then the alias, then the form
 						// id. Any other format stops parsing.
 						if (this.m_objFormat == 1)
 						{
 							formId = this.m_reader.ReadUInt32();
-							num4 = this.m_reader.ReadUInt16();
+							aliasId = this.m_reader.ReadUInt16();
 							this.m_reader.SkipBytes(2L);
 						}
 						else if (this.m_objFormat == 2)
 						{
 							this.m_reader.SkipBytes(2L);
-							num4 = this.m_reader.ReadUInt16();
+							aliasId = this.m_reader.ReadUInt16();
 							formId = this.m_reader.ReadUInt32();
 						}
 						else
 						{
-							flag = false;
+							ok = false;
 						}
-						if (flag && this.m_esp.PropValueEvent != null)
+						if (ok && this.m_esp.PropValueEvent != null)
 						{
-							TesEspStrReaderPropValueEventArgs tesEspStrReaderPropValueEventArgs = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, num, num2, num3, i, formId, num4, this.m_esp.CodePage);
-							this.m_esp.PropValueEvent(this, tesEspStrReaderPropValueEventArgs);
-							this.m_esp.ContinueRead = tesEspStrReaderPropValueEventArgs.Continue;
+							TesEspStrReaderPropValueEventArgs valueArgs = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, propType, propStatus, elementCount, i, formId, aliasId, this.m_esp.CodePage);
+							this.m_esp.PropValueEvent(this, valueArgs);
+							this.m_esp.ContinueRead = valueArgs.Continue;
 						}
 						break;
 					}
@@ -2453,76 +2453,76 @@ namespace AlbeTix.Tes
 					{
 						// Statistics are enabled only while the property string is read.
 						this.m_reader.TesEnc.StatEnabled = true;
-						TesIdString text2 = new TesIdString(this.m_reader.TesEnc, this.m_reader.ReadWString(), -1);
+						TesIdString stringValue = new TesIdString(this.m_reader.TesEnc, this.m_reader.ReadWString(), -1);
 						this.m_reader.TesEnc.StatEnabled = false;
 						if (this.m_esp.PropValueEvent != null)
 						{
-							TesEspStrReaderPropValueEventArgs tesEspStrReaderPropValueEventArgs2 = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, num, num2, num3, i, text2, this.m_esp.CodePage);
-							this.m_esp.PropValueEvent(this, tesEspStrReaderPropValueEventArgs2);
-							this.m_esp.ContinueRead = tesEspStrReaderPropValueEventArgs2.Continue;
+							TesEspStrReaderPropValueEventArgs valueArgs = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, propType, propStatus, elementCount, i, stringValue, this.m_esp.CodePage);
+							this.m_esp.PropValueEvent(this, valueArgs);
+							this.m_esp.ContinueRead = valueArgs.Continue;
 						}
 						if (this.m_esp.AddPropStringEvent != null)
 						{
-							TesEspStrReaderAddPropStrEventArgs tesEspStrReaderAddPropStrEventArgs = new TesEspStrReaderAddPropStrEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, i, text2, this.m_esp.CodePage);
-							this.m_esp.AddPropStringEvent(this, tesEspStrReaderAddPropStrEventArgs);
-							this.m_esp.ContinueRead = tesEspStrReaderAddPropStrEventArgs.Continue;
+							TesEspStrReaderAddPropStrEventArgs propStrArgs = new TesEspStrReaderAddPropStrEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, i, stringValue, this.m_esp.CodePage);
+							this.m_esp.AddPropStringEvent(this, propStrArgs);
+							this.m_esp.ContinueRead = propStrArgs.Continue;
 						}
 						break;
 					}
 					case 3:
 					case 13:
 					{
-						int num5 = this.m_reader.ReadInt32();
+						int intValue = this.m_reader.ReadInt32();
 						if (this.m_esp.PropValueEvent != null)
 						{
-							TesEspStrReaderPropValueEventArgs tesEspStrReaderPropValueEventArgs3 = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, num, num2, num3, i, num5, this.m_esp.CodePage);
-							this.m_esp.PropValueEvent(this, tesEspStrReaderPropValueEventArgs3);
-							this.m_esp.ContinueRead = tesEspStrReaderPropValueEventArgs3.Continue;
+							TesEspStrReaderPropValueEventArgs valueArgs = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, propType, propStatus, elementCount, i, intValue, this.m_esp.CodePage);
+							this.m_esp.PropValueEvent(this, valueArgs);
+							this.m_esp.ContinueRead = valueArgs.Continue;
 						}
 						break;
 					}
 					case 4:
 					case 14:
 					{
-						float num6 = this.m_reader.ReadSingle();
+						float floatValue = this.m_reader.ReadSingle();
 						if (this.m_esp.PropValueEvent != null)
 						{
-							TesEspStrReaderPropValueEventArgs tesEspStrReaderPropValueEventArgs4 = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, num, num2, num3, i, num6, this.m_esp.CodePage);
-							this.m_esp.PropValueEvent(this, tesEspStrReaderPropValueEventArgs4);
-							this.m_esp.ContinueRead = tesEspStrReaderPropValueEventArgs4.Continue;
+							TesEspStrReaderPropValueEventArgs valueArgs = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, propType, propStatus, elementCount, i, floatValue, this.m_esp.CodePage);
+							this.m_esp.PropValueEvent(this, valueArgs);
+							this.m_esp.ContinueRead = valueArgs.Continue;
 						}
 						break;
 					}
 					case 5:
 					case 15:
 					{
-						byte b = this.m_reader.ReadByte();
+						byte boolByte = this.m_reader.ReadByte();
 						if (this.m_esp.PropValueEvent != null)
 						{
-							TesEspStrReaderPropValueEventArgs tesEspStrReaderPropValueEventArgs5 = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, num, num2, num3, i, b != 0, this.m_esp.CodePage);
-							this.m_esp.PropValueEvent(this, tesEspStrReaderPropValueEventArgs5);
-							this.m_esp.ContinueRead = tesEspStrReaderPropValueEventArgs5.Continue;
+							TesEspStrReaderPropValueEventArgs valueArgs = new TesEspStrReaderPropValueEventArgs(this.CurrentRecord.Formid, this.CurrentRecord.EDID, this.CurrentRecord.Type, this.CurrentField.Type, this.CurrentField.EmergedCount, this.m_lastScriptName, this.m_lastScriptStatus, this.m_lastScriptNum, this.m_lastPropName, this.m_lastPropNum, propType, propStatus, elementCount, i, boolByte != 0, this.m_esp.CodePage);
+							this.m_esp.PropValueEvent(this, valueArgs);
+							this.m_esp.ContinueRead = valueArgs.Continue;
 						}
 						break;
 					}
 					// Type 6 and unknown types stop the VMAD parse. The caller's seek to the field
 					// end then keeps the reader aligned.
 					case 6:
-						flag = false;
+						ok = false;
 						break;
 					case 7:
-						flag = this.ReadStruct();
+						ok = this.ReadStruct();
 						break;
 					// Type 17 is an array of structs, each read like type 7.
 					case 17:
-						flag = this.ReadArrayStruct();
+						ok = this.ReadArrayStruct();
 						break;
 					default:
-						flag = false;
+						ok = false;
 						break;
 					}
 				}
-				return flag;
+				return ok;
 			}
 
 			private int m_version;
