@@ -170,7 +170,7 @@ namespace LazyVoiceFinder
 
 		private static string _LogExpWriteByColor(Color color, Exception exp, string prefix, string msg)
 		{
-			var format = prefix;
+			var logText = prefix;
 			if (msg != null && msg.Length > 0)
 			{
 				// One trailing line break is trimmed so the message and the exception text share a
@@ -183,25 +183,25 @@ namespace LazyVoiceFinder
 				{
 					msg = msg.Substring(0, msg.Length - 1);
 				}
-				format += msg + " ";
+				logText += msg + " ";
 			}
-			format += exp.Message + " (" + exp.GetType().Name + ")";
+			logText += exp.Message + " (" + exp.GetType().Name + ")";
 			// Tes例外のインナー例外はタグ内の情報を表示するので出さない
 			if (exp.InnerException != null && exp.GetType() != typeof(AlbeTix.Tes.TesException))
 			{
-				format += " " + exp.InnerException.Message  + " (" + exp.InnerException.GetType().Name + ")";
+				logText += " " + exp.InnerException.Message  + " (" + exp.InnerException.GetType().Name + ")";
 			}
 			// Every entry ends with exactly one newline, and the stack trace, when enabled, starts
 			// on its own line.
-			if (!format.EndsWith("\n"))
+			if (!logText.EndsWith("\n"))
 			{
-				format += "\n";
+				logText += "\n";
 			}
 			if (AppOptions.debugStackTrace)
 			{
-				format += exp.StackTrace + "\n";
+				logText += exp.StackTrace + "\n";
 			}
-			return _LogWriteByColor(color, format, false);
+			return _LogWriteByColor(color, logText, false);
 		}
 
 		// value

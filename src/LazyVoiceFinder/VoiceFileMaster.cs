@@ -101,22 +101,22 @@ namespace LazyVoiceFinder
                 {
                     hashIds.Add(m.Groups[1].Value);
 
-                    int vi = 0;
+                    int formId = 0;
                     // The default is -1, and the caller reads that as "no response number". The
                     // regex always requires digits, so this only stays -1 if the number overflows
                     // int.
-                    int ri = -1;
+                    int responseNum = -1;
                     // Eight hex digits can exceed int.MaxValue, and TryParse then fails and leaves
-                    // vi at 0. For example, "ffffffff" gives 0.
-                    int.TryParse(m.Groups[2].Value, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out vi);
+                    // formId at 0. For example, "ffffffff" gives 0.
+                    int.TryParse(m.Groups[2].Value, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out formId);
 
                     if (m.Groups[4].Length > 0)
                     {
-                        int.TryParse(m.Groups[4].Value, out ri);
+                        int.TryParse(m.Groups[4].Value, out responseNum);
                     }
 
-                    formIds.Add(vi);
-                    responseNums.Add(ri);
+                    formIds.Add(formId);
+                    responseNums.Add(responseNum);
                 }
             }
 

@@ -408,10 +408,10 @@ namespace AlbeTix.Tes
             var tesList = TesPluginList.LoadIniFile(Path.Combine(appDataFolder, "plugins.txt"));
             foreach (var espFileName in tesList)
             {
-                string espAbstractPath = Path.Combine(dataFolder, espFileName);
-                if (File.Exists(espAbstractPath))
+                string espAbsolutePath = Path.Combine(dataFolder, espFileName);
+                if (File.Exists(espAbsolutePath))
                 {
-                    this.AddItem(espAbstractPath, true);
+                    this.AddItem(espAbsolutePath, true);
                 }
             }
 
@@ -425,8 +425,8 @@ namespace AlbeTix.Tes
                 var lastFileName = "";       // 最後にマッチしたリスト項目のファイル名
                 foreach (var espFileName in loadOrderList)
                 {
-                    string espAbstractPath = Path.Combine(dataFolder, espFileName);
-                    if (File.Exists(espAbstractPath))
+                    string espAbsolutePath = Path.Combine(dataFolder, espFileName);
+                    if (File.Exists(espAbsolutePath))
                     {
                         if (this.FindItemIndex(espFileName) < 0)
                         {
@@ -434,7 +434,7 @@ namespace AlbeTix.Tes
                             int lastIndex = FindItemIndex(lastFileName);
                             if (lastIndex >= 0)
                             {
-                                InsertItem(lastIndex + 1, espAbstractPath, false);
+                                InsertItem(lastIndex + 1, espAbsolutePath, false);
                                 lastFileName = espFileName;
                             }
                         }
@@ -519,10 +519,10 @@ namespace AlbeTix.Tes
                 // NewItem always checks them.
                 if (TesEnv.IsCCFile(strField))
                     continue;               // ロードファイルクリエーションコンテンツのプラグインはuse無しでロードされるため、plugins.txtにあってもリストに追加しない
-                string espAbstractPath = Path.Combine(dataFolder, strField);
-                if (File.Exists(espAbstractPath))
+                string espAbsolutePath = Path.Combine(dataFolder, strField);
+                if (File.Exists(espAbsolutePath))
                 {
-                    this.AddItem(espAbstractPath, check);
+                    this.AddItem(espAbsolutePath, check);
                 }
             }
 
@@ -598,10 +598,10 @@ namespace AlbeTix.Tes
                 }
                 if (TesEnv.IsCCFile(strField))
                     continue;               // ロードファイルクリエーションコンテンツのプラグインはuse無しでロードされるため、plugins.txtにあってもリストに追加しない
-                string espAbstractPath = Path.Combine(dataFolder, strField);
-                if (File.Exists(espAbstractPath))
+                string espAbsolutePath = Path.Combine(dataFolder, strField);
+                if (File.Exists(espAbsolutePath))
                 {
-                    this.AddItem(espAbstractPath, check);
+                    this.AddItem(espAbsolutePath, check);
                 }
             }
 
@@ -811,10 +811,10 @@ namespace AlbeTix.Tes
                 }
                 if (TesEnv.IsCCFile(strField))
                     continue;               // ロードファイルクリエーションコンテンツのプラグインはuse無しでロードされるため、plugins.txtにあってもリストに追加しない
-                string espAbstractPath = Path.Combine(dataFolder, strField);
-                if (File.Exists(espAbstractPath))
+                string espAbsolutePath = Path.Combine(dataFolder, strField);
+                if (File.Exists(espAbsolutePath))
                 {
-                    this.AddItem(espAbstractPath, check);
+                    this.AddItem(espAbsolutePath, check);
                 }
             }
 

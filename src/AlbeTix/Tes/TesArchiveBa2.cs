@@ -58,7 +58,7 @@ namespace AlbeTix.Tes
         public UInt16 Height { get; set; }
         public UInt16 Width { get; set; }
         public Byte NumMips { get; set; }
-        public Byte DIGIFormat { get; set; }
+        public Byte DxgiFormat { get; set; }
         public UInt16 CubeMaps { get; set; }
 
         public List<TesArchiveBa2TexChunkRec> TexChunks { get; set; }

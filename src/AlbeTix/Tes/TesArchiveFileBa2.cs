@@ -183,7 +183,7 @@ namespace AlbeTix.Tes
                     fileRec.Height = reader.ReadUInt16();
                     fileRec.Width = reader.ReadUInt16();
                     fileRec.NumMips = reader.ReadByte();
-                    fileRec.DIGIFormat = reader.ReadByte();
+                    fileRec.DxgiFormat = reader.ReadByte();
                     fileRec.CubeMaps = reader.ReadUInt16();
                     // NumChunks is a byte, so a file has at most 255 chunks.
                     for (int ii = 0; ii < fileRec.NumChunks; ii++)

@@ -199,17 +199,17 @@ namespace AlbeTix.Tes {
 
 			//==<< [Dialog Category] セクション >>==
 			sec = "Dialog Category";
-			foreach (string em in resFile.GetEntries(sec)) {
+			foreach (string categoryKey in resFile.GetEntries(sec)) {
 				// Digits only, so negative ids and signs are never loaded. A value too large for
 				// int fails TryParse and is skipped.
 				Regex numRegex = new Regex("^[0-9]+$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-				if (em.Length > 0) {
-					int emId = 0;
-					if (numRegex.IsMatch(em) &&
-						int.TryParse(em, out emId)) {
-						string emName = resFile.GetString(sec, em, "");
-						if (emName.Length > 0) {
-							DialogCategoryDict[emId] = emName;
+				if (categoryKey.Length > 0) {
+					int categoryId = 0;
+					if (numRegex.IsMatch(categoryKey) &&
+						int.TryParse(categoryKey, out categoryId)) {
+						string categoryName = resFile.GetString(sec, categoryKey, "");
+						if (categoryName.Length > 0) {
+							DialogCategoryDict[categoryId] = categoryName;
 						}
 					}
 				}

@@ -121,10 +121,10 @@ namespace AlbeTix.Tes {
                     if (iUserVersion >= 7) {
                         int iCount = br.ReadInt32();
                         for (int i = 0; i < iCount; i++) {
-                            int num = br.ReadInt32();
+                            int tagId = br.ReadInt32();
                             int len = br.ReadInt32();
                             string name = br.ReadString(len);
-                            sstInfo.TagIds[num] = new TesVT2TagId(num, name, 1);
+                            sstInfo.TagIds[tagId] = new TesVT2TagId(tagId, name, 1);
                         }
                     }
 
