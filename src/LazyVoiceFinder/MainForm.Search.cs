@@ -181,9 +181,9 @@ namespace LazyVoiceFinder
 
 			private void TB_SearchMode_ButtonClick(Object sender, EventArgs e)
 			{
-				// Steps to the next mode and wraps to 0 after 6.
+				// Steps to the next mode and wraps to 0 after Exact, the last one.
 				int idx = (int)m_mainForm.toolBarItem_SearchMode.Tag + 1;
-				if (idx > 6)
+				if (idx > (int)SearchMode.Exact)
 				{
 					idx = 0;
 				}
@@ -237,8 +237,8 @@ namespace LazyVoiceFinder
 							item.Checked = ((MigemoMode)item.Tag == curMode);
 						}
 						m_mainForm.toolBarItem_MatchMigemo.Tag = true;
-						var b = m_mainForm.toolBarItem_MatchMigemo;
-						m_mainForm.migemoModeMenu.Show(m_mainForm.toolBar, new System.Drawing.Point(b.Bounds.Left, b.Bounds.Bottom));
+						var migemoButton = m_mainForm.toolBarItem_MatchMigemo;
+						m_mainForm.migemoModeMenu.Show(m_mainForm.toolBar, new System.Drawing.Point(migemoButton.Bounds.Left, migemoButton.Bounds.Bottom));
 						return;
 					}
 				}
@@ -270,7 +270,7 @@ namespace LazyVoiceFinder
 
 			private void TB_SearchTextBox_DropDown(Object sender, EventArgs e)
 			{
-				bool foundFocus = false;
+				bool menuShown = false;
 				// A click within 0.3 s of the menu closing counts as a second click on the same
 				// button and only closes the menu. DateTime ticks are 100 ns, so 3,000,000 ticks
 				// is 0.3 s. Without this, the click that closed the menu would reopen it at once.
@@ -285,26 +285,26 @@ namespace LazyVoiceFinder
 					m_searchHistoryMenu_Clear.Enabled = (m_searchHistoryMenu.Items.Count > 2);
 				    Rectangle workingArea = Screen.GetWorkingArea(m_mainForm);
 				    var ctrlPoint = m_mainForm.toolBarItem_SearchTextBox.Control.Parent.PointToScreen(m_mainForm.toolBarItem_SearchTextBox.Control.Location);
-					Point p;
-					ToolStripDropDownDirection d;
+					Point menuOffset;
+					ToolStripDropDownDirection direction;
 				    // Open below the box when the menu fits above the working area's bottom, or
 				    // when there is not enough room above the box to open upwards.
 				    if (ctrlPoint.Y + m_mainForm.toolBarItem_SearchTextBox.Height + m_searchHistoryMenu.Height < workingArea.Bottom || ctrlPoint.Y < m_searchHistoryMenu.Height)
 					{
-						p = new Point(0, m_mainForm.toolBarItem_SearchTextBox.Height);
-						d = ToolStripDropDownDirection.BelowRight;
+						menuOffset = new Point(0, m_mainForm.toolBarItem_SearchTextBox.Height);
+						direction = ToolStripDropDownDirection.BelowRight;
 					}
 					else
 					{
-						p = new Point(0, 0);
-						d = ToolStripDropDownDirection.AboveRight;
+						menuOffset = new Point(0, 0);
+						direction = ToolStripDropDownDirection.AboveRight;
 					}
 					m_mainForm.toolBarItem_SearchTextBox.DropDownChecked = true;
-					m_searchHistoryMenu.Show(m_mainForm.toolBarItem_SearchTextBox.Control, p, d);
+					m_searchHistoryMenu.Show(m_mainForm.toolBarItem_SearchTextBox.Control, menuOffset, direction);
 					m_searchHistoryMenu.Focus();
-					foundFocus = true;
+					menuShown = true;
 				}
-				if (!foundFocus)
+				if (!menuShown)
 				{
 					FocusToFindText();
 				}
@@ -556,8 +556,8 @@ namespace LazyVoiceFinder
 					// 上限で分かれば古い方を削除
 					if (m_searchHistoryMenu.Items.Count - 2 > AppOptions.searchConditionHistoryMaxCount)
 					{
-						int insIdx = m_searchHistoryMenu.Items.IndexOf(m_searchHistoryMenu_Separator);
-						m_searchHistoryMenu.Items.RemoveAt(insIdx - 1);
+						int separatorIndex = m_searchHistoryMenu.Items.IndexOf(m_searchHistoryMenu_Separator);
+						m_searchHistoryMenu.Items.RemoveAt(separatorIndex - 1);
 					}
 				}
 			}

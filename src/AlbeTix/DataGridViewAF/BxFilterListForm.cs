@@ -461,11 +461,11 @@ namespace AlbeTix.DataGridViewAF
             if (text.Length > 0)
             {
             	bool isPartialMatch;
-            	var partialInt = partial ? 1 : 0;
+            	var cacheSet = partial ? 1 : 0;
             	// The cache returns an earlier result that contains this text; searching inside it
             	// gives the same matches as searching the full list. If nothing fits, the full
             	// list is searched.
-            	var filterCachedList = this.m_filterCache.Find(text, out isPartialMatch, partialInt);
+            	var filterCachedList = this.m_filterCache.Find(text, out isPartialMatch, cacheSet);
             	if (filterCachedList == null) {
             		filterCachedList = dataList;
 				}
@@ -481,7 +481,7 @@ namespace AlbeTix.DataGridViewAF
                 // Only results computed for the exact text are stored; results narrowed from a
                 // partial cache hit are not added.
                 if (isPartialMatch == false) {
-                	this.m_filterCache.Add(text, filteredList, partialInt);
+                	this.m_filterCache.Add(text, filteredList, cacheSet);
                 }
             }
             else
@@ -622,10 +622,10 @@ namespace AlbeTix.DataGridViewAF
             // Above the set limit the user must confirm, and the default answer is No.
             if (countSeled > filterMaxSelectCount)
             {
-            	string capt = string.Format(
+            	string message = string.Format(
             	    Trns.Get("$AlbeTix.DataGridViewAF.Msg.TooManyFilterSelected,Too many filter item has been selected. Performance of filtering will dramatically slow. Please the number of filter item be {0} or less.\r\nDo you wish to continue?"),
 					filterMaxSelectCount);
-            	DialogResult ret = BxMessageBox.Show(this, capt, Application.ProductName,
+            	DialogResult ret = BxMessageBox.Show(this, message, Application.ProductName,
             		MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
             	if (ret != DialogResult.Yes) {
             		return;
@@ -856,7 +856,7 @@ namespace AlbeTix.DataGridViewAF
                 var cbSize = CheckBoxRenderer.GetGlyphSize(e.Graphics, System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
                 // Vertical offset that centers the check box glyph in the row; also used as its
                 // left margin.
-                var ht = (e.Bounds.Height - cbSize.Width) / 2;
+                var glyphInset = (e.Bounds.Height - cbSize.Width) / 2;
                 bool check = checkedListBox1.GetItemChecked(e.Index);
                 string listStr = checkedListBox1.Items[e.Index].ToString();
 				bool isSearchUnmatched = false;
@@ -890,7 +890,7 @@ namespace AlbeTix.DataGridViewAF
                     e.DrawFocusRectangle();
                 }
 
-                CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(ht, e.Bounds.Top + ht), check ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal);
+                CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(glyphInset, e.Bounds.Top + glyphInset), check ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal);
                 var stringFormat = new StringFormat() { LineAlignment = StringAlignment.Center };
                 using (var sf = stringFormat)
                 {

@@ -47,7 +47,7 @@ namespace AlbeTix.Misc
 			int end = index + taster;
 			int i = index;
 			bool utf8 = false;
-			bool pat1 = true;
+			bool allAscii = true;
 
 			while (i < end)
 			{
@@ -62,7 +62,7 @@ namespace AlbeTix.Misc
 					{
 						i += 2;
 						utf8 = true;
-						pat1 = false;
+						allAscii = false;
 						continue;
 					}
 				}
@@ -75,7 +75,7 @@ namespace AlbeTix.Misc
 					{
 						i += 3;
 						utf8 = true;
-						pat1 = false;
+						allAscii = false;
 						continue;
 					}
 				}
@@ -89,13 +89,13 @@ namespace AlbeTix.Misc
 					{
 						i += 4;
 						utf8 = true;
-						pat1 = false;
+						allAscii = false;
 						continue;
 					}
 				}
-				else { utf8 = false; pat1 = false; break; }
+				else { utf8 = false; allAscii = false; break; }
 			}
-			if (pat1 == false)
+			if (allAscii == false)
 			{
 				if (utf8 == false) return 2;
 				else return 1;

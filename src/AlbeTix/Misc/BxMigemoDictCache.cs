@@ -267,12 +267,12 @@ namespace AlbeTix.Misc
 
 			//キャッシュファイルより新しい追加辞書ファイルがあるならfalse
 			var dtCache = File.GetLastWriteTime(m_cachePath);
-			string curDir = Path.GetDirectoryName(m_migemoDictPath);
+			string dictDir = Path.GetDirectoryName(m_migemoDictPath);
 			foreach (var addonFile in newAddonFiles)
 			{
 				// Addon files are compared against the cache file, while the main dictionary is
 				// compared against the log file, which is written after the cache.
-				if (File.GetLastWriteTime(Path.Combine(curDir, addonFile)) > dtCache)
+				if (File.GetLastWriteTime(Path.Combine(dictDir, addonFile)) > dtCache)
 					return false;
 			}
 			return true;
@@ -288,7 +288,7 @@ namespace AlbeTix.Misc
 			try
 			{
 				if (!File.Exists(m_migemoDictPath)) return null;
-				string curDir = Path.GetDirectoryName(m_migemoDictPath);
+				string dictDir = Path.GetDirectoryName(m_migemoDictPath);
 
 				// キャッシュ対象の追加辞書一覧 ディレクトリ抜きファイル名で判断する。
 				//ファイル一覧の取得
@@ -296,7 +296,7 @@ namespace AlbeTix.Misc
 				// Names are lower-cased so the same file found with a different case is not
 				// counted twice.
 				addonFiles.AddRange(
-					Directory.EnumerateFiles(curDir, m_dictAddonWildcard, SearchOption.TopDirectoryOnly)
+					Directory.EnumerateFiles(dictDir, m_dictAddonWildcard, SearchOption.TopDirectoryOnly)
 						.Select(itm => Path.GetFileName(itm).ToLower()));
 
 				if (IsCacheAvairable(addonFiles))	//キャッシュの採択条件確認
@@ -311,7 +311,7 @@ namespace AlbeTix.Misc
 				// キャッシュ作成
 				dict.Import(m_migemoDictPath, encoding);
 				foreach (string addonFile in addonFiles)
-					dict.Import(Path.Combine(curDir, addonFile), encoding);
+					dict.Import(Path.Combine(dictDir, addonFile), encoding);
 				// The log is written only after a successful export, so an interrupted export
 				// leaves no log that would validate a partial cache.
 				dict.Export(m_cachePath, encoding);

@@ -310,7 +310,7 @@ namespace AlbeTix.Misc
 		/// <returns>成功・失敗フラグ</returns>
 		public bool Load(string iniFile, Encoding encoding = null)
 		{
-			var flg = false;
+			var loaded = false;
 			try
 			{
 				if(string.IsNullOrEmpty(iniFile))
@@ -331,13 +331,13 @@ namespace AlbeTix.Misc
 					// Clear first for a fresh read.
 					LoadCore(stream);
 				}
-				flg = true;
+				loaded = true;
 			}
 			catch(System.IO.IOException)
 			{
 				if(UseException) { throw; }
 			}
-			return flg;
+			return loaded;
 		}
 
 		/// <summary>
@@ -348,7 +348,7 @@ namespace AlbeTix.Misc
 		/// <returns>成功・失敗フラグ</returns>
 		public bool Load(System.IO.Stream stream, Encoding encoding = null)
 		{
-			var flg = false;
+			var loaded = false;
 			try
 			{
 				if(stream == null)
@@ -360,13 +360,13 @@ namespace AlbeTix.Misc
 					Encoding = encoding;
 				}
 				LoadCore(stream);
-				flg = true;
+				loaded = true;
 			}
 			catch(System.IO.IOException)
 			{
 				if(UseException) { throw; }
 			}
-			return flg;
+			return loaded;
 		}
 
 		/// <summary>
