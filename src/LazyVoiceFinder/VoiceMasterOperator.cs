@@ -17,7 +17,7 @@ using AlbeTix.Tes;
 namespace LazyVoiceFinder
 {
     /// <summary>
-    /// ąVÓ˘ĎîÚŔsđł
+    /// Plays, edits, copies and exports the voice files of the listed lines.
     /// </summary>
     public class VoiceMasterOperator
     {
@@ -840,7 +840,7 @@ namespace LazyVoiceFinder
 
 
         //--------------------------------------------------
-        // _NASoundPlayer (NAudioČˇĹĂ)
+        // NASoundPlayer (plays WAV files through NAudio)
 
 
         private class NASoundPlayer
@@ -856,11 +856,11 @@ namespace LazyVoiceFinder
 
 
             /// <summary>
-            /// ěÄ˙ďb
+            /// Stops playback and releases the output, the channel and the reader.
             /// </summary>
             public void Stop()
             {
-                // NAudioŠÖŚW
+                // NAudio objects
                 if (_naSoundOut != null)
                 {
                     // The output is stopped and disposed first, then the channel, then the reader.
@@ -884,7 +884,7 @@ namespace LazyVoiceFinder
             }
 
             /// <summary>
-            /// ĹľalpŤŘŹxbĘé˝ö
+            /// Stops playback, as Stop does.
             /// </summary>
             public void Close()
             {
@@ -892,7 +892,7 @@ namespace LazyVoiceFinder
             }
 
             /// <summary>
-            /// Đ×čbŹÇ˘ŠĎ×đÄă˝ö
+            /// Whether the sound output is playing now.
             /// </summary>
             public bool IsPlaying()
             {
@@ -901,7 +901,7 @@ namespace LazyVoiceFinder
                     (_naSoundOut != null ? _naSoundOut.PlaybackState.ToString() : "null"),
                     (_naSoundOut != null ? _naSoundOut.PlaybackState == PlaybackState.Playing : false));
 
-                // ĺÇŤŘŹxpbĂ˘ŠsŔbNAudiopbĂĂŚđ|ŤŘ
+                // Playing only while the sound output reports Playing.
                 if (_naSoundOut != null && _naSoundOut.PlaybackState == PlaybackState.Playing)
                 {
                     MainForm.LogDebugFormat("_NASoundPlayer.IsPlaying() result=true(Playing)\r\n");
@@ -913,7 +913,7 @@ namespace LazyVoiceFinder
             }
 
             /// <summary>
-            /// ĺÇŤIÁpbNAudiopbĂ
+            /// Plays a WAV file, stopping any clip that is still playing.
             /// </summary>
             public void Play( string playPath )
             {
@@ -921,7 +921,7 @@ namespace LazyVoiceFinder
                 // and the WAV file is not left locked.
                 Stop();
 
-                // NAudiopbĂ
+                // NAudio reader and channel
                 _naWaveReader = new WaveFileReader(playPath);
                 _naWaveChannel = new WaveChannel32(_naWaveReader);
                 // Without padding, the stream ends when the data runs out. That lets
@@ -929,11 +929,11 @@ namespace LazyVoiceFinder
                 // forever.
                 _naWaveChannel.PadWithZeroes = false;
 
-                // NAudioČľuÉĄÉČľď
+                // NAudio output on the channel
                 _naSoundOut = new DirectSoundOut();
                 _naSoundOut.Init(_naWaveChannel);
 
-                // NAudioČľuÉď
+                // Volume from the options
                 ApplyVolume();
 
                 _naSoundOut.PlaybackStopped += _naSoundOut_PlaybackStopped;
@@ -941,7 +941,7 @@ namespace LazyVoiceFinder
             }
 
             /// <summary>
-            /// Î[ďč¤ĚŤöy˘ĂpŤď
+            /// Applies the playback volume from the options to the channel.
             /// </summary>
             public void ApplyVolume()
             {
@@ -959,7 +959,7 @@ namespace LazyVoiceFinder
 
 
             /// <summary>
-            /// NAudiopb˘Ź^ĂÔÎĘxľtĽcđŚŤ
+            /// Raised by NAudio when playback ends or is stopped.
             /// </summary>
             /// <param name="sender"></param>
             /// <param name="e"></param>
@@ -969,7 +969,7 @@ namespace LazyVoiceFinder
 
                 ((DirectSoundOut)sender).Stop();
 
-                // ColorPlayĂ˘ŠEŁĂČŘˇÜzxUIXVlAVx[lAŚeŹđs¤ČůUIđÓ¤
+                // The buttons and menus follow the end of playback, updated on the window's thread.
                 AppOptions.mainForm.Invoke( new MethodInvoker(()=>{ AppOptions.mainForm.UpdateUIStatusByItemChange(); } ) );
             }
         }
