@@ -163,7 +163,7 @@ namespace AlbeTix.Tes
 			vmadreader.ReadVMAD(this, reader);
 			// The VMAD parser can stop early on an unknown layout or an abort. Seeking to the
 			// field end keeps the field loop aligned.
-			reader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+			reader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 		}
 
 		private void ReadINFO_CTDA(TesBinaryReader reader)
@@ -171,12 +171,12 @@ namespace AlbeTix.Tes
 			RecordItemINFO recordItemINFO = (RecordItemINFO)this.CurrentRecord;
 			// End of this CTDA field. Every path returns here unless a following CIS2 field was
 			// consumed.
-			long fieldEnd = this.CurrentField.DataPosition + (long)this.CurrentField.DataSize;
+			long fieldEnd = this.CurrentField.DataPosition + this.CurrentField.DataSize;
 			byte operatorByte = reader.ReadByte();
 			TesEsp_CTDA_Operator compareOp = new TesEsp_CTDA_Operator(operatorByte);
 			// The same byte holds the comparison operator and, in its low 5 bits, the condition
 			// flags.
-			TesEsp_CTDA_Flags condFlags = (TesEsp_CTDA_Flags)(uint)(operatorByte & 31);
+			TesEsp_CTDA_Flags condFlags = (TesEsp_CTDA_Flags)(operatorByte & 31);
 			bool isOr = condFlags.HasFlag(TesEsp_CTDA_Flags.Or);
 			// Three bytes after the operator byte are skipped.
 			reader.SkipBytes(3L);
@@ -247,7 +247,7 @@ namespace AlbeTix.Tes
 						if (funcIndex == TesEsp_CTDA_FuncIndexes.GetPCIsSex)
 						{
 							recordItemINFO.PlayerSexType = sexType;
-							TesEspCondItem condItem = new TesEspCondItem("GetPCIsSex", false, (string)null, isOr, (TesEsp_CTDA_Operator)null);
+							TesEspCondItem condItem = new TesEspCondItem("GetPCIsSex", false, null, isOr, null);
 							// The keyword index is 1 or 2 from the sex computation, so
 							// PlayerSexNames[0] is never used here.
 							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, TesEspStrReader.PlayerSexNames[sexType]));
@@ -255,7 +255,7 @@ namespace AlbeTix.Tes
 						}
 						else if (funcIndex == TesEsp_CTDA_FuncIndexes.GetIsSex)
 						{
-							TesEspCondItem condItem = new TesEspCondItem("GetIsSex", false, (string)null, isOr, TesEsp_CTDA_Operator.EQ);
+							TesEspCondItem condItem = new TesEspCondItem("GetIsSex", false, null, isOr, TesEsp_CTDA_Operator.EQ);
 							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Keyword, TesEspStrReader.PlayerSexNames[sexType]));
 							if (runOnType == TesEsp_CTDA_RunOnTypes.Target)
 							{
@@ -288,7 +288,7 @@ namespace AlbeTix.Tes
 					}
 					if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type3) && runOnType != TesEsp_CTDA_RunOnTypes.EventData)
 					{
-						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, (string)null, isOr, compareOp);
+						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, null, isOr, compareOp);
 						if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 						{
 							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, globalId));
@@ -316,7 +316,7 @@ namespace AlbeTix.Tes
 					}
 					else if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type4) && runOnType != TesEsp_CTDA_RunOnTypes.EventData)
 					{
-						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, (string)null, isOr, compareOp);
+						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, null, isOr, compareOp);
 						if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 						{
 							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, globalId));
@@ -345,7 +345,7 @@ namespace AlbeTix.Tes
 					}
 					else if (condFuncItem.Type.HasFlag(TesEspStrReader.CondFuncType.Type5CIS2) && runOnType != TesEsp_CTDA_RunOnTypes.EventData && (runOnType == TesEsp_CTDA_RunOnTypes.Subject || runOnType == TesEsp_CTDA_RunOnTypes.Target || runOnType == TesEsp_CTDA_RunOnTypes.Reference || runOnType == TesEsp_CTDA_RunOnTypes.CombatTarget))
 					{
-						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, (string)null, isOr, compareOp);
+						TesEspCondItem condItem = new TesEspCondItem(condFuncItem.Name, false, null, isOr, compareOp);
 						if (condFlags.HasFlag(TesEsp_CTDA_Flags.UseGlobal))
 						{
 							condItem.Params.Add(new TesEspCondParam(TesEspCondParamType.Object, this, globalId));
@@ -410,7 +410,7 @@ namespace AlbeTix.Tes
 						// Field header is a 4-byte tag plus a 16-bit size. DataPosition marks
 						// where the data starts, and every branch can seek back to it or past it.
 						this.CurrentField = this.FieldCounter.SetLastField(tesBinaryReader.ReadAsciiString(4));
-						this.CurrentField.DataSize = (int)tesBinaryReader.ReadUInt16();
+						this.CurrentField.DataSize = tesBinaryReader.ReadUInt16();
 						this.CurrentField.DataPosition = tesBinaryReader.Position;
 						string recFld = this.CurrentRecord.Type + ":" + this.CurrentField.Type;
 						// An XXXX field carries a 32-bit size for the next field, because that
@@ -438,7 +438,7 @@ namespace AlbeTix.Tes
 						}
 						else if (recFld == "PERK:EPFT")
 						{
-							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadByte();
+							this.CurrentField.UIntParam1 = tesBinaryReader.ReadByte();
 						}
 						else if (this.CurrentField.Type == "VMAD")
 						{
@@ -451,28 +451,28 @@ namespace AlbeTix.Tes
 						else if (recFld == "NPC_:ACBS")
 						{
 							((RecordItemNPC_)this.CurrentRecord).NpcFlags = tesBinaryReader.ReadUInt32();
-							((RecordItemNPC_)this.CurrentRecord).MagickaOffset = (int)tesBinaryReader.ReadInt16();
-							((RecordItemNPC_)this.CurrentRecord).StaminaOffset = (int)tesBinaryReader.ReadInt16();
-							((RecordItemNPC_)this.CurrentRecord).Level = (int)tesBinaryReader.ReadUInt16();
-							((RecordItemNPC_)this.CurrentRecord).CalcMinLevel = (int)tesBinaryReader.ReadUInt16();
-							((RecordItemNPC_)this.CurrentRecord).CalcMaxLevel = (int)tesBinaryReader.ReadUInt16();
-							((RecordItemNPC_)this.CurrentRecord).SpeedMultiplier = (int)tesBinaryReader.ReadUInt16();
+							((RecordItemNPC_)this.CurrentRecord).MagickaOffset = tesBinaryReader.ReadInt16();
+							((RecordItemNPC_)this.CurrentRecord).StaminaOffset = tesBinaryReader.ReadInt16();
+							((RecordItemNPC_)this.CurrentRecord).Level = tesBinaryReader.ReadUInt16();
+							((RecordItemNPC_)this.CurrentRecord).CalcMinLevel = tesBinaryReader.ReadUInt16();
+							((RecordItemNPC_)this.CurrentRecord).CalcMaxLevel = tesBinaryReader.ReadUInt16();
+							((RecordItemNPC_)this.CurrentRecord).SpeedMultiplier = tesBinaryReader.ReadUInt16();
 							// Two 2-byte values between the speed multiplier and the health offset
 							// are not kept.
 							tesBinaryReader.SkipBytes(2L);
 							tesBinaryReader.SkipBytes(2L);
-							((RecordItemNPC_)this.CurrentRecord).HealthOffset = (int)tesBinaryReader.ReadInt16();
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							((RecordItemNPC_)this.CurrentRecord).HealthOffset = tesBinaryReader.ReadInt16();
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						else if (recFld == "NPC_:DNAM")
 						{
 							// Skips 36 bytes before the three calculated values.
 							tesBinaryReader.SkipBytes(18L);
 							tesBinaryReader.SkipBytes(18L);
-							((RecordItemNPC_)this.CurrentRecord).CalculatedHealth = (int)tesBinaryReader.ReadUInt16();
-							((RecordItemNPC_)this.CurrentRecord).CalculatedMagicka = (int)tesBinaryReader.ReadUInt16();
-							((RecordItemNPC_)this.CurrentRecord).CalculatedStamina = (int)tesBinaryReader.ReadUInt16();
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							((RecordItemNPC_)this.CurrentRecord).CalculatedHealth = tesBinaryReader.ReadUInt16();
+							((RecordItemNPC_)this.CurrentRecord).CalculatedMagicka = tesBinaryReader.ReadUInt16();
+							((RecordItemNPC_)this.CurrentRecord).CalculatedStamina = tesBinaryReader.ReadUInt16();
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						else if (recFld == "NPC_:NAM6")
 						{
@@ -501,11 +501,11 @@ namespace AlbeTix.Tes
 						}
 						else if (recFld == "WRLD:DATA")
 						{
-							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadByte();
+							this.CurrentField.UIntParam1 = tesBinaryReader.ReadByte();
 						}
 						else if (recFld == "WRLD:PNAM")
 						{
-							this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadUInt16();
+							this.CurrentField.UIntParam1 = tesBinaryReader.ReadUInt16();
 						}
 						else if (recFld == "WRLD:WNAM")
 						{
@@ -522,13 +522,13 @@ namespace AlbeTix.Tes
 							if (this.CurrentField.DataSize > 1)
 							{
 								tesBinaryReader.SkipBytes(1L);
-								((RecordItemDIAL)this.CurrentRecord).CategoryType = (int)tesBinaryReader.ReadByte();
+								((RecordItemDIAL)this.CurrentRecord).CategoryType = tesBinaryReader.ReadByte();
 							}
 							else
 							{
-								((RecordItemDIAL)this.CurrentRecord).CategoryType = (int)tesBinaryReader.ReadByte();
+								((RecordItemDIAL)this.CurrentRecord).CategoryType = tesBinaryReader.ReadByte();
 							}
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						else if (recFld == "DIAL:SNAM")
 						{
@@ -565,8 +565,8 @@ namespace AlbeTix.Tes
 							((RecordItemINFO)this.CurrentRecord).EmotionType = (int)tesBinaryReader.ReadUInt32();
 							((RecordItemINFO)this.CurrentRecord).EmotionValue = (int)tesBinaryReader.ReadUInt32();
 							tesBinaryReader.SkipBytes(4L);
-							((RecordItemINFO)this.CurrentRecord).ResponseNum = (int)tesBinaryReader.ReadByte();
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							((RecordItemINFO)this.CurrentRecord).ResponseNum = tesBinaryReader.ReadByte();
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						else if (recFld == "INFO:TRDA")
 						{
@@ -576,13 +576,13 @@ namespace AlbeTix.Tes
 							((RecordItemINFO)this.CurrentRecord).ScriptNotesText = "";
 							((RecordItemINFO)this.CurrentRecord).EditsText = "";
 							((RecordItemINFO)this.CurrentRecord).EmotionType = (int)tesBinaryReader.ReadUInt32();
-							((RecordItemINFO)this.CurrentRecord).ResponseNum = (int)tesBinaryReader.ReadByte();
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							((RecordItemINFO)this.CurrentRecord).ResponseNum = tesBinaryReader.ReadByte();
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						else if (recFld == "INFO:DNAM")
 						{
 							((RecordItemINFO)this.CurrentRecord).SharedInfoId = (int)tesBinaryReader.ReadUInt32();
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						else if (recFld == "INFO:NAM2")
 						{
@@ -604,7 +604,7 @@ namespace AlbeTix.Tes
 						}
 						else if (recFld == "VTYP:DNAM")
 						{
-							this.CurrentRecord.UIntParam1 = (uint)tesBinaryReader.ReadByte();
+							this.CurrentRecord.UIntParam1 = tesBinaryReader.ReadByte();
 						}
 						else if (recFld == "RACE:VTCK")
 						{
@@ -643,14 +643,14 @@ namespace AlbeTix.Tes
 							// below reads it.
 							if ((this.PluginVersion == TesPluginVersion.Fallout3 || this.PluginVersion == TesPluginVersion.FalloutNV) && this.CurrentField.DataSize == 1)
 							{
-								this.CurrentField.UIntParam1 = (uint)tesBinaryReader.ReadByte();
+								this.CurrentField.UIntParam1 = tesBinaryReader.ReadByte();
 							}
 						}
 						else if (recFld == "CELL:XCLC")
 						{
 							((RecordItemCELL)this.CurrentRecord).CellGridX = new int?((int)tesBinaryReader.ReadUInt32());
 							((RecordItemCELL)this.CurrentRecord).CellGridY = new int?((int)tesBinaryReader.ReadUInt32());
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 						if (this.RecDefItem.HasTrns(this.CurrentRecord.Type, this.CurrentField.Type))
 						{
@@ -809,7 +809,7 @@ namespace AlbeTix.Tes
 						}
 						// Always realigns to the field end, so branches that read part of a field,
 						// or none of it, still leave the reader on the next field header.
-						tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+						tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 					}
 					if (this.ContinueRead)
 					{
@@ -973,7 +973,7 @@ namespace AlbeTix.Tes
 			// Records no subscriber needs are skipped without being read.
 			if (!this.AcceptRecords.Contains(this.CurrentRecord.Type))
 			{
-				reader.Seek(this.CurrentRecord.DataPosition + (long)this.CurrentRecord.DataSize, SeekOrigin.Begin);
+				reader.Seek(this.CurrentRecord.DataPosition + this.CurrentRecord.DataSize, SeekOrigin.Begin);
 				return;
 			}
 			byte[] recData;
@@ -1059,7 +1059,7 @@ namespace AlbeTix.Tes
 					this.PluginVersion = TesPluginVersion.Fallout4;
 				}
 			}
-			else if ((double)this.Version >= 0.8 && (double)this.Version <= 1.0)
+			else if (this.Version >= 0.8 && this.Version <= 1.0)
 			{
 				this.PluginVersion = TesPluginVersion.Oblivion;
 			}
@@ -1079,7 +1079,7 @@ namespace AlbeTix.Tes
 					while (this.ContinueRead && !tesBinaryReader.EndOfStream)
 					{
 						this.CurrentField = this.FieldCounter.SetLastField(tesBinaryReader.ReadString(4));
-						this.CurrentField.DataSize = (int)tesBinaryReader.ReadUInt16();
+						this.CurrentField.DataSize = tesBinaryReader.ReadUInt16();
 						this.CurrentField.DataPosition = tesBinaryReader.Position;
 						if (this.CurrentField.Type == "HEDR")
 						{
@@ -1102,7 +1102,7 @@ namespace AlbeTix.Tes
 						}
 						else
 						{
-							tesBinaryReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+							tesBinaryReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 						}
 					}
 				}
@@ -1151,7 +1151,7 @@ namespace AlbeTix.Tes
 							this.FormVersion = 0;
 							if (this.RecordHeaderLength > 20)
 							{
-								this.FormVersion = (int)tesBinaryReader.ReadUInt16();
+								this.FormVersion = tesBinaryReader.ReadUInt16();
 							}
 							// TES4 flag bits: 0x80 localized strings, 0x1 master, 0x200 light
 							// master.
@@ -1163,10 +1163,10 @@ namespace AlbeTix.Tes
 							{
 								throw new TesException("$AlbeTix.TesException.EspBadHeader,Invalid esm/esp format. (unexpected header)");
 							}
-							tesBinaryReader.Seek(this.CurrentRecord.DataPosition + (long)this.CurrentRecord.DataSize, SeekOrigin.Begin);
+							tesBinaryReader.Seek(this.CurrentRecord.DataPosition + this.CurrentRecord.DataSize, SeekOrigin.Begin);
 							// Puts the stream at the TES4 data start, which replaces the seek just
 							// above.
-							fileStream.Position = (long)this.RecordHeaderLength;
+							fileStream.Position = this.RecordHeaderLength;
 							byte[] recData = tesBinaryReader.ReadBytes(this.CurrentRecord.DataSize);
 							this.ReadTES4Fields(recData);
 							this.DeterminePluginVersion();
@@ -1535,7 +1535,7 @@ namespace AlbeTix.Tes
 										while (this.ContinueRead && !fieldReader.EndOfStream)
 										{
 											this.CurrentField = this.FieldCounter.SetLastField(fieldReader.ReadAsciiString(4));
-											this.CurrentField.DataSize = (int)fieldReader.ReadUInt16();
+											this.CurrentField.DataSize = fieldReader.ReadUInt16();
 											this.CurrentField.DataPosition = fieldReader.Position;
 											string recFld = this.CurrentRecord.Type + ":" + this.CurrentField.Type;
 											if (this.CurrentField.Type != "XXXX")
@@ -1577,7 +1577,7 @@ namespace AlbeTix.Tes
 											}
 											else
 											{
-												fieldReader.Seek(this.CurrentField.DataPosition + (long)this.CurrentField.DataSize, SeekOrigin.Begin);
+												fieldReader.Seek(this.CurrentField.DataPosition + this.CurrentField.DataSize, SeekOrigin.Begin);
 											}
 										}
 									}
@@ -2130,7 +2130,7 @@ namespace AlbeTix.Tes
 			{
 				// The end bound is the VMAD field, not the stream, because the reader covers the
 				// whole record.
-				return this.m_reader.Position >= this.CurrentField.DataPosition + (long)this.CurrentField.DataSize;
+				return this.m_reader.Position >= this.CurrentField.DataPosition + this.CurrentField.DataSize;
 			}
 
 			public void ReadVMAD(TesEspStrReader espReader, TesBinaryReader reader)
@@ -2140,9 +2140,9 @@ namespace AlbeTix.Tes
 				this.CurrentRecord = this.m_esp.CurrentRecord;
 				this.CurrentField = this.m_esp.CurrentField;
 				this.m_lastScriptName = (this.m_lastPropName = "");
-				this.m_version = (int)reader.ReadInt16();
-				this.m_objFormat = (int)reader.ReadInt16();
-				int scriptCount = (int)reader.ReadUInt16();
+				this.m_version = reader.ReadInt16();
+				this.m_objFormat = reader.ReadInt16();
+				int scriptCount = reader.ReadUInt16();
 				bool ok = true;
 				for (int i = 0; ok && this.m_esp.ContinueRead && i < scriptCount; i++)
 				{
@@ -2187,7 +2187,7 @@ namespace AlbeTix.Tes
 				else if (this.CurrentRecord.Type == "QUST")
 				{
 					this.m_reader.SkipBytes(1L);
-					int fragmentCount = (int)this.m_reader.ReadUInt16();
+					int fragmentCount = this.m_reader.ReadUInt16();
 					// The QUST fragment script name is stored here, so ReadScript is told not to
 					// read a name. An empty name means no script.
 					this.m_lastScriptName = this.m_reader.ReadWString();
@@ -2216,7 +2216,7 @@ namespace AlbeTix.Tes
 					{
 						return true;
 					}
-					int aliasCount = (int)this.m_reader.ReadUInt16();
+					int aliasCount = this.m_reader.ReadUInt16();
 					for (int j = 0; j < aliasCount; j++)
 					{
 						if (!this.m_esp.ContinueRead)
@@ -2228,7 +2228,7 @@ namespace AlbeTix.Tes
 						this.m_reader.SkipBytes(2L);
 						this.m_reader.SkipBytes(4L);
 						this.m_reader.SkipBytes(2L);
-						int aliasScriptCount = (int)this.m_reader.ReadUInt16();
+						int aliasScriptCount = this.m_reader.ReadUInt16();
 						for (int k = 0; k < aliasScriptCount; k++)
 						{
 							if (!this.m_esp.ContinueRead)
@@ -2263,7 +2263,7 @@ namespace AlbeTix.Tes
 					return false;
 				}
 				this.m_reader.SkipBytes(1L);
-				int fragmentCount = (int)this.m_reader.ReadUInt16();
+				int fragmentCount = this.m_reader.ReadUInt16();
 				this.m_reader.ReadWString();
 				for (int i = 0; i < fragmentCount; i++)
 				{
@@ -2282,7 +2282,7 @@ namespace AlbeTix.Tes
 				{
 					return true;
 				}
-				int aliasCount = (int)this.m_reader.ReadUInt16();
+				int aliasCount = this.m_reader.ReadUInt16();
 				for (int j = 0; j < aliasCount; j++)
 				{
 					if (!this.m_esp.ContinueRead)
@@ -2294,7 +2294,7 @@ namespace AlbeTix.Tes
 					this.m_reader.SkipBytes(2L);
 					this.m_reader.SkipBytes(4L);
 					this.m_reader.SkipBytes(2L);
-					int aliasScriptCount = (int)this.m_reader.ReadUInt16();
+					int aliasScriptCount = this.m_reader.ReadUInt16();
 					for (int k = 0; k < aliasScriptCount; k++)
 					{
 						if (!this.m_esp.ContinueRead)
@@ -2317,7 +2317,7 @@ namespace AlbeTix.Tes
 				{
 					this.m_lastScriptName = this.m_reader.ReadWString();
 				}
-				this.m_lastScriptStatus = (int)this.m_reader.ReadByte();
+				this.m_lastScriptStatus = this.m_reader.ReadByte();
 				// Versions below 4 have a status byte, but it is reported as 0.
 				if (this.m_version < 4)
 				{
@@ -2329,7 +2329,7 @@ namespace AlbeTix.Tes
 					this.m_esp.ScriptNameEvent(this, tesEspStrReaderScriptNameEventArgs);
 					this.m_esp.ContinueRead = tesEspStrReaderScriptNameEventArgs.Continue;
 				}
-				int propertyCount = (int)this.m_reader.ReadUInt16();
+				int propertyCount = this.m_reader.ReadUInt16();
 				for (int i = 0; i < propertyCount; i++)
 				{
 					if (!ok || !this.m_esp.ContinueRead)
@@ -2378,8 +2378,8 @@ namespace AlbeTix.Tes
 			{
 				bool ok = true;
 				this.m_lastPropName = this.m_reader.ReadWString();
-				int propType = (int)this.m_reader.ReadByte();
-				int propStatus = (int)this.m_reader.ReadByte();
+				int propType = this.m_reader.ReadByte();
+				int propStatus = this.m_reader.ReadByte();
 				// Versions below 4 report every property status as 1.
 				if (this.m_version < 4)
 				{
