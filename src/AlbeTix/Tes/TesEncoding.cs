@@ -9,7 +9,7 @@ namespace AlbeTix.Tes {
 		/// Clears the auto-detect and override flags together, so neither mode survives when the
 		/// code page forces one.
 		/// </summary>
-		private const TesEncodingOptions Utf8ModeMask = (TesEncodingOptions)0xF;
+		private const TesEncodingOptions Utf8ModeMask = TesEncodingOptions.Utf8Mask;
 
 		public string CodePage { get; protected set; }
 		public string SimplifiedCodePage { get; protected set; }

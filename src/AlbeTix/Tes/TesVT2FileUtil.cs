@@ -27,14 +27,14 @@ namespace AlbeTix.Tes {
             try {
                 using (BinaryReader br = new BinaryReader(stream, Encoding.GetEncoding("unicode"), true)) {
                     switch (br.ReadUInt32()) {
-                        case 0x32545353:      type = TesVT2FileType.Sys;      break;    // "SST2"
-                        case 0x32555353:    // "SSU2"
-                        case 0x33555353:    // "SSU3"
-                        case 0x34555353:    // "SSU4"
-                        case 0x35555353:    // "SSU5"
-                        case 0x36555353:    // "SSU6"
-                        case 0x37555353:    // "SSU7"
-                        case 0x38555353:                    type = TesVT2FileType.User;     break;    // "SSU8"
+                        case TesVT2Const.headerSST2:      type = TesVT2FileType.Sys;      break;    // "SST2"
+                        case TesVT2Const.headerSSU2:    // "SSU2"
+                        case TesVT2Const.headerSSU3:    // "SSU3"
+                        case TesVT2Const.headerSSU4:    // "SSU4"
+                        case TesVT2Const.headerSSU5:    // "SSU5"
+                        case TesVT2Const.headerSSU6:    // "SSU6"
+                        case TesVT2Const.headerSSU7:    // "SSU7"
+                        case TesVT2Const.headerSSU8:                    type = TesVT2FileType.User;     break;    // "SSU8"
                     }
                 }
             } catch (Exception) {
@@ -90,14 +90,14 @@ namespace AlbeTix.Tes {
             try {
                 using (TesBinaryReader br = new TesBinaryReader(stream, new TesEncoding("unicode", TesEncodingOptions.None), false, false)) {
                     switch (br.ReadUInt32()) {
-                        case 0x32545353: bSys = true; break;            // "SST2"
-                        case 0x32555353: iUserVersion = 1; break;       // "SSU2"
-                        case 0x33555353: iUserVersion = 2; break;       // "SSU3"
-                        case 0x34555353: iUserVersion = 3; break;       // "SSU4"
-                        case 0x35555353: iUserVersion = 4; break;       // "SSU5"
-                        case 0x36555353: iUserVersion = 5; break;       // "SSU6"
-                        case 0x37555353: iUserVersion = 6; break;       // "SSU7"
-                        case 0x38555353: iUserVersion = 7; break;       // "SSU8"
+                        case TesVT2Const.headerSST2: bSys = true; break;            // "SST2"
+                        case TesVT2Const.headerSSU2: iUserVersion = 1; break;       // "SSU2"
+                        case TesVT2Const.headerSSU3: iUserVersion = 2; break;       // "SSU3"
+                        case TesVT2Const.headerSSU4: iUserVersion = 3; break;       // "SSU4"
+                        case TesVT2Const.headerSSU5: iUserVersion = 4; break;       // "SSU5"
+                        case TesVT2Const.headerSSU6: iUserVersion = 5; break;       // "SSU6"
+                        case TesVT2Const.headerSSU7: iUserVersion = 6; break;       // "SSU7"
+                        case TesVT2Const.headerSSU8: iUserVersion = 7; break;       // "SSU8"
                         default: throw new TesException("$AlbeTix.TesException.TESVTSstBadHeader,Invalid xTranslator's sst/cache format. (unexpected header)");
                     }
 
@@ -653,9 +653,9 @@ namespace AlbeTix.Tes {
             Encoding enc = Encoding.GetEncoding("unicode");
             using (BinaryWriter bw = new BinaryWriter(stream, enc)) {
                 if (isSysDic) {
-                    bw.Write(0x32545353u);     // "SST2"
+                    bw.Write(TesVT2Const.headerSST2);     // "SST2"
                 } else {
-                    bw.Write(0x32555353u);     // "SSU2"
+                    bw.Write(TesVT2Const.headerSSU2);     // "SSU2"
                 }
 
                 foreach (TesVT2TransItem transItem in sstList) {
