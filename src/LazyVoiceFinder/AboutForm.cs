@@ -36,7 +36,7 @@ namespace LazyVoiceFinder
 		void InitForm()
 		{
 			labelAppVersion.Text = AppConst.AppVersion;
-			labelAppSubVersion.Text = AppConst.AppSubVersion; ;
+			labelAppSubVersion.Text = AppConst.AppSubVersion;
 
 			this.linkLabelUrlLE.Text = AppConst.ModMainUrl;
 		}
@@ -123,7 +123,7 @@ namespace LazyVoiceFinder
 				cmdLaunch.LaunchWait(AppOptions.xwmaEncodePath, "", AppOptions.exeFolder, -1);
 
 				string[] lines = (BxCmdLauncher.ReformOutputText(cmdLaunch.StdoutText + cmdLaunch.StderrText)
-					.Replace("\r\n", "\n")).Split('\n').ToArray();
+					.Replace("\r\n", "\n")).Split('\n');
 				if (lines != null && lines.Length > 0)
 				{
 					var topLines = lines.Take(lines.Length >= 2 ? 2 : lines.Length).ToArray();

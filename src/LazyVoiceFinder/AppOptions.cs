@@ -764,11 +764,11 @@ namespace LazyVoiceFinder
                                                                           AppOptions.logWindowCollapsed );
             AppOptions.searchBoxWidth = AppOptions.m_resFile.GetInt( section, "searchBoxWidth", AppOptions.searchBoxWidth );
 
-            int workInt = AppOptions.m_resFile.GetInt( section, "winState", 0 );
+            int winStateValue = AppOptions.m_resFile.GetInt( section, "winState", 0 );
 
             // Any positive value means maximized. Other window states such as Minimized are never
             // restored, and Save writes only 1 or 0.
-            if ( workInt > 0 )
+            if ( winStateValue > 0 )
             {
                 AppOptions.winState = FormWindowState.Maximized;
             }
@@ -974,10 +974,10 @@ namespace LazyVoiceFinder
 
                 // Bank種類→使用Migemo辞書
 
-                List<string> resultList = AppOptions.m_resFile.GetStringList( section, "migemoModes", null );
-                if ( resultList != null )
+                List<string> migemoModePairs = AppOptions.m_resFile.GetStringList( section, "migemoModes", null );
+                if ( migemoModePairs != null )
                 {
-                    foreach ( string pair in resultList )
+                    foreach ( string pair in migemoModePairs )
                     {
                         string[] pair_parts = pair.Split( ':' );
                         // Only "key:value" pairs with both parts non-empty are used. A value

@@ -138,14 +138,12 @@ namespace LazyVoiceFinder
 		//-----------------------------------------------------------------------
 		protected BxSearchCondition GetBxSearchCondition()
 		{
-			BxSearchCondition bxSearchCondition = new BxSearchCondition()
+			return new BxSearchCondition()
 			{
 				Pattern = Pattern,
 				SearchMode = (BxSearchMode)SearchMode,
 				SearchOptions = new BxSearchOptions(MatchCase, MatchWord, true, MatchMigemo, (BxSearchMigemoMode)MigemoMode)
 			};
-
-			return bxSearchCondition;
 		}
 
 		//-----------------------------------------------------------------------
