@@ -502,8 +502,6 @@ namespace AlbeTix.DataGridViewAF
             try {
                 this.m_updateSelCount_Lock = true;
 
-	            var isPartial = this.checkPartialFilter.Checked;
-
 	            // Counts come from the whole current list, so items hidden by a search still count
 	            // as selected.
 	            var seled = this.m_dataList

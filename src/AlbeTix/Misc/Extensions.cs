@@ -13,10 +13,10 @@ namespace AlbeTix.Misc
 		/// </summary>
 		public static bool AddRange<T>(this HashSet<T> @this, IEnumerable<T> items)
 		{
-			bool flag = true;
+			bool allAdded = true;
 			foreach (var item in items)
-				flag &= @this.Add(item);
-			return flag;
+				allAdded &= @this.Add(item);
+			return allAdded;
 		}
 	}
 }

@@ -248,13 +248,13 @@ namespace AlbeTix.Misc
 			SortedSet<string> langs = new SortedSet<string>(StringComparer.OrdinalIgnoreCase);
 			// Matches embedded names such as "App.Res.App_resource_Japanese.txt"; the text after
 			// the prefix, without ".txt", is the language.
-			string s0 = string.Format("{0}.{1}{2}_{3}_", GetAppName(), ResFolderName.Length > 0 ? ResFolderName + "." : "", GetAppName(), ResFileMidfix);
-			Regex re0 = new Regex("^" + Regex.Escape(s0) + "[^\\.]*?\\.txt$", RegexOptions.IgnoreCase);
+			string namePrefix = string.Format("{0}.{1}{2}_{3}_", GetAppName(), ResFolderName.Length > 0 ? ResFolderName + "." : "", GetAppName(), ResFileMidfix);
+			Regex nameRegex = new Regex("^" + Regex.Escape(namePrefix) + "[^\\.]*?\\.txt$", RegexOptions.IgnoreCase);
 			foreach (string resName in m_resourceNameDict.Values)
 			{
-				if (re0.IsMatch(resName))
+				if (nameRegex.IsMatch(resName))
 				{
-					string lang = BxPath.GetFileNameWithoutExtension(resName.Substring(s0.Length));
+					string lang = BxPath.GetFileNameWithoutExtension(resName.Substring(namePrefix.Length));
 					if (lang.Length > 0)
 					{
 						langs.Add(lang);
@@ -263,14 +263,14 @@ namespace AlbeTix.Misc
 			}
 
 			// 外部
-			s0 = string.Format("{0}_{1}_", GetAppName(), ResFileMidfix);
+			namePrefix = string.Format("{0}_{1}_", GetAppName(), ResFileMidfix);
 			if (Directory.Exists(GetResFolder()))
 			{
-				foreach (string filePath in Directory.EnumerateFiles(GetResFolder(), s0 + "*.txt", SearchOption.AllDirectories))
+				foreach (string filePath in Directory.EnumerateFiles(GetResFolder(), namePrefix + "*.txt", SearchOption.AllDirectories))
 				{
 					// The search mask already requires the prefix, so Substring cannot run past
 					// the name.
-					string lang = BxPath.GetFileNameWithoutExtension(filePath).Substring(s0.Length);
+					string lang = BxPath.GetFileNameWithoutExtension(filePath).Substring(namePrefix.Length);
 					if (lang.Length > 0)
 					{
 						langs.Add(lang);
@@ -279,15 +279,15 @@ namespace AlbeTix.Misc
 			}
 
 			// 整形
-			List<string> rt = new List<string>();
+			List<string> languages = new List<string>();
 			foreach (string lang in langs)
 			{
 				// Only the first letter is capitalised; the set ignores case, so "japanese" and
 				// "Japanese" give one entry.
-				rt.Add(lang.Substring(0, 1).ToUpper() + lang.Substring(1));
+				languages.Add(lang.Substring(0, 1).ToUpper() + lang.Substring(1));
 			}
 
-			return rt;
+			return languages;
 		}
 		/// <summary>アセンブリ内の全Resourceファイルの一覧を取得する（命名規則外は除外）</summary>
 		/// <param name="filePrefix"></param>
@@ -296,14 +296,14 @@ namespace AlbeTix.Misc
 		{
 			// アセンブリ内
 			SortedSet<string> filenames = new SortedSet<string>(StringComparer.OrdinalIgnoreCase);
-			string s0 = string.Format("{0}.{1}", GetAppName(), ResFolderName.Length > 0 ? ResFolderName + "." : "");
+			string namePrefix = string.Format("{0}.{1}", GetAppName(), ResFolderName.Length > 0 ? ResFolderName + "." : "");
 			// Only files with an English variant are listed, so a file present in other languages
 			// alone is never loaded.
-			string s1 = string.Format("_{0}_{1}.txt", ResFileMidfix, DefaultLanguage);
-			Regex re0 = new Regex("^" + Regex.Escape(s0) + ".*?(" + Regex.Escape(filePrefix) + "[^\\.]*?)" + Regex.Escape(s1) + "$", RegexOptions.IgnoreCase);
+			string englishSuffix = string.Format("_{0}_{1}.txt", ResFileMidfix, DefaultLanguage);
+			Regex nameRegex = new Regex("^" + Regex.Escape(namePrefix) + ".*?(" + Regex.Escape(filePrefix) + "[^\\.]*?)" + Regex.Escape(englishSuffix) + "$", RegexOptions.IgnoreCase);
 			foreach (string resName in m_resourceNameDict.Values)
 			{
-				Match match = re0.Match(resName);
+				Match match = nameRegex.Match(resName);
 				if (match.Success && match.Groups[1].Value.Length > 0)
 				{
 					filenames.Add(match.Groups[1].Value);
@@ -313,11 +313,11 @@ namespace AlbeTix.Misc
 			// 外部
 			if (Directory.Exists(GetResFolder()))
 			{
-				re0 = new Regex("^(" + Regex.Escape(filePrefix) + ".*?)" + Regex.Escape(s1) + "$", RegexOptions.IgnoreCase);
-				foreach (string filePath in Directory.EnumerateFiles(GetResFolder(), filePrefix + "*" + s1, SearchOption.AllDirectories))
+				nameRegex = new Regex("^(" + Regex.Escape(filePrefix) + ".*?)" + Regex.Escape(englishSuffix) + "$", RegexOptions.IgnoreCase);
+				foreach (string filePath in Directory.EnumerateFiles(GetResFolder(), filePrefix + "*" + englishSuffix, SearchOption.AllDirectories))
 				{
 					string fileName = Path.GetFileName(filePath);
-					Match match = re0.Match(fileName);
+					Match match = nameRegex.Match(fileName);
 					if (match.Success && match.Groups[1].Value.Length > 0)
 					{
 						filenames.Add(match.Groups[1].Value);
