@@ -175,12 +175,12 @@ namespace AlbeTix.Misc
 			{
 				return value;
 			}
-			int n1 = maxLength - snipMark.Length;
-			// The head gets the odd leftover character; with maxLength 10 and mark " ... " (5), n1
-			// = 5 keeps 3 head and 2 tail characters.
-			int n2 = n1 / 2 + n1 % 2;
-			int n3 = n1 / 2;
-			value = value.Substring (0, n2) + snipMark + value.Substring (value.Length - n3);
+			int keepLength = maxLength - snipMark.Length;
+			// The head gets the odd leftover character; with maxLength 10 and mark " ... " (5),
+			// keepLength = 5 keeps 3 head and 2 tail characters.
+			int headLength = keepLength / 2 + keepLength % 2;
+			int tailLength = keepLength / 2;
+			value = value.Substring (0, headLength) + snipMark + value.Substring (value.Length - tailLength);
 			return value;
 		}
 
@@ -206,8 +206,8 @@ namespace AlbeTix.Misc
 			{
 				return value;
 			}
-			int n1 = maxLength - snipMark.Length;
-			value = snipMark + value.Substring (value.Length - n1);
+			int keepLength = maxLength - snipMark.Length;
+			value = snipMark + value.Substring (value.Length - keepLength);
 			return value;
 		}
 
@@ -233,8 +233,8 @@ namespace AlbeTix.Misc
 			{
 				return value;
 			}
-			int n1 = maxLength - snipMark.Length;
-			value = value.Substring (0, n1) + snipMark;
+			int keepLength = maxLength - snipMark.Length;
+			value = value.Substring (0, keepLength) + snipMark;
 			return value;
 		}
 	}
