@@ -337,8 +337,8 @@ namespace LazyVoiceFinder
         /// <param name="bsaPath">bsa file path</param>
         public void AddBsa(string bsaPath)
         {
-            var sw1 = new Stopwatch();
-            var sw2 = new Stopwatch();
+            var headerTimer = new Stopwatch();
+            var listTimer = new Stopwatch();
 
             // The counters are reset per source, so the log in finally reports only the current
             // Bsa, including when it returns early from the cache.
@@ -355,15 +355,15 @@ namespace LazyVoiceFinder
 
                 MainForm.LogFormat(Trns.Get("$Msg.LoadingVoiceFile,Loading voice files '{0}'...", false) + "\r\n", bsaPath);
 
-                sw1.Start();
+                headerTimer.Start();
 
                 // Bsa file header load
                 var bsaReader = new TesBsaReader();
                 bsaReader.LoadHeader(bsaPath, true);
 
-                sw1.Stop();
+                headerTimer.Stop();
 
-                sw2.Start();
+                listTimer.Start();
 
                 // Keeps only paths under sound\voice that end in a voice extension; for example
                 // ".fuz" and ".lip" give ^sound\\voice\\.*(\.fuz|\.lip)$.
@@ -374,10 +374,10 @@ namespace LazyVoiceFinder
                 // get list of voice file in Bsa file 
                 List<string> voiceFilePathInBsa = bsaReader.GetFileList(patternVoiceFile, true);
 
-                sw2.Stop();
+                listTimer.Stop();
 
                 MainForm.LogDebugFormat("\tBsa.LoadHeader={0:F2}sec  GetFileList={1:F2}\r\n",
-                    sw1.Elapsed.TotalSeconds, sw2.Elapsed.TotalSeconds);
+                    headerTimer.Elapsed.TotalSeconds, listTimer.Elapsed.TotalSeconds);
 
                 // add file info
                 foreach (string voiceFilePath in voiceFilePathInBsa)
