@@ -238,17 +238,30 @@ namespace AlbeTix.Tes
         private static byte[] ReadFully(Stream stream, int size)
         {
             byte[] data = new byte[size];
-            int pos = 0;
-            while (pos < size)
+            if (ReadFull(stream, data, size) != size)
             {
-                int read = stream.Read(data, pos, size - pos);
-                if (read <= 0)
-                {
-                    throw new InvalidDataException("compressed data is shorter than expected");
-                }
-                pos += read;
+                throw new InvalidDataException("compressed data is shorter than expected");
             }
             return data;
+        }
+
+        /// <summary>
+        /// Reads until count bytes are in buffer or the stream ends, since one Read may return
+        /// fewer bytes than asked; returns the number read.
+        /// </summary>
+        internal static int ReadFull(Stream src, byte[] buffer, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int n = src.Read(buffer, total, count - total);
+                if (n <= 0)
+                {
+                    break;
+                }
+                total += n;
+            }
+            return total;
         }
     }
 }

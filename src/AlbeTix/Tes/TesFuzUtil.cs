@@ -48,31 +48,18 @@ namespace AlbeTix.Tes
             int remain = length % BufferSize;
 
             for (int i = 0; i < count; i++) {
-                if (ReadFull(src, buffer, BufferSize) != BufferSize) {
+                if (TesBinaryReader.ReadFull(src, buffer, BufferSize) != BufferSize) {
                     throw new TesException("$AlbeTix.TesException.FuzBadEOF,Invalid fuz format. (unexpected EOF)");
                 }
                 dest.Write(buffer, 0, BufferSize);
             }
 
             if (remain > 0) {
-                if (ReadFull(src, buffer, remain) != remain) {
+                if (TesBinaryReader.ReadFull(src, buffer, remain) != remain) {
                     throw new TesException("$AlbeTix.TesException.FuzBadEOF,Invalid fuz format. (unexpected EOF)");
                 }
                 dest.Write(buffer, 0, remain);
             }
-        }
-
-        private static int ReadFull(Stream src, byte[] buffer, int count)
-        {
-            int total = 0;
-            while (total < count) {
-                int n = src.Read(buffer, total, count - total);
-                if (n <= 0) {
-                    break;
-                }
-                total += n;
-            }
-            return total;
         }
 
         /// <summary>
