@@ -51,7 +51,7 @@ namespace LazyVoiceFinder
 			this.chkShowDialoguesWithoutVoice.Text = Trns.Get("$OptionForm.General.ShowDialoguesWithoutVoiceFiles,Show dialo&gues without corresponding voice files");
 			// The '&' marks the next letter as the keyboard access key, and "&&" would show a
 			// literal ampersand. A translation must keep one '&' where a shortcut is wanted.
-			this.chkShowVoicesWithoutDialogue.Text = Trns.Get("$OptionForm.General.ShowVoiceFilesWithoutDialogues,Show &voice files without corresponding&dialogues");
+			this.chkShowVoicesWithoutDialogue.Text = Trns.Get("$OptionForm.General.ShowVoiceFilesWithoutDialogues,Show &voice files without corresponding dialogues");
 			this.chkIgnoreLooseVoiceFilesInDataFolder.Text = Trns.Get("$OptionForm.General.IgnoreLooseVoiceFilesInDataFolder,&Ignore loose voice files in Data folder");
 			this.toolTip1.SetToolTip(this.chkIgnoreLooseVoiceFilesInDataFolder, Trns.Get("$OptionForm.General.IgnoreLooseVoiceFilesInDataFolderTips,Ignore loose voice files in 'Skyrim/Data' and 'Skyrim Special Edition/Data' folder.\r\nUseful in the following cases:\r\n- Do not want to see the modded loose voice files.\r\n- Do not want to use the modded loose voice files accidentally."));
 			this.chkRenameEditFileWithText.Text = Trns.Get("$OptionForm.General.RenameEditFileWithText,Rename &edit file with dialogue text");

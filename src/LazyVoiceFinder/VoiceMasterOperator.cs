@@ -142,12 +142,20 @@ namespace LazyVoiceFinder
 
         public string GetFileNameFromClipboardWithoutExtension()
         {
-            if (!Clipboard.ContainsText())
+            string text;
+            try
             {
+                if (!Clipboard.ContainsText())
+                {
+                    return "";
+                }
+                text = Clipboard.GetText(TextDataFormat.UnicodeText);
+            }
+            catch (Exception)
+            {
+                // A clipboard that can't be read (under Mono, one offered in every format) holds no usable name.
                 return "";
             }
-
-            string text = Clipboard.GetText(TextDataFormat.UnicodeText);
             if (string.IsNullOrEmpty(text))
             {
                 return "";

@@ -308,6 +308,12 @@ namespace LazyVoiceFinder.Tests
                 Assert.Contains("Copied file to clipboard:", app.Log);
                 X11Copy("xclip -selection clipboard", "abc");
                 app.Pump(1200);
+                // The row menu opens too, with Rename & Copy off as for a clipboard without text.
+                var grid = app.Field<DataGridView>("dataGridView1");
+                app.Call("dataGridView1_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(grid.Columns[ColumnConst.Dialogue1].Index, 0, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
+                Assert.True(app.Field<ContextMenuStrip>("listDataMenu").Visible);
+                Assert.False(app.Field<ToolStripMenuItem>("listDataMenuItem_RenameCopySourceFilesWithClipboardText").Enabled);
+                app.Field<ContextMenuStrip>("listDataMenu").Close();
                 X11Copy("xsel -b -i", "[FE000803]");
                 app.PumpUntil(() => AppOptions.lastSearchCondition != null && AppOptions.lastSearchCondition.Pattern == "000803$" && app.Field<int>("UpdateStatusMessage_counter") == 0);
                 Assert.Equal("C", SearchData.Shown(app));
