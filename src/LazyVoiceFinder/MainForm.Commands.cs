@@ -473,6 +473,9 @@ namespace LazyVoiceFinder
 		{
 			if(disposing && components != null) {
 				components.Dispose();
+				// Mono doesn't dispose a menu item's drop-down with the item; the volume slider in
+				// it would otherwise be finalized after the window system is gone.
+				mainMenuItem_Options_PlaybackVolume.DropDown.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Windows.Forms;
+using AlbeTix.FormEx;
 using Xunit;
 
 namespace LazyVoiceFinder.Tests
@@ -25,11 +27,20 @@ namespace LazyVoiceFinder.Tests
         [Fact]
         public void SettingsWrittenOnCloseAreReadAtTheNextStart()
         {
+            BxVolumeSlider slider;
             using (var app = AppHarness.Start())
             {
                 AppOptions.soundEditorPath = "/opt/editor";
                 AppOptions.playbackVolume = 37;
+                // Options → Playback Volume shows the slider, then Escape.
+                var volumeMenu = app.Field<ToolStripMenuItem>("mainMenuItem_Options_PlaybackVolume");
+                volumeMenu.ShowDropDown();
+                app.PumpUntil(() => volumeMenu.DropDown.Visible);
+                volumeMenu.HideDropDown();
+                slider = app.Field<BxToolStripVolumeSliderItem>("mainMenuItem_Options_PlaybackVolume_Slider").Slider;
             }
+            // The slider goes with the window, not in a finalizer after the window system is gone.
+            Assert.True(slider.IsDisposed);
             // Closing saved the ini into the exe folder, which is now the current folder.
             AppOptions.soundEditorPath = "";
             AppOptions.playbackVolume = 0;
