@@ -153,7 +153,8 @@ namespace LazyVoiceFinder
             }
             catch (Exception)
             {
-                // A clipboard that can't be read (under Mono, one offered in every format) holds no usable name.
+                // A clipboard that can't be read (under Mono, one offered in every format) holds no
+                // usable name.
                 return "";
             }
             if (string.IsNullOrEmpty(text))
