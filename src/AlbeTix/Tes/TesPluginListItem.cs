@@ -84,8 +84,7 @@ namespace AlbeTix.Tes {
     }
 
     /// <summary>
-    /// Name sets are copied; user data objects are shared. PluginVersion is not copied and stays at
-    /// its default.
+    /// Name sets are copied; user data objects and the plugin version are shared.
     /// </summary>
     public TesPluginListItem(TesPluginListItem src) {
       PluginPath = src.PluginPath;
@@ -102,6 +101,7 @@ namespace AlbeTix.Tes {
       Description = src.Description;
       MasterNames = new HashSet<string>(src.MasterNames, StringComparer.OrdinalIgnoreCase);
       GameName = src.GameName;
+      PluginVersion = src.PluginVersion;
       ForDifferentGame = src.ForDifferentGame;
       FileRank = src.FileRank;
       UserData1 = src.UserData1;
