@@ -28,7 +28,8 @@ namespace LazyVoiceFinder.Tests
         public void SettingsWrittenOnCloseAreReadAtTheNextStart()
         {
             BxVolumeSlider slider;
-            using (var app = AppHarness.Start())
+            // A hand-written section of continued lines that keep their line breaks.
+            using (var app = AppHarness.Start("[Notes] ContinueLine=\\\\ SuppressCRLF=false\r\nline=first\\\r\nsecond\r\n"))
             {
                 AppOptions.soundEditorPath = "/opt/editor";
                 AppOptions.playbackVolume = 37;
@@ -47,6 +48,7 @@ namespace LazyVoiceFinder.Tests
             AppOptions.Load();
             Assert.Equal("/opt/editor", AppOptions.soundEditorPath);
             Assert.Equal(37, AppOptions.playbackVolume);
+            Assert.Equal("first\nsecond", AppOptions.ResFile.GetString("Notes", "line"));
         }
     }
 }

@@ -12,6 +12,12 @@ namespace AlbeTix.Misc
 			: base(StringComparer.OrdinalIgnoreCase)
 		{
 		}
+
+		/// <summary>
+		/// The continuation marker of a section loaded with SuppressCRLF=false, whose values keep
+		/// their line breaks; null otherwise.
+		/// </summary>
+		public string ContinueLine { get; set; }
 	}
 
 	/// <summary>

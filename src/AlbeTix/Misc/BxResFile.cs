@@ -184,6 +184,7 @@ namespace AlbeTix.Misc
 								// match ends the tag processing here.
 								if(regMatch == null || !regMatch.Success) { continue; }
 								continueLine = UnescapeString(regMatch.Groups[2].Value);
+								if(!suppressCRLF) { m_sections[nowSectionName].ContinueLine = continueLine; }
 								continue;
 							}
 						}
@@ -413,10 +414,16 @@ namespace AlbeTix.Misc
 						{
 							if(moji != "")
 							{
-								writer.WriteLine(string.Format("[{0}]", moji));
+								// Line breaks in values are written as continued lines, under a tag that
+								// joins them with "\n" again on reload.
+								var continueLine = m_sections[moji].ContinueLine;
+								writer.WriteLine(continueLine == null ? string.Format("[{0}]", moji)
+									: string.Format("[{0}] ContinueLine={1} SuppressCRLF=false", moji, EscapeString(continueLine)));
 								foreach(var key in m_sections[moji].Keys)
 								{
-									writer.WriteLine(string.Format("{0}{1}{2}", key, Separator, m_sections[moji][key]));
+									var value = m_sections[moji][key];
+									if(continueLine != null) { value = value.Replace("\n", continueLine + "\n"); }
+									writer.WriteLine(string.Format("{0}{1}{2}", key, Separator, value));
 								}
 							}
 						}
